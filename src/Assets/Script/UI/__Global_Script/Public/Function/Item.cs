@@ -1,0 +1,8 @@
+public class Item
+{
+	public int id;
+
+	public int num;
+
+	public int type;
+}

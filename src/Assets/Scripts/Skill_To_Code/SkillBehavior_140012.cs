@@ -1,0 +1,67 @@
+using GameData;
+using UnityEngine;
+using XTool;
+using BattleSystemMachine;
+
+/// <summary>
+/// 仁义齐天
+/// </summary>
+public class SkillBehavior_140012 : ISkillBehavior
+{
+    PBSkillProperty skillProperty;
+    BattleSystemData battleSystemData;
+    AISystemControl actorAICtl;
+    bool IsPlayer;
+    Vector3 targetPos = Vector3.zero;
+    public SkillBehavior_140012(PBSkillProperty skillProperty, AISystemControl actorAICtl)
+    {
+        this.skillProperty = skillProperty;
+        this.actorAICtl = actorAICtl;
+        IsPlayer = actorAICtl.HeroInfo.IsPlayer;
+    }
+
+    public void Execute()
+    {
+        XDebug.Log("仁义齐天:" + skillProperty.ID);
+        if (actorAICtl.attackTarget == null)
+        {
+            actorAICtl.GetFSMMachine().SetCurrentStateTransition(FSMStateTranstion.TargetDie);
+            return;
+        }
+        actorAICtl.skillFontAnimation.ActiveAnimation(skillProperty.effects);
+        actorAICtl.GetFSMMachine().SetCurrentStateTransition(FSMStateTranstion.CastSkill);
+        targetPos = actorAICtl.attackTarget.position;
+        LeanTween.delayedCall(0.625f, CalculateSkillDamage).setUseEstimatedTime(false);
+    }
+    void CalculateSkillDamage()
+    {
+        string sound = skillProperty.SkillSound.ToString();
+        if (GameManager.Instance != null)
+        {
+            GameManager.Instance.BattleAudioCache.PlaySoundEffect1(sound, 0f);
+            GameManager.Instance.CacheManager.PlaySkillEffect(skillProperty.effects.ToString(), 2f, targetPos);
+        }
+        else
+        {
+            BattleSystemControl.Instance.audioCacheMamanger.PlaySoundEffect1(sound, 0f);
+            BattleSystemControl.Instance.cacheManager.PlaySkillEffect(skillProperty.effects.ToString(), 2f, targetPos);
+        }
+        Vector2 attackPosition = new Vector3(targetPos.x, targetPos.y, 0);
+        string tagName = IsPlayer ? "Enemy" : "Player";
+        Collider[] cols = Physics.OverlapSphere(attackPosition, skillProperty.Range);
+        foreach (Collider col in cols)
+        {
+            if (col.gameObject.layer == LayerMask.NameToLayer(tagName))
+            {
+                AISystemControl targetAIControl = col.gameObject.GetComponent<AISystemControl>();
+                if (targetAIControl.isDied)//死亡则不计算伤害
+                {
+                    continue;
+                }
+
+                targetAIControl.CalculateSkillDamage(actorAICtl.HeroInfo, skillProperty.Percent);
+
+            }
+        }
+    }
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class RecordIcon : MonoBehaviour {
+    public int EquitId;  
+}

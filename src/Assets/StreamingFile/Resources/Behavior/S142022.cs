@@ -1,0 +1,63 @@
+using UnityEngine;
+using GameData;
+using BattleSystemMachine;
+using XTool;
+using System.Collections.Generic;
+
+public class SkillBehavior_142022 : ISkillBehavior
+{
+    private PBSkillProperty skillProperty;
+    private BattleSystemData battleSystemData;
+    private bool IsPlayer;
+    public SkillBehavior_142022(PBSkillProperty skillProperty, bool isPlayer)
+    {
+        this.skillProperty = skillProperty;
+        battleSystemData = BattleSystemControl.Instance.LoadBattleSystemData();
+
+        IsPlayer = isPlayer;
+    }
+
+    public void Execute()
+    {
+        XDebug.Log(skillProperty.Name + ":" + skillProperty.ID);
+        string SkillSound = skillProperty.SkillSound.ToString();
+
+        Vector3 pos = new Vector3(0.35f, 0f, 0f);
+
+        if (GameManager.Instance)
+        {
+            GameManager.Instance.CacheManager.PlaySkillEffect(skillProperty.effects.ToString(), 2.5f, pos);
+        }
+        else
+        {
+            BattleSystemControl.Instance.cacheManager.PlaySkillEffect(skillProperty.effects.ToString(), 2.5f, pos);
+        }
+
+        LeanTween.delayedCall(1f, WaitAnimatinEnd).setUseEstimatedTime(false);        
+    }
+
+    void WaitAnimatinEnd()
+    {
+        float LV = GameManager.Instance ? GameManager.Instance.LocalPBConstPara.ConstParaList[18].num : 15.3f;
+        int Level = IsPlayer ? battleSystemData.UserLV : battleSystemData.EnemyLV;
+        float baseDamage = Level * LV;
+
+        List<AISystemControl> heroList = BattleSystemControl.Instance.GetAllActorList(IsPlayer);
+        if (heroList == null)
+        {
+            return;
+        }
+        foreach (var hero in heroList)
+        {
+            if (hero == null || hero.isDied)
+            {
+                continue;
+            }
+            if (hero.HeroInfo.AcotrType == ActorType.TD)
+            {
+                continue;
+            }
+            hero.CalculateSkillDamage(Mathf.RoundToInt(baseDamage), HPType.Sub);
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+using warprotocol;
+
+namespace PVPSystem
+{
+    public interface IPVPObserve
+    {
+        void UpdataHeroUI();
+        void UpdataAddHeroUI();
+        void ShowEnemyTeamUI(SCArenaStartInfo startInfo);
+    }
+}

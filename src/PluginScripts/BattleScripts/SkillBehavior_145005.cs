@@ -1,0 +1,88 @@
+using System;
+using UnityEngine;
+using BattleSystemMachine;
+using System.Collections.Generic;
+using Battle.Audio;
+using GameData;
+using XTool;
+
+public class SkillBehavior_145005 : ISkillBehavior
+{
+    PBSkillProperty skillProperty;
+
+    BattleSystemMachine.BattleSystemData battleSystemData;
+
+    /// <summary>
+    /// 是否我方技能
+    /// </summary>
+    private bool IsPlayer;
+
+    public SkillBehavior_145005(PBSkillProperty skillProperty, bool IsPlayer)
+    {
+        this.skillProperty = skillProperty;
+        this.IsPlayer = IsPlayer;
+        this.battleSystemData = BattleSystemControl.Instance.LoadBattleSystemData();
+    }
+
+    #region ISkillBehavior implementation
+
+    public void Execute()
+    {
+        XDebug.Log(skillProperty.Name + ":" + skillProperty.ID);
+        string resname = skillProperty.SkillSound.ToString();
+        float during = 3;
+        Vector3 position = Vector3.zero;
+        if(GameManager.Instance != null) {
+            GameManager.Instance.BattleAudioCache.PlaySoundEffect1(resname);
+            GameManager.Instance.CacheManager .PlaySkillEffect(skillProperty.effects.ToString(), during, position);
+        } else {
+            BattleSystemControl.Instance.audioCacheMamanger.PlaySoundEffect1(resname);
+            BattleSystemControl.Instance.cacheManager.PlaySkillEffect(skillProperty.effects.ToString(), during, position);
+        }
+ 
+        LeanTween.delayedCall(0.3f, CalculateSkillDamage).setUseEstimatedTime(false);
+        
+    }
+
+    private void CalculateSkillDamage()
+    {
+        List<AISystemControl> heroList;
+        if (!IsPlayer) {
+            heroList = BattleSystemControl.Instance.GetPlayerHeroList();
+        } else {
+            heroList = BattleSystemControl.Instance.GetEnemyHeroList();
+        }
+
+        Vector3 position = Vector3.zero;
+
+        foreach(var item in heroList) {
+            if(item == null || item.isDied) {
+                continue;
+            }
+
+            position = new Vector3(item.cacheTransform.position.x, item.cacheTransform.position.y, 0);
+            if (GameManager.Instance != null) {
+                Transform trans = GameManager.Instance.CacheManager.PlaySkillEffect(string.Format("{0}_02",skillProperty.effects.ToString()),(float)skillProperty.Duration,item.transform);
+                trans.position = position;
+            } else {
+                Transform trans = BattleSystemControl.Instance.cacheManager.PlaySkillEffect(string.Format("{0}_02",skillProperty.effects.ToString()),(float)skillProperty.Duration,item.transform);
+                trans.position = position;
+            }
+        }
+
+        System.Action execute =  () => {
+            PBTeamSkillProperty ssskillProperty = skillProperty as PBTeamSkillProperty;
+            foreach(var item in heroList) {
+                if(item == null || item.isDied) {
+                    continue;
+                }
+                item.CalculateSkillDamage(ssskillProperty.ActorAttack,ssskillProperty.Percent);
+            }
+        };
+        // 时间每秒执行一次
+        LeanTween.delayedCall(1, execute).setUseEstimatedTime(false).setRepeat(skillProperty.Duration);
+    }
+
+    #endregion
+    
+}

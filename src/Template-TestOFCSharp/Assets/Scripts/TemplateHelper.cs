@@ -1,0 +1,7 @@
+using UnityEngine;
+
+namespace Template{
+	public class TemplateHelper : MonoBehaviour {
+		
+	}
+}

@@ -1,0 +1,47 @@
+using System;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace warprotocol
+{
+	[Serializable]
+	[ProtoContract(Name = "CSTeamOwnerTPlayerReq")]
+	public class CSTeamOwnerTPlayerReq : IExtensible
+	{
+		private int _roomid = 0;
+		private int _pos = 0;
+		private IExtension extensionObject;
+		[ProtoMember(1, IsRequired = false, Name = "roomid", DataFormat = DataFormat.TwosComplement)]
+		[DefaultValue(0)]
+		public int roomid
+		{
+			get
+			{
+				return this._roomid;
+			}
+			set
+			{
+				this._roomid = value;
+			}
+		}
+
+		[ProtoMember(2, IsRequired = false, Name = "pos", DataFormat = DataFormat.TwosComplement)]
+		[DefaultValue(0)]
+		public int pos
+		{
+			get
+			{
+				return this._pos;
+			}
+			set
+			{
+				this._pos = value;
+			}
+		}
+
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+		{
+			return Extensible.GetExtensionObject(ref this.extensionObject, createIfMissing);
+		}
+	}
+}

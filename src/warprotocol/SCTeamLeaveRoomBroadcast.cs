@@ -1,0 +1,32 @@
+using System;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace warprotocol
+{
+	[Serializable]
+	[ProtoContract(Name = "SCTeamLeaveRoomBroadcast")]
+	public class SCTeamLeaveRoomBroadcast : IExtensible
+	{
+		private int _pos = 0;
+		private IExtension extensionObject;
+		[DefaultValue(0)]
+		[ProtoMember(1, IsRequired = false, Name = "pos", DataFormat = DataFormat.TwosComplement)]
+		public int pos
+		{
+			get
+			{
+				return this._pos;
+			}
+			set
+			{
+				this._pos = value;
+			}
+		}
+
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+		{
+			return Extensible.GetExtensionObject(ref this.extensionObject, createIfMissing);
+		}
+	}
+}
