@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using wsg_gmpbr4;
 using GameData;
 using ConfigData;
 using cyletor;
@@ -11,7 +10,6 @@ using warprotocol;
 using wsnt;
 using RechargeSystem;
 using NPinyin;
-using R = wsg_gmpbr4.R;
 //酒馆界面
 public class TavernUIScene : UIScene
 {

@@ -91,7 +91,7 @@ public class TDAIControl : AISystemControl
     {
         float oriAttack = 0;
         float resultHurt = 0;
-        if(EnemyHeroInfo.AcotrType == ACtorType.Hero) {
+        if(EnemyHeroInfo.AcotrType == ActorType.Hero) {
             oriAttack = EnemyHeroInfo.HeroProperty.Attack - EnemyHeroInfo.DebuffProperty.Attk;
             resultHurt = oriAttack - oriAttack * HeroInfo.TDProperty.Def / (100 + HeroInfo.TDProperty.Def);
 

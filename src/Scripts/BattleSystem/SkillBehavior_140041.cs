@@ -64,12 +64,12 @@ public class SkillBehavior_140041 : ISkillBehavior {
         if (GameManager.Instance != null) {
             GameManager.Instance.CacheManager.PlaySkillEffect(skillProperty.effects.ToString(), 1f, targetPos);
             heal = actor.HeroInfo.HeroProperty.MaxHP * skillProperty.Percent * 0.01f;
-            actor.CalculateSkillDamage(Mathf.RoundToInt(heal), GameData.HPType.Add);
+            actor.CalculateSkillDamage(Mathf.RoundToInt(heal), BattleSystemMachine.HPType.Add);
         }
         else {
             BattleSystemControl.Instance.cacheManager.PlaySkillEffect(skillProperty.effects.ToString(), 1f, targetPos);
             heal = actor.HeroInfo.HeroProperty.MaxHP * skillProperty.Percent * 0.01f;
-            actor.CalculateSkillDamage(Mathf.RoundToInt(heal), GameData.HPType.Add);
+            actor.CalculateSkillDamage(Mathf.RoundToInt(heal), BattleSystemMachine.HPType.Add);
         }
     }
 }

@@ -57,12 +57,12 @@ public class SkillBehavior_140042 : ISkillBehavior {
             if (GameManager.Instance != null) {
                 GameManager.Instance.CacheManager.PlaySkillEffect(skillProperty.effects.ToString(), 1f, targetPos);
                 heal = actorlist[i].HeroInfo.HeroProperty.MaxHP * skillProperty.Percent * 0.01f;
-                actorlist[i].CalculateSkillDamage(Mathf.RoundToInt(heal), GameData.HPType.Add);
+                actorlist[i].CalculateSkillDamage(Mathf.RoundToInt(heal), BattleSystemMachine.HPType.Add);
             }
             else {
                 BattleSystemControl.Instance.cacheManager.PlaySkillEffect(skillProperty.effects.ToString(), 1f, targetPos);
                 heal = actorlist[i].HeroInfo.HeroProperty.MaxHP * skillProperty.Percent * 0.01f;
-                actorlist[i].CalculateSkillDamage(Mathf.RoundToInt(heal), GameData.HPType.Add);
+                actorlist[i].CalculateSkillDamage(Mathf.RoundToInt(heal), BattleSystemMachine.HPType.Add);
             }
         }
     }

@@ -48,7 +48,7 @@ public class CommonUtily
                 warprotocol.OneStudy _tempData = new warprotocol.OneStudy();
                 _tempData.id = itemId;
                 _tempData.num = num;
-                UIScene.StudyObtainUIScene.ChipObtainHandler(_tempData,null);
+                StudyObtainUIScene.ChipObtainHandler(_tempData,null);
                 ChannelManager.Instance.profilerTool.GiveItemBonus(itemId, num);
                 return;
             }

@@ -15,7 +15,6 @@ using Common.Audio;
 using Battle.Audio;
 using GameTool;
 using XTool;
-using R = R.Strings;
 using PVPSystem;
 
 public class GameManager : MonoBehaviour
@@ -942,8 +941,8 @@ public class GameManager : MonoBehaviour
 		bool isSeal = scPlayerInfo.sealtime > scPlayerInfo.nowtime ? true : false;
 		//当前时间小于封号时间时，进行冻结账户
 		if (isSeal) {
-			Tool.CreateWarnView(LanguageMgr.Get(R.warnTitle), LanguageMgr.Get(R.btnOK),
-				string.Format(LanguageMgr.Get(R.txtSealAccout) + Environment.NewLine + "{0}",
+			Tool.CreateWarnView(LanguageMgr.Get(R.Strings.warnTitle), LanguageMgr.Get(R.Strings.btnOK),
+				string.Format(LanguageMgr.Get(R.Strings.txtSealAccout) + Environment.NewLine + "{0}",
 					Tool.CovertDataTime(scPlayerInfo.sealtime * 1000L).ToLocalTime().ToString("yyyy/MM/dd hh:mm:ss")),
 				()=>{reloadGame();});
 

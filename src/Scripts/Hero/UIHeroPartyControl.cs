@@ -1,7 +1,6 @@
 using Common;
 using Common.Audio;
 using GameTool;
-using NPinyin;
 using PVPSystem;
 using System;
 using System.Collections.Generic;
@@ -90,7 +89,7 @@ public class UIHeroPartyControl : GameBehaviour, IHeroPartyControl
 
     #region 初始化Panel节点点击事件 | Panel on button click event
 
-    public override void SetBoxColliderActive(string _page, bool _isActive)
+    protected override void SetBoxColliderActive(string _page, bool _isActive)
     {
         base.SetBoxColliderActive(_page, _isActive);
     }

@@ -1,11 +1,9 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Common.ResMgr;
 using System;
 using System.Text;
 using System.Linq;
 using Debug = XTool.XDebug;
-using Som;
 
 /// <summary>
 /// 英雄设置里面的所有队列

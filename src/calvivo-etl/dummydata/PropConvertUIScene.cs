@@ -297,7 +297,7 @@ public class PropConvertUIScene : UIScene
             for (int i = 0; i < handleItem.listconvert.Count; i++)
             {
                 int[] prop = handleItem.listconvert[i];
-                GameData.Item pItem = GameManager.Instance.ItemDictionary[prop[0]];
+                Item pItem = GameManager.Instance.ItemDictionary[prop[0]];
                 pItem.num += prop[1];
                 if (pItem.num == 0)
                 {
@@ -324,7 +324,7 @@ public class PropConvertUIScene : UIScene
                     default:
                         if (GameManager.Instance.ItemDictionary.ContainsKey(prop[0]))
                         {
-                            GameData.Item pItem = GameManager.Instance.ItemDictionary[prop[0]];
+                            Item pItem = GameManager.Instance.ItemDictionary[prop[0]];
                             pItem.num -= prop[1];
                             if (pItem.num == 0)
                             {

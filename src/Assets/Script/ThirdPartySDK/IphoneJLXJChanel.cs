@@ -6,16 +6,8 @@ using XTool;
 using Battle;
 using System;
 using GameTool;
-using PomeloProtos;
 using UnityNetwork;
-using Common.Config;
-using Common.Interface;
-using Common.Utils;
 using Common.Audio;
-using SDK;
-using Message;
-using Data;
-using Account;
 
 namespace ChannelSystem
 {

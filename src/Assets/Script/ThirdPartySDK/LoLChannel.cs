@@ -5,18 +5,8 @@ using XTool;
 using Battle;
 using System;
 using GameTool;
-using PomeloProtos;
 using UnityNetwork;
-using Common.Config;
-using Common.Interface;
-using Common.Utils;
-using LauncherUnity;
 using Common.Audio;
-using SDK;
-using Message;
-using Common.Effect;
-using Data;
-using Account;
 namespace ChannelSystem
 {
     public class LoLChannel : Channel

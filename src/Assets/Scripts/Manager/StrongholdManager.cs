@@ -6,7 +6,6 @@ using Messenger;
 using warprotocol;
 using Common.Audio;
 using System.Linq;
-using R = Assets.Scripts.Data.Local.R;
 using StrongholdDefeated = warprotocol.SCPointFinishCombatBroad;
 using Common.Package;
 using GameTool;

@@ -111,7 +111,7 @@ public class UIManager
     }
 
     // 加载资源PrefabName资源名称
-    public GameObject LoadPrefab(RESOURCES_LOAD_PREFABS OpenUIPrefabName, GameObject CloseGameObject)
+    public GameObject LoadPrefab(RESOURCES_LOAD_PREFABS OpenUIPrefabName, GameObject CloseGameObject = null)
     {
         GameObject OpenGameObject = null;
         GameObject MainCity = null;
@@ -228,12 +228,12 @@ public class UIManager
     /// <param name="name"></param>
     /// <param name="visible"></param>
     /// <returns></returns>
-    public T SetVisible<T>(string name, bool visible, bool destroy = false) where T : UIScene
+    public T SetVisible<T>(string name, bool visible = true, bool destroy = false) where T : UIScene
     {
         return SetVisible(name, visible, destroy) as T;
     }
 
-    public UIScene SetVisible(string name, bool visible, bool destroy = false)
+    public UIScene SetVisible(string name, bool visible = true, bool destroy = false)
     {
         // 如果传入值为true则打开此UI 否则隐藏此UI
         if (visible)

@@ -1,7 +1,6 @@
 namespace AutoSkillSystem
 {
     using UnityEngine;
-    using TableDataBase.Struct;
 
     public class AutoSkillData
     {

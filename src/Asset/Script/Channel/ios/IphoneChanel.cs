@@ -6,7 +6,6 @@ using GameTool;
 using GameData;
 using Common;
 using Common.Audio;
-using Extend;
 
 namespace ChannelSystem
 {

@@ -275,7 +275,7 @@ public class LaunchManager: MonoBehaviour
     {
 		string cfgPath=string.Empty;
 		string context = string.Empty;
-		if (ChannelManager.Instance.networkIP == HotUpdata.NetworkAddress.Debug) {
+		if (ChannelManager.Instance.networkIP == ChannelSystem.NetType.Debug) {
 
 			TextAsset cfgPfg = Resources.Load<TextAsset>("Config/cfg_debug");
 			context = cfgPfg.text.TrimStart(new char[0]);
@@ -401,7 +401,7 @@ public class LaunchManager: MonoBehaviour
 	{
 		string filePath = string.Empty;
 		string context = string.Empty;
-		if (ChannelManager.Instance.networkIP == HotUpdata.NetworkAddress.Debug) 
+		if (ChannelManager.Instance.networkIP == ChannelSystem.NetType.Debug) 
 		{
 			TextAsset areaText = Resources.Load<TextAsset>("Config/localserver");
 			context = areaText.text.TrimStart(new char[0]);

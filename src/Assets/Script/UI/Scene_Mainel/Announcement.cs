@@ -13,7 +13,7 @@ public class Announcement : MonoBehaviour
 
 	private void Awake()
 	{
-		base.gameObject.AddComponent<Adapter>();
+		base.gameObject.AddComponent<JalbeRex.Common.ScreenAdapter>();
 		UIEventListener.Get(this.btnClose).onClick = delegate(GameObject go)
 		{
 			GameManager.Instance.AudioManager.PlaySoundEffect(AudioName.menu_click1);

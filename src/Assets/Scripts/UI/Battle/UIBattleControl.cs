@@ -1,9 +1,6 @@
 using UnityEngine;
-using Common.Local;
 using GameData;
-using GameData.RecordCombat;
 using Common.Audio;
-using Logic;
 using warprotocol;
 
 namespace BattleSystemMachine

@@ -1,8 +1,5 @@
 using System.Collections.Generic;
-using GameMessage;
 using GameData;
-using GameData.RecordCombat;
-using Logic;
 using UnityEngine;
 
 namespace BattleSystemMachine

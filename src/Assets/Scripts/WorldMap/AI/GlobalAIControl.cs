@@ -87,9 +87,9 @@ public class GlobalAIControl : AISystemControl {
             tmpGo = this.transform.GetChild(i).gameObject;
             tmpControl = tmpGo.GetComponent<AISystemControl>();
             allPersonList.Add(tmpControl);
-            if (tmpControl.HeroInfo.AcotrType == ActorType.General)
+            if (tmpControl.HeroInfo.AcotrType == BattleSystemMachine.ActorType.Hero)
             {
-                if (tmpControl.HeroInfo.HeroProperty.Type == (byte)ActorType.Solider)
+                if (tmpControl.HeroInfo.HeroProperty.Type == (byte)BattleSystemMachine.ActorType.Soldier)
                 {
                     atkDist = tmpControl.HeroInfo.HeroProperty.AttackDist + averageX;
                 }

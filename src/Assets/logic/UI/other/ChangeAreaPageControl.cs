@@ -20,7 +20,7 @@ public class ChangeAreaPageControl : GameBehaviour
 
 	private void Awake()
 	{
-		this.gameObject.AddComponent<Adapter>();
+		this.gameObject.AddComponent<JalbeRex.Common.ScreenAdapter>();
 		AddAllButton();
 	}
 	void OnDestroy()

@@ -30,7 +30,6 @@ using Common.Data;
 using NetMessageSystem;
 using RestreamTools.Core;
 using RestreamTools.SS;
-using Hero;
 using warprotocol;
 
 public partial class MainCityManarge : GameBehaviour

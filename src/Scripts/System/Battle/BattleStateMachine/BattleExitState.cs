@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Linq;
-using Battle.System;
-using UIManage;
 using warprotocol;
 
 namespace BattleSystemMachine

@@ -2,10 +2,8 @@ using UnityEngine;
 using System.Collections.Generic;
 using GameData;
 using XTool;
-using Utilities;
 using Battle;
 using Battle.Audio;
-using UI;
 
 public class BattleSystemControl : MonoBehaviour
 {

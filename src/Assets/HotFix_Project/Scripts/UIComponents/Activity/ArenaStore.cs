@@ -172,7 +172,7 @@ public class ArmyStoreUIScene : UIScene
             //军团商店刷新
             case CS_CMD.CS_REQ_CMD_ARMY_SHOP_FLUSH_REQ:
                 {
-                    SCArmyGroupShopFlush flushRsq = package.body.armygrouprsq;
+                    SCArmyGroupOp flushRsq = package.body.armygrouprsq;
                     ArmyMainUIScene.listArenaStore = ArmyStoreDataConvert(flushRsq.shop.info);
                     if (IsStoreFreeFlush())
                     {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using GameData;
 using Common;
-using UnityEngine.SceneManagement;
 using GameTool;
 using XTool;
 using ChannelSystem;

@@ -5,13 +5,10 @@ using System.Net.Sockets;
 using System.IO;
 using GameData;
 using UnityNetwork;
-using MCommon;
 using Common;
 using XTool;
 
-using CommonSdkFramework;
 
-using Extend;
 
 using GameTool;
 

@@ -35,7 +35,7 @@ namespace BattleSystemMachine
                 return;
             }
 
-            if (aiCtl.SoldierType == ActorType.Hero)
+            if (aiCtl.SoldierType == SoldierType.Normal)
                 FindAttackTargetToNormal(enter);
             else
                 FindAttackTargetToPriorityTD(enter);

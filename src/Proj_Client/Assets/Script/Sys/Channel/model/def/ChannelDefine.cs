@@ -67,7 +67,11 @@ namespace ChannelSystem
         /// <summary>
         /// 公司外网
         /// </summary>
-        ExternalIP
+        ExternalIP,
+        /// <summary>
+        /// 本地配置(Resources/Config)
+        /// </summary>
+        Debug
     }
 
     public enum KeyCode

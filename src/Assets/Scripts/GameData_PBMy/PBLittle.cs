@@ -1,0 +1,134 @@
+#pragma warning disable CS1591, CS0612, CS0618, CS3021, IDE1006
+    namespace GameData
+    {
+
+        [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"PBLittleProperty")]
+        public class PBLittleProperty : global::ProtoBuf.IExtensible
+        {
+
+            private int _ID;
+            private int _Att = default(int);
+            private int _Atttype = default(int);
+            private int _Defense = default(int);
+            private int _Distance = default(int);
+            private int _Hp = default(int);
+            private int _Increase = default(int);
+            private string _LittleName = @"";
+            private int _LittleType = default(int);
+            private int _ModelID = default(int);
+            private string _Priority = @"";
+            private string _Restraint = @"";
+            private float _Speed = default(float);
+
+            [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"ID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+            public int ID
+            {
+                get { return _ID; }
+                set { _ID = value; }
+            }
+            [global::System.ComponentModel.DefaultValue(default(int))]
+            [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"Att", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+            public int Att
+            {
+                get { return _Att; }
+                set { _Att = value; }
+            }
+            [global::System.ComponentModel.DefaultValue(default(int))]
+            [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"Atttype", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+            public int Atttype
+            {
+                get { return _Atttype; }
+                set { _Atttype = value; }
+            }
+            [global::System.ComponentModel.DefaultValue(default(int))]
+            [global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"Defense", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+            public int Defense
+            {
+                get { return _Defense; }
+                set { _Defense = value; }
+            }
+            [global::System.ComponentModel.DefaultValue(default(int))]
+            [global::ProtoBuf.ProtoMember(5, IsRequired = false, Name=@"Distance", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+            public int Distance
+            {
+                get { return _Distance; }
+                set { _Distance = value; }
+            }
+            [global::System.ComponentModel.DefaultValue(default(int))]
+            [global::ProtoBuf.ProtoMember(6, IsRequired = false, Name=@"Hp", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+            public int Hp
+            {
+                get { return _Hp; }
+                set { _Hp = value; }
+            }
+            [global::System.ComponentModel.DefaultValue(default(int))]
+            [global::ProtoBuf.ProtoMember(7, IsRequired = false, Name=@"Increase", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+            public int Increase
+            {
+                get { return _Increase; }
+                set { _Increase = value; }
+            }
+            [global::System.ComponentModel.DefaultValue("")]
+            [global::ProtoBuf.ProtoMember(8, IsRequired = false, Name=@"LittleName", DataFormat = global::ProtoBuf.DataFormat.Default)]
+            public string LittleName
+            {
+                get { return _LittleName; }
+                set { _LittleName = value; }
+            }
+            [global::System.ComponentModel.DefaultValue(default(int))]
+            [global::ProtoBuf.ProtoMember(9, IsRequired = false, Name=@"LittleType", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+            public int LittleType
+            {
+                get { return _LittleType; }
+                set { _LittleType = value; }
+            }
+            [global::System.ComponentModel.DefaultValue(default(int))]
+            [global::ProtoBuf.ProtoMember(10, IsRequired = false, Name=@"ModelID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+            public int ModelID
+            {
+                get { return _ModelID; }
+                set { _ModelID = value; }
+            }
+            [global::System.ComponentModel.DefaultValue("")]
+            [global::ProtoBuf.ProtoMember(11, IsRequired = false, Name=@"Priority", DataFormat = global::ProtoBuf.DataFormat.Default)]
+            public string Priority
+            {
+                get { return _Priority; }
+                set { _Priority = value; }
+            }
+            [global::System.ComponentModel.DefaultValue("")]
+            [global::ProtoBuf.ProtoMember(12, IsRequired = false, Name=@"Restraint", DataFormat = global::ProtoBuf.DataFormat.Default)]
+            public string Restraint
+            {
+                get { return _Restraint; }
+                set { _Restraint = value; }
+            }
+            [global::System.ComponentModel.DefaultValue(default(float))]
+            [global::ProtoBuf.ProtoMember(13, IsRequired = false, Name=@"Speed", DataFormat = global::ProtoBuf.DataFormat.FixedSize)]
+            public float Speed
+            {
+                get { return _Speed; }
+                set { _Speed = value; }
+            }
+            private global::ProtoBuf.IExtension extensionObject;
+            global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+                => global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+        }
+
+
+
+        [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"PBLittle")]
+        public class PBLittle : global::ProtoBuf.IExtensible
+        {
+            private readonly global::System.Collections.Generic.List<PBLittleProperty> _LittleList = new global::System.Collections.Generic.List<PBLittleProperty>();
+            [global::ProtoBuf.ProtoMember(1, Name=@"LittleList", DataFormat = global::ProtoBuf.DataFormat.Default)]
+            public global::System.Collections.Generic.List<GameData.PBLittleProperty> LittleList => _LittleList;
+
+            private global::ProtoBuf.IExtension extensionObject;
+            global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+                => global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+        }
+
+    }
+    
+#pragma warning restore CS1591, CS0612, CS0618, CS3021, IDE1006

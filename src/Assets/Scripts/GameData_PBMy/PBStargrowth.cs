@@ -1,0 +1,86 @@
+#pragma warning disable CS1591, CS0612, CS0618, CS3021, IDE1006
+    namespace GameData
+    {
+
+        [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"PBStargrowthProperty")]
+        public class PBStargrowthProperty : global::ProtoBuf.IExtensible
+        {
+
+            private int _ID;
+            private int _Attack = default(int);
+            private int _Defense = default(int);
+            private int _Intelligence = default(int);
+            private int _Output = default(int);
+            private int _Prop = default(int);
+            private int _Star = default(int);
+
+            [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"ID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+            public int ID
+            {
+                get { return _ID; }
+                set { _ID = value; }
+            }
+            [global::System.ComponentModel.DefaultValue(default(int))]
+            [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"Attack", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+            public int Attack
+            {
+                get { return _Attack; }
+                set { _Attack = value; }
+            }
+            [global::System.ComponentModel.DefaultValue(default(int))]
+            [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"Defense", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+            public int Defense
+            {
+                get { return _Defense; }
+                set { _Defense = value; }
+            }
+            [global::System.ComponentModel.DefaultValue(default(int))]
+            [global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"Intelligence", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+            public int Intelligence
+            {
+                get { return _Intelligence; }
+                set { _Intelligence = value; }
+            }
+            [global::System.ComponentModel.DefaultValue(default(int))]
+            [global::ProtoBuf.ProtoMember(5, IsRequired = false, Name=@"Output", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+            public int Output
+            {
+                get { return _Output; }
+                set { _Output = value; }
+            }
+            [global::System.ComponentModel.DefaultValue(default(int))]
+            [global::ProtoBuf.ProtoMember(6, IsRequired = false, Name=@"Prop", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+            public int Prop
+            {
+                get { return _Prop; }
+                set { _Prop = value; }
+            }
+            [global::System.ComponentModel.DefaultValue(default(int))]
+            [global::ProtoBuf.ProtoMember(7, IsRequired = false, Name=@"Star", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+            public int Star
+            {
+                get { return _Star; }
+                set { _Star = value; }
+            }
+            private global::ProtoBuf.IExtension extensionObject;
+            global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+                => global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+        }
+
+
+
+        [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"PBStargrowth")]
+        public class PBStargrowth : global::ProtoBuf.IExtensible
+        {
+            private readonly global::System.Collections.Generic.List<PBStargrowthProperty> _PBStargrowthList = new global::System.Collections.Generic.List<PBStargrowthProperty>();
+            [global::ProtoBuf.ProtoMember(1, Name=@"PBStargrowthList", DataFormat = global::ProtoBuf.DataFormat.Default)]
+            public global::System.Collections.Generic.List<GameData.PBStargrowthProperty> PBStargrowthList => _PBStargrowthList;
+
+            private global::ProtoBuf.IExtension extensionObject;
+            global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+                => global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+        }
+
+    }
+    
+#pragma warning restore CS1591, CS0612, CS0618, CS3021, IDE1006

@@ -1,0 +1,13 @@
+namespace ProfilerTools
+{
+    /// <summary>
+    /// DataSense 统计渠道。本机没有该统计服务：事件只写入日志
+    /// </summary>
+    public class DataSenseTool : ProfilerTool
+    {
+        protected override void Report(string eventName, string detail)
+        {
+            XTool.XDebug.Log("[DataSense] " + eventName + ":" + detail);
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using System.IO;
+using GameData;
+using ProtoBuf;
+using UnityEngine;
+
+/// <summary>
+/// 语言包管理：文本取自 GameManager 保存的 PBLanguage 表
+/// </summary>
+public class LanguageMgr : MonoBehaviour
+{
+    /// <summary>
+    /// 加载语言包（启动时即要用到提示文字，先于其它配置表读取）
+    /// </summary>
+    public void LoadLanguage()
+    {
+        DontDestroyOnLoad(gameObject);
+        string path = JalbeRex.Common.Tool.getRealPath() + "/PBData/PBLanguage.pbd";
+        using (FileStream stream = File.OpenRead(path))
+        {
+            GameManager.Instance.VarPBLanguage = Serializer.Deserialize<PBLanguage>(stream);
+        }
+    }
+
+    /// <summary>
+    /// 取键对应的文本，表中没有此键时为空串
+    /// </summary>
+    public static string Get(string key)
+    {
+        return GameManager.Instance.GetLanguageString(key);
+    }
+}

@@ -1,0 +1,33 @@
+using System;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace warprotocol
+{
+	[Serializable]
+	[ProtoContract(Name = "OneNum")]
+	public class OneNum : IExtensible
+	{
+		private int _num = 0;
+		private IExtension extensionObject;
+
+		[ProtoMember(1, IsRequired = false, Name = "num", DataFormat = DataFormat.TwosComplement)]
+		[DefaultValue(0)]
+		public int num
+		{
+			get
+			{
+				return this._num;
+			}
+			set
+			{
+				this._num = value;
+			}
+		}
+
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+		{
+			return Extensible.GetExtensionObject(ref this.extensionObject, createIfMissing);
+		}
+	}
+}

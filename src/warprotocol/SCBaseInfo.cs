@@ -1,0 +1,114 @@
+using System;
+using System.ComponentModel;
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace warprotocol
+{
+	[Serializable]
+	[ProtoContract(Name = "SCBaseInfo")]
+	public class SCBaseInfo : IExtensible
+	{
+		private SCPlayerInfo _playerinfo = null;
+		private readonly List<OneHero> _heroinfo = new List<OneHero>();
+		private readonly List<SCHeroPos> _heropos = new List<SCHeroPos>();
+		private readonly List<OneItemInfo> _iteminfo = new List<OneItemInfo>();
+		private readonly List<SCCityInfo> _cityinfo = new List<SCCityInfo>();
+		private readonly List<OneRecharge> _rechargeinfo = new List<OneRecharge>();
+		private SCHouseInfo _houseinfo = null;
+		private SCRobInfo _robinfo = null;
+		private IExtension extensionObject;
+
+		[ProtoMember(1, IsRequired = false, Name = "playerinfo", DataFormat = DataFormat.Default)]
+		[DefaultValue(null)]
+		public SCPlayerInfo playerinfo
+		{
+			get
+			{
+				return this._playerinfo;
+			}
+			set
+			{
+				this._playerinfo = value;
+			}
+		}
+
+		[ProtoMember(2, Name = "heroinfo", DataFormat = DataFormat.Default)]
+		public List<OneHero> heroinfo
+		{
+			get
+			{
+				return this._heroinfo;
+			}
+		}
+
+		[ProtoMember(3, Name = "heropos", DataFormat = DataFormat.Default)]
+		public List<SCHeroPos> heropos
+		{
+			get
+			{
+				return this._heropos;
+			}
+		}
+
+		[ProtoMember(4, Name = "iteminfo", DataFormat = DataFormat.Default)]
+		public List<OneItemInfo> iteminfo
+		{
+			get
+			{
+				return this._iteminfo;
+			}
+		}
+
+		[ProtoMember(5, Name = "cityinfo", DataFormat = DataFormat.Default)]
+		public List<SCCityInfo> cityinfo
+		{
+			get
+			{
+				return this._cityinfo;
+			}
+		}
+
+		[ProtoMember(6, Name = "rechargeinfo", DataFormat = DataFormat.Default)]
+		public List<OneRecharge> rechargeinfo
+		{
+			get
+			{
+				return this._rechargeinfo;
+			}
+		}
+
+		[ProtoMember(7, IsRequired = false, Name = "houseinfo", DataFormat = DataFormat.Default)]
+		[DefaultValue(null)]
+		public SCHouseInfo houseinfo
+		{
+			get
+			{
+				return this._houseinfo;
+			}
+			set
+			{
+				this._houseinfo = value;
+			}
+		}
+
+		[ProtoMember(8, IsRequired = false, Name = "robinfo", DataFormat = DataFormat.Default)]
+		[DefaultValue(null)]
+		public SCRobInfo robinfo
+		{
+			get
+			{
+				return this._robinfo;
+			}
+			set
+			{
+				this._robinfo = value;
+			}
+		}
+
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+		{
+			return Extensible.GetExtensionObject(ref this.extensionObject, createIfMissing);
+		}
+	}
+}

@@ -1,0 +1,17 @@
+using System;
+using ProtoBuf;
+
+namespace warprotocol
+{
+	[Serializable]
+	[ProtoContract(Name = "SCChatPush")]
+	public class SCChatPush : IExtensible
+	{
+		private IExtension extensionObject;
+
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+		{
+			return Extensible.GetExtensionObject(ref this.extensionObject, createIfMissing);
+		}
+	}
+}

@@ -1,0 +1,48 @@
+using System;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace warprotocol
+{
+	[Serializable]
+	[ProtoContract(Name = "SCCityDefInfo")]
+	public class SCCityDefInfo : IExtensible
+	{
+		private int _id = 0;
+		private int _pos = 0;
+		private IExtension extensionObject;
+
+		[ProtoMember(1, IsRequired = false, Name = "id", DataFormat = DataFormat.TwosComplement)]
+		[DefaultValue(0)]
+		public int id
+		{
+			get
+			{
+				return this._id;
+			}
+			set
+			{
+				this._id = value;
+			}
+		}
+
+		[ProtoMember(2, IsRequired = false, Name = "pos", DataFormat = DataFormat.TwosComplement)]
+		[DefaultValue(0)]
+		public int pos
+		{
+			get
+			{
+				return this._pos;
+			}
+			set
+			{
+				this._pos = value;
+			}
+		}
+
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+		{
+			return Extensible.GetExtensionObject(ref this.extensionObject, createIfMissing);
+		}
+	}
+}
