@@ -168,7 +168,7 @@ public class StoryPlayUIScene : UIScene
     /// </summary>
     /// <param name="type">参数大于0,正常进入读取剧情动画!参数等于0时,不读取剧情</param>
     /// <param name="action">动画播放完毕的回调函数</param>
-    public static bool PlayStory(int type, System.Action action)
+    public static bool PlayStory(int type, System.Action action = null)
     {
         handler = action;
         if (GameManager.Instance.LocalPBPlotProperty.ContainsKey(PassUIScene.passId))

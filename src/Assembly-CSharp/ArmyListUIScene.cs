@@ -417,7 +417,7 @@ public class ArmyListUIScene : UIScene
 				name = GameManager.Instance.UserInfo.name,
 				num = 1U,
 				str = string.Empty,
-				exp = 1U
+				exp = 1
 			};
 			GameManager.Instance.UserInfo.armyInfo.icon = ArmyListUIScene._armyIcon;
 			UnityEngine.Object.Destroy(base.gameObject);

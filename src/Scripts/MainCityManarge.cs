@@ -284,7 +284,7 @@ public partial class MainCityManarge : GameBehaviour
 					GameManager.Instance.UserInfo.exp += reward;
 					PBUser pbUser = new PBUser();
 					int nextExp = 0;
-					pbUser.lv = GameManager.Instance.LvByExp(pbUser.exp, out nextExp, "UserExp");
+					pbUser.lv = GameManager.Instance.LvByExp(pbUser.exp, ref nextExp, "UserExp");
 					pbUser.nextExp = nextExp;
 				}
 				else if (id == 6)
@@ -391,7 +391,7 @@ public partial class MainCityManarge : GameBehaviour
 			foreach (PBStrongOpenProperty item2 in list2)
 			{
 				string msg = string.Empty;
-				if (item2.optime > 0 && JudgeWeek(item2.openlimit, out msg))
+				if (item2.optime > 0 && JudgeWeek(item2.openlimit, ref msg))
 				{
 					openTime = item2.optime;
 					edtime = item2.edtime;

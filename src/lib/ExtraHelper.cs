@@ -56,7 +56,7 @@ public static class ExtraHelper
 
     #region 【商品兑换】
 
-    public static void ToDiamondConvert(int buyTpye,Action buyHandler)
+    public static void ToDiamondConvert(int buyTpye,Action buyHandler = null)
     {
         string content = string.Empty;
         //1：金币 2:钻石 5：经验 6：耐力
@@ -304,7 +304,7 @@ public static class ExtraHelper
             case 5:
                 GameManager.Instance.UserInfo.exp += bunustip[1];
                 int preExp = 0;
-                GameManager.Instance.UserInfo.lv = GameManager.Instance.LvByExp(GameManager.Instance.UserInfo.exp, out preExp, "UserExp");
+                GameManager.Instance.UserInfo.lv = GameManager.Instance.LvByExp(GameManager.Instance.UserInfo.exp, ref preExp, "UserExp");
                 GameManager.Instance.UserInfo.nextExp = preExp;
                 break;
             case 6:
@@ -601,7 +601,7 @@ public class PromptBox : MonoBehaviour
 {
     public System.Action handler;
     bool isDestroy;
-    public void Set(string contentText ,int sortOrder,int depth,bool isDestroy = true)
+    public void Set(string contentText ,int sortOrder = 2,int depth = 50,bool isDestroy = true)
     {
         
         UIPanel panel = GetComponent<UIPanel>();

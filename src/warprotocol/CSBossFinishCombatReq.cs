@@ -10,7 +10,7 @@ namespace warprotocol
 	{
 		private int _bossid = 0;
 		private int _fc = 0;
-		private int _result = 0;
+		private uint _result = 0;
 		private int _attval = 0;
 		private int _addcoin = 0;
 		private int _randnum = 0;
@@ -46,8 +46,8 @@ namespace warprotocol
 		}
 
 		[ProtoMember(3, IsRequired = false, Name = "result", DataFormat = DataFormat.TwosComplement)]
-		[DefaultValue(0)]
-		public int result
+		[DefaultValue(0U)]
+		public uint result
 		{
 			get
 			{

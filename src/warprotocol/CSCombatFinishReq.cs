@@ -8,15 +8,15 @@ namespace warprotocol
 	[ProtoContract(Name = "CSCombatFinishReq")]
 	public class CSCombatFinishReq : IExtensible
 	{
-		private int _uid = 0;
-		private int _result = 0;
+		private ulong _uid = 0;
+		private uint _result = 0;
 		private int _randnum = 0;
 		private int _sign = 0;
 		private IExtension extensionObject;
 
 		[ProtoMember(1, IsRequired = false, Name = "uid", DataFormat = DataFormat.TwosComplement)]
-		[DefaultValue(0)]
-		public int uid
+		[DefaultValue(0UL)]
+		public ulong uid
 		{
 			get
 			{
@@ -29,8 +29,8 @@ namespace warprotocol
 		}
 
 		[ProtoMember(2, IsRequired = false, Name = "result", DataFormat = DataFormat.TwosComplement)]
-		[DefaultValue(0)]
-		public int result
+		[DefaultValue(0U)]
+		public uint result
 		{
 			get
 			{

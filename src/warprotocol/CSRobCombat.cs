@@ -12,7 +12,7 @@ namespace warprotocol
 		private int _combattype = 0;
 		private int _rivaluid = 0;
 		private int _citytype = 0;
-		private int _result = 0;
+		private uint _result = 0;
 		private readonly List<CSDesCityDef> _citydef = new List<CSDesCityDef>();
 		private int _randnum = 0;
 		private int _sign = 0;
@@ -61,8 +61,8 @@ namespace warprotocol
 		}
 
 		[ProtoMember(4, IsRequired = false, Name = "result", DataFormat = DataFormat.TwosComplement)]
-		[DefaultValue(0)]
-		public int result
+		[DefaultValue(0U)]
+		public uint result
 		{
 			get
 			{

@@ -33,7 +33,7 @@ public class SkillBehavior_140031 : ISkillBehavior {
         actorAICtl.skillFontAnimation.ActiveAnimation(skillProperty.effects);
 
         actorAICtl.GetFSMMachine().SetCurrentStateTransition(BattleSystemMachine.FSMStateTranstion.CastSkill);
-        if (!enemyCtl.isDied && enemyCtl.HeroInfo.AcotrType != BattleSystemMachine.ActorType.Object) {
+        if (!enemyCtl.isDied && enemyCtl.HeroInfo.AcotrType != BattleSystemMachine.ActorType.TD) {
             enemyCtl.WeaponAttackEffect(string.Empty);
             enemyCtl.CaulateAttackDamage(actorAICtl.HeroInfo);
             return;

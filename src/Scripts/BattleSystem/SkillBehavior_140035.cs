@@ -26,7 +26,7 @@ public class SkillBehavior_140035 : ISkillBehavior {
     {
         XTool.XDebug.Log(skillProperty.Name + ":" + skillProperty.ID + "," + IsPlayer);
         string soundName = skillProperty.SkillSound.ToString();
-        if (actorAICtl.attackTarget == null || actorAICtl.attackTarget.GetComponent<AISystemControl>().HeroInfo.AcotrType != BattleSystemMachine.ActorType.Object) {
+        if (actorAICtl.attackTarget == null || actorAICtl.attackTarget.GetComponent<AISystemControl>().HeroInfo.AcotrType != BattleSystemMachine.ActorType.TD) {
             actorAICtl.GetFSMMachine().SetCurrentStateTransition(BattleSystemMachine.FSMStateTranstion.TargetDie);
             return;
         }

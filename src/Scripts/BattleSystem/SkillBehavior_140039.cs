@@ -22,7 +22,7 @@ public class SkillBehavior_140039 : ISkillBehavior {
     {
         XTool.XDebug.Log(skillProperty.Name + ":" + skillProperty.ID);
         string soundName = skillProperty.SkillSound.ToString();
-        if (actorAICtl.attackTarget == null || actorAICtl.attackTarget.GetComponent<AISystemControl>().HeroInfo.AcotrType != BattleSystemMachine.ActorType.Object) {
+        if (actorAICtl.attackTarget == null || actorAICtl.attackTarget.GetComponent<AISystemControl>().HeroInfo.AcotrType != BattleSystemMachine.ActorType.TD) {
             actorAICtl.GetFSMMachine().SetCurrentStateTransition(BattleSystemMachine.FSMStateTranstion.TargetDie);
             return;
         }

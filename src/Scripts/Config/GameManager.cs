@@ -10,7 +10,6 @@ using SceneManager;
 using HotUpdata;
 using NewerGuider;
 using BattleSystemMachine;
-using JalbeRex.UI;
 using Common.Audio;
 using Battle.Audio;
 using GameTool;

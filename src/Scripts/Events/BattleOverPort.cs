@@ -8,7 +8,7 @@ public class BattleOverPort
     public static Action handler;
     public static GameObject battleGo;
 
-    public static void BattleResult(int useTime, bool result, Hero[] heros, SoldierData[] soldierDatas,Action _handler)
+    public static void BattleResult(int useTime, bool result, Hero[] heros, SoldierData[] soldierDatas,Action _handler = null)
     {
         handler = _handler;
         battleGo = Global.FindChild(UIRoot.list[0].transform, "BattleUIPanel");

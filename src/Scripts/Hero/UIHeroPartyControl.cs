@@ -325,7 +325,7 @@ public class UIHeroPartyControl : GameBehaviour, IHeroPartyControl
                     RESOURCES_LOAD_PREFABS upper = RESOURCES_LOAD_PREFABS.NoLoading;
                     if (UIManager.Instance.dicUpResource.ContainsKey("Panel_Battle"))
                         upper = UIManager.Instance.dicUpResource["Panel_Battle"];
-                    BattleUIScene.EnterBattle(PassUIScene.passId, upper);
+                    BattleUIScene.EnterBattle(PassUIScene.passId, upper, null);
                 }
 
                 if(view.mainObject!=null)

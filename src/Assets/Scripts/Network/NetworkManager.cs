@@ -568,7 +568,7 @@ namespace UnityNetwork
         /// 好友信息请求
         /// </summary>
         /// <param name="flag">Flag.</param>
-        public void SendReqFriendInfo(bool flag, List<OneId> listOneId){
+        public void SendReqFriendInfo(bool flag, List<OneId> listOneId = null){
             CSPackage package;
             if(flag){
                 package = getBasePackageWithCMD(CS_CMD.CS_REQ_CMD_FRIEND_LIST_REQ, CS_MSGID.CS_REQ_MSGID_SG);
@@ -1834,7 +1834,7 @@ namespace UnityNetwork
             package.body.robopreq = new CSRobOpReq();
             package.body.robopreq.combat = rb;
             int num = UnityEngine.Random.Range(10000000, 99999999);
-            rb.sign = GetSign(num, rb.combattype, rb.rivaluid, rb.citytype, rb.result);
+            rb.sign = GetSign(num, rb.combattype, rb.rivaluid, rb.citytype, (int)rb.result);
             rb.randnum = num;
             XDebug.Log("randnum:" + package.body.robopreq.combat.randnum + ",rb.sign:" + package.body.robopreq.combat.sign);
             sendReq(package);
@@ -2171,7 +2171,7 @@ namespace UnityNetwork
             package.body.arenaopreq.combatfinishreq = new CSCombatFinishReq();
             package.body.arenaopreq.combatfinishreq = rb;
             int num = UnityEngine.Random.Range(10000000, 99999999);
-            rb.sign = GetSign(num, rb.result, rb.uid);
+            rb.sign = GetSign(num, (int)rb.result, (int)rb.uid);
             rb.randnum = num;
             sendReq(package);
         }
@@ -2610,7 +2610,7 @@ namespace UnityNetwork
             int num = UnityEngine.Random.Range(10000000, 99999999);
             package.body.bossreq.finishcombatreq = new CSBossFinishCombatReq();
             package.body.bossreq.finishcombatreq = rb;
-            package.body.bossreq.finishcombatreq.sign = GetSign(num, rb.result, rb.addcoin, rb.attval, rb.fc, rb.bossid);
+            package.body.bossreq.finishcombatreq.sign = GetSign(num, (int)rb.result, rb.addcoin, rb.attval, rb.fc, rb.bossid);
             package.body.bossreq.finishcombatreq.randnum = num;
             sendReq(package);
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using JalbeRex.UI;
 /// <summary>
 /// UI管理类
 /// </summary>

@@ -186,6 +186,31 @@ public class UIScene : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// 设置界面面板的排序层与深度
+    /// </summary>
+    public void SetPanelValue(int sortingOrder, int depth)
+    {
+        UIPanel panel = GetComponent<UIPanel>();
+        panel.sortingOrder = sortingOrder;
+        panel.depth = depth;
+    }
+
+    public void SetRenderQ(UIPanel.RenderQueue renderQueue)
+    {
+        GetComponent<UIPanel>().renderQueue = renderQueue;
+    }
+
+    /// <summary>
+    /// 从指定渲染队列起排列
+    /// </summary>
+    public void SetRenderQStarting(int startingRenderQueue)
+    {
+        UIPanel panel = GetComponent<UIPanel>();
+        panel.renderQueue = UIPanel.RenderQueue.StartAt;
+        panel.startingRenderQueue = startingRenderQueue;
+    }
+
     protected GameObject FindParent(Transform trans, string name)
     {
         return UIManager.Instance.FindParent(trans, name);

@@ -308,7 +308,7 @@ public class TreeFreeActivityContains : UnityEngine.MonoBehaviour
     }
     static bool IsOpening()
     {
-        return ExtraHelper.IsAcitiOpening((int)GameManager.GiftActType.wishingtree);
+        return ExtraHelper.IsAcitiOpening((int)GiftActType.wishingtree);
     }
     public void Response(SCPackage package)
     {

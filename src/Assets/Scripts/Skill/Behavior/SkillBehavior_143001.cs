@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using XTool;
+using BattleSystemMachine;
 
 /// <summary>
 /// 雷光球召唤

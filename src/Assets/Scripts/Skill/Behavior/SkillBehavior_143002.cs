@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using XTool;
+using BattleSystemMachine;
 
 /// <summary>
 /// 对全场所有目标造成魔法伤害

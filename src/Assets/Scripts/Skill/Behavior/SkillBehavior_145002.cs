@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using XTool;
+using BattleSystemMachine;
 
 /// <summary>
 /// 治愈之光（按最大生命值百分比恢复HP）

@@ -249,7 +249,7 @@ public class StudyObtainUIScene :UIScene {
 		buttons.SetActive(true);
 	}
 
-	public static void ChipObtainHandler(OneStudy oneStudy, Transform prop)
+	public static void ChipObtainHandler(OneStudy oneStudy, Transform prop = null)
 	{
 		PBArmsProperty property = DataManager.Instanta.LocalArmsList.PBArmsList
 			.Find(p => p.ID == oneStudy.id);

@@ -413,7 +413,7 @@ public class HeroInfoManarge : GameBehaviour
 		if (go.name == "TurnBackBtn")//向左边，进去转生界面
 		{
 			GameObject TurnBackInfoUI = LoadPrefab(ResourcesManager.instance.LocalResourcesPathDictionary[RESOURCES_LOAD_PREFABS.TurnBackInfoUI],GameObject.Find("UI Root/Camera").transform);
-			TurnBackInfoUI.GetComponent<TurnBackInfoUI>().SetHeroTurnBackInfo(heroid);
+			TurnBackInfoUI.GetComponent<global::TurnBackInfoUI>().SetHeroTurnBackInfo(heroid);
 		}
 		if (go.name == "SelectLeftBtn")//向左边选择武将
 		{

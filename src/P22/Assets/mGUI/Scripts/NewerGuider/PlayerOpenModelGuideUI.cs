@@ -129,7 +129,7 @@ namespace NewerGuider
 		
 		
 		//activity guider
-		public void ShowGuider(bool isActive)
+		public void ShowGuider(bool isActive = true)
 		{
 			bgPanel.SetActive(isActive);
 			Billboard.transform.parent.gameObject.SetActive (isActive);

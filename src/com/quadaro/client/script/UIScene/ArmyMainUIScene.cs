@@ -76,7 +76,7 @@ public class ArmyMainUIScene : UIScene
 
 
     #region
-    public void Close(UISceneWidget widget)
+    public void Close(UISceneWidget widget = null)
     {
         CloseOnClick(widget);
     }

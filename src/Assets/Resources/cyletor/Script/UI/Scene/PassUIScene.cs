@@ -8,7 +8,7 @@ using Mogo.Game;
 using NewerGuider;
 using Object = UnityEngine.Object;
 
-public class PassUIScene : UIScene
+public partial class PassUIScene : UIScene
 {
     //用于存放每个城池按钮的字典
     public static Dictionary<int, Pass> dicPass = new Dictionary<int, Pass>();

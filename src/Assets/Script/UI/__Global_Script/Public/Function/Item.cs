@@ -1,4 +1,4 @@
-public class Item
+public partial class Item
 {
 	public int id;
 

@@ -1,0 +1,46 @@
+// Part of the game server stand-in (not a game server: it lets the client's code run). A world file (JSON) says
+// what the server answers: under "answers", for a request's command (a CS_CMD name) or, failing that, its message
+// id (a CS_MSGID name), the SCPackages (head and body, in the game's warprotocol classes) sent back; under
+// "connect", those pushed to each client that connects. A head's cmd left out is the request's; its seq is
+// always the request's; its errno may be written as an SC_ERRORID name.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Newtonsoft.Json.Linq;
+using ProtoBuf;
+using warprotocol;
+
+namespace GameServer
+{
+    public class World
+    {
+        public List<SCPackage> connect = new List<SCPackage>();
+        public Dictionary<string, List<SCPackage>> answers = new Dictionary<string, List<SCPackage>>();
+
+        public static World Load(string path)
+        {
+            JObject json = JObject.Parse(File.ReadAllText(path));
+            foreach (JToken errno in json.SelectTokens("$..head.errno"))
+                if (errno.Type == JTokenType.String) ((JValue)errno).Value = (int)Enum.Parse<SC_ERRORID>((string)errno);
+            return json.ToObject<World>();
+        }
+
+        // The packages that answer the request, or null when the world has none for it.
+        public List<SCPackage> Answer(CSPackage request)
+        {
+            List<SCPackage> found;
+            if (!answers.TryGetValue(request.head.cmd.ToString(), out found) && !answers.TryGetValue(request.head.msgid.ToString(), out found))
+                return null;
+            List<SCPackage> reply = new List<SCPackage>();
+            foreach (SCPackage template in found)
+            {
+                SCPackage package = Serializer.DeepClone(template);
+                if (package.head == null) package.head = new SCPackageHead();
+                if (package.head.cmd == 0) package.head.cmd = request.head.cmd;
+                package.head.seq = request.head.seq;
+                reply.Add(package);
+            }
+            return reply;
+        }
+    }
+}
