@@ -1,4 +1,3 @@
-using NPinyin;
 using System.Collections.Generic;
 using UnityEngine;
 using XTool;

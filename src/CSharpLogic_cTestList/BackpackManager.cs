@@ -1,4 +1,3 @@
-using EventType;
 using Common.Audio;
 using System;
 using UnityEngine;
@@ -7,7 +6,6 @@ using System.Collections.Generic;
 using System.Linq;
 using warprotocol;
 using GameData;
-using LocalModels.Bean;
 using XTool;
 
 public class BackpackManager : GameBehaviour

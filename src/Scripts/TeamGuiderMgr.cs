@@ -1,10 +1,8 @@
 using UnityEngine;
 using NewerGuider;
 using XTool;
-using NPinyin;
 using GameData;
 using System.Collections.Generic;
-using Data;
 
 namespace NewerGuider
 {

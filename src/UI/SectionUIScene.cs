@@ -1,6 +1,5 @@
 using UnityEngine;
 using GameData;
-using QSimpleLib;
 using warprotocol;
 
 public class SectionUIScene : UIScene {

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using cyletor;
-using GameUtil;
-using RS2;
 using GameData;
 using warprotocol;
 using ProtoBuf;

@@ -2,12 +2,10 @@ using UnityEngine;
 using System.Collections;
 using GameData;
 using System;
-using uu.tools;
 using System.Collections.Generic;
 using cyletor;
 using RechargeSystem;
 using warprotocol;
-using ChatSystem;
 
 public static class ExtraHelper
 {

@@ -3,9 +3,6 @@ using GameData;
 using System.Collections.Generic;
 using GameTool;
 using System;
-using ResUpdate;
-using NPinyin;
-using PomeloWarpper;
 using warprotocol;
 
 public partial class MainCityManarge : GameBehaviour{

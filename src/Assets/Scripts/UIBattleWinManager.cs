@@ -274,7 +274,7 @@ public class UIBattleWinManager : GameBehaviour
     }
 
     private void HandleSuccessWorldBattleData(SCBossOpRsq data) {
-        BattleSystemMachine.UITodayHotPointData todayHotPointData = BattleSystemControl.Instance.LoadBattleSystemData().WorldBossData;
+        UITodayHotPointData todayHotPointData = BattleSystemControl.Instance.LoadBattleSystemData().WorldBossData;
 
         if (todayHotPointData.IsBigBoss) {
             if (data == null||data.bossprize == null) {

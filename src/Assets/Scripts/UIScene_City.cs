@@ -1,6 +1,4 @@
 using XTool;
-using NPinyin;
-using S02_Login.Scripts;
 using UnityEngine;
 using warprotocol;
 using BattleSystemMachine;

@@ -3,7 +3,6 @@ using UnityEngine;
 using System;
 using GameData;
 using warprotocol;
-using Google.ProtocolBuffers;
 
 public class ApproveItem : MonoBehaviour
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using warprotocol;
-using lx.Message;
 /// <summary>
 /// 好友窗口
 /// </summary>

@@ -3,13 +3,10 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using GameData;
-using ConfigData;
 using cyletor;
 using GameTool;
 using warprotocol;
-using wsnt;
 using RechargeSystem;
-using NPinyin;
 //酒馆界面
 public class TavernUIScene : UIScene
 {

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using UnityEngine;
-using NPinyin;
 
 public class ChatItem : MonoBehaviour
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
 using GameData;
-using Fendavo.Util;
 using warprotocol;
 
 public class SignInManager : GameBehaviour

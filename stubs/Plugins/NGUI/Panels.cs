@@ -30,6 +30,8 @@ public class UIPanel : UIRect
     [SerializeField] Vector4 mClipRange = new Vector4(0f, 0f, 300f, 200f);
 
     public Vector2 clipSoftness = new Vector2(4f, 4f);
+    public RenderQueue renderQueue = RenderQueue.Automatic;
+    public int startingRenderQueue = 3000;
 
     public override float alpha { get { return mAlpha; } set { mAlpha = Mathf.Clamp01(value); } }
     public int depth { get { return mDepth; } set { mDepth = value; } }

@@ -1,6 +1,5 @@
 using ICSharpCode.SharpZipLib.Zip;
 using UnityEngine;
-using LitJson;
 using XTool;
 using GameTool;
 

@@ -1,13 +1,10 @@
 using UnityEngine;
-using HeadInfoNameSpace;
 using System.Collections.Generic;
-using Common.Utils;
 using GameData;
 using warprotocol;
 using GameTool;
 using System.Linq;
 using System;
-using Chat_V3;
 using NewerGuider;
 using XTool;
 

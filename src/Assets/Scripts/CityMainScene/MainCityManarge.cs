@@ -2,7 +2,6 @@ using Common.Audio;
 using GameData;
 using GameTool;
 using PVPSystem;
-using RankSystem;
 using RechargeSystem;
 using System;
 using System.Collections.Generic;

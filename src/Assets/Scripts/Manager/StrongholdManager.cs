@@ -2,12 +2,10 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using GameData; 
-using Messenger;
 using warprotocol;
 using Common.Audio;
 using System.Linq;
 using StrongholdDefeated = warprotocol.SCPointFinishCombatBroad;
-using Common.Package;
 using GameTool;
 
 

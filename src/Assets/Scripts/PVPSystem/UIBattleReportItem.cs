@@ -1,8 +1,6 @@
 using UnityEngine;
-using xc.ui;
 using GameTool;
 using warprotocol;
-using dataconfig;
 
 namespace PVPSystem
 {

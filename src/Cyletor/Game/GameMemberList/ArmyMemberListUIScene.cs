@@ -4,7 +4,6 @@ using System.Collections;
 using System;
 using GameData;
 using warprotocol;
-using NPinyin;
 
 public class ArmyMemberListUIScene : UIScene {
 

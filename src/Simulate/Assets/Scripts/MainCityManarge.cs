@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Common.Utils;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;

@@ -5,7 +5,6 @@ using GameTool;
 using NewerGuider;
 using PVPSystem;
 using RechargeSystem;
-using Tools.Debug;
 using warprotocol;
 
 public class StoreUIScene : UIScene

@@ -1,13 +1,9 @@
 using Common.Audio;
-using DataDefine;
 using GameTool;
-using LangMessage;
 using NewerGuider;
-using PlayerNewerGuideMessage;
 using System;
 using System.Security;
 using System.Security.Policy;
-using UAPublicHelp;
 using UnityEngine;
 using warprotocol;
 

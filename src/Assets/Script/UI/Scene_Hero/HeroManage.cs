@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Common.Audio;
-using GameConfig;
 using GameData;
 using UnityEngine;
 using Debug = UnityEngine.Debug;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Common.Audio;
-using GameConfig;
 using GameData;
 using UnityEngine;
 

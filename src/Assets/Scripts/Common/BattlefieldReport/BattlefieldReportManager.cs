@@ -1,5 +1,4 @@
 using GameData;
-using NPinyin;
 using System;
 using warprotocol;
 using XTool;

@@ -2,8 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using warprotocol;
-using Hello.Debug;
-using Lanraria_rechargeSystem;
 using System;
 
 public class CampaignManager : GameBehaviour

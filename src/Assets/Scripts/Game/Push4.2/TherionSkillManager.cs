@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using warprotocol;
-using Hello.Debug;
 using System;
-using Lanraria_rechargeSystem;
 using GameData;
 using RechargeSystem;
 using NewerGuider;

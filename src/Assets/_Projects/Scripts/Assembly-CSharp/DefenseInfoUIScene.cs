@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using NPinyin;
 using UnityEngine;
 using warprotocol;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using GameData;
 using GameTool;
-using Tools.Debug;
 
 public class EnlistSucceedUIScene : UIScene
 {

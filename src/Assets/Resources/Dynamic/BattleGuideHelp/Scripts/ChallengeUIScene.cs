@@ -1,5 +1,4 @@
 using System;
-using Game.UI;
 using UnityEngine;
 
 public class ChallengeUIScene : UIScene

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Game.UI;
 using GameData;
 using GameTool;
-using LuaInterface;
 using UnityEngine;
 using warprotocol;
 

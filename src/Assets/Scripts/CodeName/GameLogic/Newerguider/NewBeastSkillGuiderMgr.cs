@@ -4,7 +4,6 @@ using GameData;
 using GameTool;
 using XTool;
 using UnityEngine;
-using Socket;
 
 namespace NewerGuider
 {

@@ -4,8 +4,6 @@ using warprotocol;
 using UnityEngine;
 using GameData;
 using System;
-using NPinyin;
-using Server;
 
 public partial class MainCityManarge : GameBehaviour
 {

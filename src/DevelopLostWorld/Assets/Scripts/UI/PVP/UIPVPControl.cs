@@ -1,13 +1,8 @@
 using UnityEngine;
-using Engine.Utility;
 using warprotocol;
 using GameData;
 using System;
-using NPinyin;
-using DG.Tweening;
 using Common.Audio;
-using Common.Effect;
-using Engine;
 using RechargeSystem;
 
 namespace PVPSystem {

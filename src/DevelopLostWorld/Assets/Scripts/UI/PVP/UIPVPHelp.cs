@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Common.Audio;
 using GameData;
-using NPinyin;
 using UnityEngine;
 using warprotocol;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using GameData;
 using System.Collections.Generic;
 using XTool;
-using App.Daily;
 using System;
 using Common.Audio;
 using System.Linq;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using warprotocol;
 using GameData;
 using PVPSystem;
-using NPinyin;
 
 public class ArmyMainUIScene : UIScene
 {

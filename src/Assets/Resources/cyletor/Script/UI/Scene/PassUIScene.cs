@@ -1,10 +1,8 @@
-using Mogo.Util;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using warprotocol;
-using Mogo.Game;
 using NewerGuider;
 using Object = UnityEngine.Object;
 

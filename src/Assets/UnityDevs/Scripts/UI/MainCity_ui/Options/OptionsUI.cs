@@ -1,6 +1,5 @@
 using Common.Audio;
 using UnityEngine;
-using UnityEngine.UI;
 using GameData;
 using warprotocol;
 

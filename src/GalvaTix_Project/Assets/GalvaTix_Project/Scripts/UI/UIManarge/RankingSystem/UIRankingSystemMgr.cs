@@ -5,7 +5,6 @@ using Debug = XTool.XDebug;
 using RankingSystem;
 using warprotocol;
 using PVPSystem;
-using utils;
 using GameTool;
 
 namespace RankingSystem

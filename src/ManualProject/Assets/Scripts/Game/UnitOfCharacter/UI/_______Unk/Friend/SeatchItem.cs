@@ -1,5 +1,4 @@
 using UnityEngine;
-using NPinyin;
 using warprotocol;
 public class SeatchItem : MonoBehaviour
 {

@@ -4,7 +4,6 @@ using RechargeSystem;
 using warprotocol;
 using GameData;
 using ChannelSystem;
-using Profiler;
 
 public class PromptBoxUIScene : UIScene
 {
