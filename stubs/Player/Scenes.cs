@@ -78,6 +78,19 @@ namespace Player
             }
         }
 
+        // The prefabs whose scripts or inspector values the game depends on beyond what a blank gives (by path).
+        public static void BuildPrefab(string path, GameObject prefab)
+        {
+            switch (path)
+            {
+                case "Prefabs/LogIn/ChangeAreaPanel":
+                    // The server choice: its script tells its two buttons apart by their names in the prefab.
+                    Script(prefab, "ChangeAreaPageControl", "btnStartGame", Blank(prefab.transform, "StartButton"),
+                        "btnSelectArea", Blank(prefab.transform, "SelectArea"));
+                    break;
+            }
+        }
+
         // NGUI's root of a scene's screens, "UI Root" with its "Camera" (UIRoot.list[0], "UI Root/Camera"): the Camera's transform.
         static Transform UIRoot()
         {

@@ -22,7 +22,15 @@ namespace UnityEngine
             string last = path.Substring(path.LastIndexOf('/') + 1);
             GameObject go = new GameObject(last, true) { blank = true };
             Type script = Script(last);
-            if (script != null) go.AddComponent(script);
+            EngineLoop.suspended++;
+            try
+            {
+                if (script != null) go.AddComponent(script);
+                EngineLoop.PrefabBuilder?.Invoke(path, go);
+            }
+            catch (Exception e) { Debug.LogException(e); }
+            finally { EngineLoop.suspended--; }
+            FillTree(go);
             return go;
         }
 
@@ -60,6 +68,15 @@ namespace UnityEngine
             go.layer = parent.go.layer;
             go.tr.SetParent(parent, false);
             return go.tr;
+        }
+
+        // Rule 3 for what was made while the engine held Awake back (a scene being built, a prefab being filled).
+        internal static void FillTree(GameObject go)
+        {
+            foreach (Component c in go.components.ToArray())
+                if (go.blank && !(c is Transform)) FillReferences(c);
+            foreach (Transform child in go.tr.children.ToArray())
+                FillTree(child.go);
         }
 
         internal static void FillReferences(Component c)

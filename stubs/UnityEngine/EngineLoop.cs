@@ -11,6 +11,9 @@ namespace UnityEngine
         // Builds the root objects of the named scene (with the game's components and inspector values). Their Awake
         // and OnEnable run after it returns, as when Unity loads a scene.
         public static Action<string> SceneBuilder;
+        // Gives a blank prefab that Resources.Load makes (path, prefab) the scripts and inspector values that the
+        // prefab asset would hold, where the game depends on them; what it leaves null follows blank rule 3.
+        public static Action<string, GameObject> PrefabBuilder;
         // The scenes in build order: the index that Application.loadedLevel and OnLevelWasLoaded give (unknown names are added).
         public static readonly List<string> SceneNames = new List<string>();
         // Seconds of game time per frame.
@@ -125,7 +128,7 @@ namespace UnityEngine
             c.go = go;
             go.components.Add(c);
             if (go.blank || suspended > 0) Serialization.InitDefaults(c);
-            if (go.blank) Blank.FillReferences(c);
+            if (go.blank && suspended == 0) Blank.FillReferences(c);
             if (c is MonoBehaviour mb)
             {
                 behaviours.Add(mb);
@@ -305,10 +308,13 @@ namespace UnityEngine
             Flush();
             Application.loadedLevelName = name;
             Application.loadedLevel = SceneIndex(name);
+            HashSet<GameObject> kept = new HashSet<GameObject>(roots);
             suspended++;
             try { SceneBuilder?.Invoke(name); }
             catch (Exception e) { Debug.LogException(e); }
             finally { suspended--; }
+            foreach (GameObject root in roots.ToArray())
+                if (!kept.Contains(root)) Blank.FillTree(root);
             foreach (GameObject root in roots.ToArray())
                 if (root.Live) Activate(root);
             SendToAll("OnLevelWasLoaded", Application.loadedLevel);
