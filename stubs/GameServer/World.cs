@@ -2,7 +2,8 @@
 // what the server answers: under "answers", for a request's command (a CS_CMD name) or, failing that, its message
 // id (a CS_MSGID name), the SCPackages (head and body, in the game's warprotocol classes) sent back; under
 // "connect", those pushed to each client that connects. A head's cmd left out is the request's; its seq is
-// always the request's; its errno may be written as an SC_ERRORID name.
+// always the request's; its errno may be written as an SC_ERRORID name. Under "include", other world files (beside
+// this one) whose answers and pushes join these: a part for each of the game's screens.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -22,7 +23,14 @@ namespace GameServer
             JObject json = JObject.Parse(File.ReadAllText(path));
             foreach (JToken errno in json.SelectTokens("$..head.errno"))
                 if (errno.Type == JTokenType.String) ((JValue)errno).Value = (int)Enum.Parse<SC_ERRORID>((string)errno);
-            return json.ToObject<World>();
+            World world = json.ToObject<World>();
+            foreach (JToken part in json["include"] ?? new JArray())
+            {
+                World more = Load(Path.Combine(Path.GetDirectoryName(path), (string)part));
+                world.connect.AddRange(more.connect);
+                foreach (KeyValuePair<string, List<SCPackage>> answer in more.answers) world.answers[answer.Key] = answer.Value;
+            }
+            return world;
         }
 
         // The packages that answer the request, or null when the world has none for it.

@@ -1,0 +1,82 @@
+using System;
+using System.IO;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+
+namespace Game.Tests
+{
+	// One run of the game for the tests, as a user plays it: the server stand-in with the main world, the player's
+	// start, and the commands of the touch screen. The first test to ask for the main city goes through the login.
+	public static class Session
+	{
+		static GameServer.Server server;
+		static bool inCity;
+
+		public static string Repo([CallerFilePath] string self = "")
+		{
+			return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(self), "..", ".."));
+		}
+
+		public static string Do(string command)
+		{
+			StringWriter output = new StringWriter();
+			Xunit.Assert.True(Player.Program.Run(command, output), command);
+			return output.ToString().Replace("\r", "");
+		}
+
+		// Runs the game until the object at the path is on the screen (the server answers in real time).
+		public static void WaitFor(string path, float seconds = 20f)
+		{
+			for (float waited = 0f; Player.Program.Find(path) == null; waited += 0.25f)
+			{
+				Xunit.Assert.True(waited < seconds, "not on the screen: " + path);
+				Do("wait 0.25");
+			}
+		}
+
+		// Starts the server stand-in and the game's player, with the game's settings pointing at the server's port.
+		public static void Start()
+		{
+			string repo = Repo();
+			server = new GameServer.Server(GameServer.World.Load(Path.Combine(repo, "stubs", "GameServer", "worlds", "main.json")), 0);
+			// The game's settings (Resources/Config) point at the server's port: a data folder of the run that has them.
+			string assets = Directory.CreateTempSubdirectory("start-assets").FullName;
+			Directory.CreateSymbolicLink(Path.Combine(assets, "StreamingAssets"), Path.Combine(repo, "src", "Assets", "StreamingAssets"));
+			Directory.CreateDirectory(Path.Combine(assets, "Resources", "Config"));
+			foreach (string config in new[] { "cfg_debug.xml", "localserver.xml" })
+				File.WriteAllText(Path.Combine(assets, "Resources", "Config", config),
+					File.ReadAllText(Path.Combine(repo, "src", "Assets", "Resources", "Config", config)).Replace("<port>9340</port>", "<port>" + server.Port + "</port>"));
+			EngineLoop.DataPath = assets;
+			Player.Program.Start();
+		}
+
+		// The main city, reached once as a user does: the login screen with its notice, an account registered and
+		// logged in, the server list, the server entered, the tables loaded behind the loading screen.
+		public static string MainCity()
+		{
+			if (!inCity)
+			{
+				inCity = true;
+				if (server == null) Start();
+				const string login = "UI Root/Camera/LogInPanelMgr/";
+				WaitFor(login + "NoticePanel(Clone)");
+				Xunit.Assert.Contains("開服公告", Do("dump " + login + "NoticePanel(Clone)"));
+				Do("click " + login + "NoticePanel(Clone)/btnClose");
+				WaitFor(login + "LogInPanel(Clone)");
+				Do("click " + login + "LogInPanel(Clone)/btnRegister");
+				Do("type " + login + "RegisterPanel(Clone)/inputAccount xuande");
+				Do("type " + login + "RegisterPanel(Clone)/inputPassword secret12");
+				Do("click " + login + "RegisterPanel(Clone)/btnRegister");
+				WaitFor(login + "ChangeAreaPanel(Clone)/txtServerName");
+				Xunit.Assert.Contains("txtServerName [label \"S1\"]", Do("dump " + login + "ChangeAreaPanel(Clone)"));
+				Do("click " + login + "ChangeAreaPanel(Clone)/StartButton");
+				WaitFor("LoadingPanel(Clone)/FramePanel/Slider");
+				Do("wait 1");
+				Xunit.Assert.Matches(@"Slider \[slider 0\.[1-9]", Do("dump LoadingPanel(Clone)"));
+				WaitFor("UI Root/Camera/MainCityManarge/TopPanel");
+				Do("wait 0.5");
+			}
+			return "UI Root/Camera/MainCityManarge";
+		}
+	}
+}
