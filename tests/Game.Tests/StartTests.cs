@@ -11,7 +11,7 @@ namespace Game.Tests
 		{
 			string city = Session.Do("dump " + Session.MainCity() + "/TopPanel");
 			Xunit.Assert.Contains("UserName [label \"Xuande\"]", city);
-			Xunit.Assert.Contains("LV [label \"5\"]", city);
+			Xunit.Assert.Contains("LV [label \"25\"]", city);
 			Xunit.Assert.Contains("Coins\n    NumLabel [label \"52000\"]", city);
 			Xunit.Assert.Contains("Gems\n    NumLabel [label \"860\"]", city);
 			Xunit.Assert.Contains("Foods\n    NumLabel [label \"3400\"]", city);
