@@ -41,7 +41,10 @@ namespace Game.Tests
 			server = new GameServer.Server(GameServer.World.Load(Path.Combine(repo, "stubs", "GameServer", "worlds", "main.json")), 0);
 			// The game's settings (Resources/Config) point at the server's port: a data folder of the run that has them.
 			string assets = Directory.CreateTempSubdirectory("start-assets").FullName;
-			Directory.CreateSymbolicLink(Path.Combine(assets, "StreamingAssets"), Path.Combine(repo, "src", "Assets", "StreamingAssets"));
+			string tables = Path.Combine(assets, "StreamingAssets", "PBData");
+			Directory.CreateDirectory(tables);
+			foreach (string table in Directory.GetFiles(Path.Combine(repo, "src", "Assets", "StreamingAssets", "PBData"), "*.json"))
+				File.Copy(table, Path.Combine(tables, Path.GetFileName(table)));
 			Directory.CreateDirectory(Path.Combine(assets, "Resources", "Config"));
 			foreach (string config in new[] { "cfg_debug.xml", "localserver.xml" })
 				File.WriteAllText(Path.Combine(assets, "Resources", "Config", config),
