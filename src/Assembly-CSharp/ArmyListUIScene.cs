@@ -435,11 +435,11 @@ public class ArmyListUIScene : UIScene
 			GameManager.Instance.UserInfo.isHaveArmy = true;
 			if (this.consumeType == 0)
 			{
-				GameManager.Instance.UserInfo.gold -= (uint)this.useGold;
+				GameManager.Instance.UserInfo.gold -= this.useGold;
 			}
 			else
 			{
-				GameManager.Instance.UserInfo.diamond -= (uint)this.useDiamond;
+				GameManager.Instance.UserInfo.diamond -= this.useDiamond;
 				ChannelManager.Instance.profilerTool.PayDiamon(LanguageMgr.Get(Strings.UnionCreate), this.useDiamond);
 			}
 			DataManager.Instanta.YVLoginArmy();

@@ -17,6 +17,7 @@ namespace warprotocol
 		private readonly List<OneRecharge> _rechargeinfo = new List<OneRecharge>();
 		private SCHouseInfo _houseinfo = null;
 		private SCRobInfo _robinfo = null;
+		private SCTravelInfo _travelinfo = null;
 		private IExtension extensionObject;
 
 		[ProtoMember(1, IsRequired = false, Name = "playerinfo", DataFormat = DataFormat.Default)]
@@ -103,6 +104,20 @@ namespace warprotocol
 			set
 			{
 				this._robinfo = value;
+			}
+		}
+
+		[ProtoMember(9, IsRequired = false, Name = "travelinfo", DataFormat = DataFormat.Default)]
+		[DefaultValue(null)]
+		public SCTravelInfo travelinfo
+		{
+			get
+			{
+				return this._travelinfo;
+			}
+			set
+			{
+				this._travelinfo = value;
 			}
 		}
 

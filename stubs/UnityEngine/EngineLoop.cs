@@ -246,8 +246,9 @@ namespace UnityEngine
                 }
                 g.destroyed = true;
             }
-            if (go.tr.parentT != null) go.tr.parentT.children.Remove(go.tr);
-            else roots.Remove(go);
+            // By reference: a destroyed object equals null.
+            if (go.tr.parentT != null) go.tr.parentT.children.RemoveAll(t => ReferenceEquals(t, go.tr));
+            else roots.RemoveAll(r => ReferenceEquals(r, go));
         }
 
         static void Collect(GameObject go, List<GameObject> all)
@@ -270,7 +271,7 @@ namespace UnityEngine
                 Invocation.Cancel(mb, null);
             }
             c.destroyed = true;
-            c.go.components.Remove(c);
+            c.go.components.RemoveAll(x => ReferenceEquals(x, c));
         }
 
         // Scene loading: Application.LoadLevel(Async) queue a load; the next frame runs it.

@@ -968,7 +968,7 @@ public class GameManager : MonoBehaviour
 		UserInfo.exp = scPlayerInfo.exp;
 		UserInfo.hp = scPlayerInfo.hp;
 		UserInfo.itemfuninfo = scPlayerInfo.itemfuninfo;
-		NowTime = UserInfo.nowtime = scPlayerInfo.nowtime;
+		NowTime = UserInfo.nowtime = BZListUIScene.nowTime = scPlayerInfo.nowtime;
 		if (scPlayerInfo.itemfuninfo == null) {
 			UserInfo.itemfuninfo = new List<SCItemFunInfo> ();
 		}

@@ -1,5 +1,5 @@
 // Stand-in for NGUI's event side: UICamera (the delivery of a touch to an object: the OnPress, OnSelect and
-// OnClick messages to its scripts, as NGUI sends them, and text input), EventDelegate, UIEventListener, and
+// OnClick messages to its scripts, as NGUI sends them, and text input), EventDelegate, UIButtonMessage, UIEventListener, and
 // the controls: UIButtonColor, UIButton, UIButtonScale, UIPlaySound, UIToggle, UIToggledObjects, UIInput and
 // UISlider. Each keeps its value and calls its delegates.
 using System.Collections.Generic;
@@ -117,6 +117,18 @@ public class UICamera : MonoBehaviour
         if (selectedObject != null) Notify(selectedObject, "OnSelect", false);
         selectedObject = go;
         Notify(go, "OnSelect", true);
+    }
+}
+
+// Sends its object's click to a method of the target's scripts (the method gets the clicked object), as a prefab sets it.
+public class UIButtonMessage : MonoBehaviour
+{
+    public GameObject target;
+    public string functionName;
+
+    void OnClick()
+    {
+        if (enabled && target != null) target.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
     }
 }
 

@@ -648,6 +648,8 @@ public class LoadingPageControl : GameBehaviour
             case warprotocol.CS_CMD.CS_REQ_CMD_QUEST_TABLE_REQ:
                 {
                     Debug.Log("CS_REQ_CMD_QUEST_TABLE_REQ");
+                    GameManager.Instance.listSCQuestProperty = packet.body.questtable.questproperty;
+                    GameManager.Instance.listSCGiftActiProperty = packet.body.questtable.giftactivityproperty;
                     LoadNetWork(false, true);
                     GameManager.Instance.NetworkManager.SendMissionListReq();
                     addSliderValue(0.02f);
@@ -656,6 +658,7 @@ public class LoadingPageControl : GameBehaviour
             case warprotocol.CS_CMD.CS_REQ_CMD_QUEST_LIST_REQ:
                 {
                     Debug.Log("CS_REQ_CMD_QUEST_LIST_REQ");
+                    GameManager.Instance.MissionList = packet.body.questoprsq.onequest;
                     LoadNetWork(false, true);
                     GameManager.Instance.NetworkManager.SendMailListReq();
                     addSliderValue(0.02f);

@@ -47,6 +47,29 @@ namespace UnityNetwork
         };
 
         /// <summary>
+        /// 发出请求(UIScene.SendRequest)、等待回包的界面
+        /// </summary>
+        public static UIScene waitingScene;
+
+        /// <summary>
+        /// 没有界面在等的回包与推送: 按命令交给界面类的静态处理(界面开着时它再转给界面)
+        /// </summary>
+        static readonly Dictionary<CS_CMD, Action<SCPackage>> sceneHandlers = new Dictionary<CS_CMD, Action<SCPackage>>
+        {
+            { CS_CMD.CS_REQ_CMD_ARMY_GROUP_LIST_REQ, ArmyListUIScene.ArmyResponse },
+            { CS_CMD.CS_REQ_CMD_ARMY_GROUP_IN_PUSH, ArmyListUIScene.ArmyResponse },
+            { CS_CMD.CS_REQ_CMD_ARMY_GROUP_INFO_REQ, ArmyMainUIScene.ArmyResponse },
+            { CS_CMD.CS_REQ_CMD_ARMY_GROUP_APPLY_BROAD, ArmyMemberListUIScene.ArmyResponse },
+            { CS_CMD.CS_REQ_CMD_ARMY_GROUP_CREATE_BROAD, ArmyMemberListUIScene.ArmyResponse },
+            { CS_CMD.CS_REQ_CMD_ARMY_GROUP_ENTER_BROAD, ArmyMemberListUIScene.ArmyResponse },
+            { CS_CMD.CS_REQ_CMD_ARMY_GROUP_NO_APPLY_BROAD, ArmyMemberListUIScene.ArmyResponse },
+            { CS_CMD.CS_REQ_CMD_ARMY_GROUP_T_BROAD, ArmyMemberListUIScene.ArmyResponse },
+            { CS_CMD.CS_REQ_CMD_ARMY_GROUP_LEAVE_BROAD, ArmyMemberListUIScene.ArmyResponse },
+            { CS_CMD.CS_REQ_CMD_ARMY_GROUP_SET_NOTICE_BROAD, ArmyDiscussUIScene.ArmyResponse },
+            { CS_CMD.CS_REQ_CMD_ARMY_START_BOSS_REQ, ArmyWelfareUIScene.BossBloodResponse },
+        };
+
+        /// <summary>
         /// 登录环境准备好后连接登录服务器
         /// </summary>
         public void initNetWork()
@@ -112,6 +135,20 @@ namespace UnityNetwork
             }
             GameManager.Instance.NetworkManager.ClearNetWorkObserver();
 
+            if (_gameBehaviour == null && waitingScene != null && !waitingScene.isResponse)
+            {
+                UIScene scene = waitingScene;
+                waitingScene = null;
+                scene.Response(package);
+                return;
+            }
+            Action<SCPackage> sceneHandler;
+            if (_gameBehaviour == null && package.head.errno == 0 && sceneHandlers.TryGetValue(cmd, out sceneHandler))
+            {
+                sceneHandler(package);
+                return;
+            }
+
             GameBehaviour target = _gameBehaviour != null ? _gameBehaviour : _gameBehaviour_queue;
             NET_MSG_NAME name;
             msgNames.TryGetValue(cmd, out name);
@@ -136,6 +173,15 @@ namespace UnityNetwork
             {
                 LoadActorList(package.body.actorList);
             }
+            if (cmd == CS_CMD.CS_REQ_CMD_MAIL_LIST_REQ && package.body.mailrsp != null)
+            {
+                LoadMailList(package.body.mailrsp.maillist);
+            }
+            if (package.body != null && package.body.arenaop != null)
+            {
+                PVPSystem.UIPVPHelp.Instance.SetPvpBaseData(package.body.arenaop.arenainfo);
+                PVPSystem.UIPVPHelp.Instance.SetPvpPlayerList(package.body.arenaop.playerlist);
+            }
             if (target == null)
             {
                 return;
@@ -157,6 +203,19 @@ namespace UnityNetwork
         {
             MethodInfo info = target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, args, null);
             return info.DeclaringType != typeof(GameBehaviour);
+        }
+
+        /// <summary>
+        /// 邮件列表: 交给邮件界面, 新邮件数刷新主城的红点
+        /// </summary>
+        void LoadMailList(SCMailGetList mailList)
+        {
+            GameManager.Instance.MailList = mailList;
+            MailSystem.MailPageHelper.NewMailNum = mailList.mail.Count;
+            if (MailSystem.MailPageHelper.MailUIEventCallBack != null)
+            {
+                MailSystem.MailPageHelper.MailUIEventCallBack();
+            }
         }
 
         /// <summary>
@@ -193,6 +252,10 @@ namespace UnityNetwork
             if (info.rechargeinfo.Count > 0)
             {
                 gameManager.InitFirstRechargeInfo(info.rechargeinfo);
+            }
+            if (info.travelinfo != null)
+            {
+                TravelOuterUIScene.travelInfo = info.travelinfo;
             }
         }
     }

@@ -231,6 +231,7 @@ public class UIScene : MonoBehaviour
     public virtual void SendRequest()
     {
         isResponse = false;
+        UnityNetwork.NetworkHandle.waitingScene = this;
         UIManager.Instance.LoadNetwork(true);
         timerIEnum = TimerHandler(8f, s => UIManager.Instance.LoadNetwork(false));
         StartCoroutine(timerIEnum);

@@ -9,17 +9,6 @@ public class UIHeroStorage : MonoBehaviour, IHeroStorageObserver
     private const int MaxSlotCount = 9;
     private List<UIHeroStorageSlot> slots = new List<UIHeroStorageSlot>(MaxSlotCount);
 
-    void Awake()
-    {
-        for (int i = 1; i <= MaxSlotCount; i++)
-        {
-            UIHeroStorageSlot item = transform.Find("Grid/Slot" + i).GetComponent<UIHeroStorageSlot>();
-            item.slot = i;
-            item.storage = this;
-            slots.Add(item);
-        }
-    }
-
     void OnDestroy()
     {
         if (UIHeroPartyModel.Instance != null)
@@ -37,6 +26,13 @@ public class UIHeroStorage : MonoBehaviour, IHeroStorageObserver
         if (UIHeroPartyModel.Instance != null)
         {
             UIHeroPartyModel.Instance.RegisterObserver(this);
+        }
+        for (int i = slots.Count + 1; i <= MaxSlotCount; i++)
+        {
+            UIHeroStorageSlot item = transform.Find("Grid/Slot" + i).GetComponent<UIHeroStorageSlot>();
+            item.slot = i;
+            item.storage = this;
+            slots.Add(item);
         }
         for (int i = 0; i < slots.Count; i++)
         {

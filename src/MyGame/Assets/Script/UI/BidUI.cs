@@ -256,7 +256,7 @@ public class BidUI : GameBehaviour
 
 			//参加拍卖
 			case CS_CMD.CS_REQ_CMD_BIDDER_REQ:
-				Transform bidEffectPrefab = LoadPrefab(ResourcesManager.instance.LocalResourcesPathDictionary[RESOURCES_LOAD_PREFABS.BidEffect], BidBtn.transform.parent);
+				Transform bidEffectPrefab = LoadPrefab(ResourcesManager.instance.LocalResourcesPathDictionary[RESOURCES_LOAD_PREFABS.BidEffect], BidBtn.transform.parent).transform;
 				bidEffectPrefab.transform.localPosition = BidBtn.transform.localPosition;
 				// 消耗钻石
 				GameManager.Instance.UserInfo.diamond -= consumePrice;
