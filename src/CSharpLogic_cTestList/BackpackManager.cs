@@ -133,7 +133,7 @@ public class BackpackManager : GameBehaviour
             case "ReturnBtn":
                 GameManager.Instance.AudioManager.PlaySoundEffect(AudioName.Return);
                 XDebug.Log("xxxx返回上一层");
-                LoadPrefab(RESOURCES_LOAD_PREFABS.MainCityManarge);
+                LoadPrefab(RESOURCES_LOAD_PREFABS.MainCityManarge, gameObject);
                 return;
             case "UseBtn":
                 if (!GameManager.Instance.LocalPBItemDictionary.ContainsKey(goodsId))

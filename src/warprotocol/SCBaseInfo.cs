@@ -18,6 +18,13 @@ namespace warprotocol
 		private SCHouseInfo _houseinfo = null;
 		private SCRobInfo _robinfo = null;
 		private SCTravelInfo _travelinfo = null;
+		private SCQuestionSysInfo _questioninfo = null;
+		private SCQuestionSysInfo _boxquestioninfo = null;
+		private SCShopInfo _coinshop = null;
+		private SCShopInfo _bossshop = null;
+		private SCPlayerLawInfo _lawinfo = null;
+		private readonly List<SCLogicCopyInfo> _copyinfo = new List<SCLogicCopyInfo>();
+		private SCSkillInfo _skillinfo = null;
 		private IExtension extensionObject;
 
 		[ProtoMember(1, IsRequired = false, Name = "playerinfo", DataFormat = DataFormat.Default)]
@@ -118,6 +125,99 @@ namespace warprotocol
 			set
 			{
 				this._travelinfo = value;
+			}
+		}
+
+		[ProtoMember(10, IsRequired = false, Name = "questioninfo", DataFormat = DataFormat.Default)]
+		[DefaultValue(null)]
+		public SCQuestionSysInfo questioninfo
+		{
+			get
+			{
+				return this._questioninfo;
+			}
+			set
+			{
+				this._questioninfo = value;
+			}
+		}
+
+		[ProtoMember(11, IsRequired = false, Name = "boxquestioninfo", DataFormat = DataFormat.Default)]
+		[DefaultValue(null)]
+		public SCQuestionSysInfo boxquestioninfo
+		{
+			get
+			{
+				return this._boxquestioninfo;
+			}
+			set
+			{
+				this._boxquestioninfo = value;
+			}
+		}
+
+		[ProtoMember(12, IsRequired = false, Name = "coinshop", DataFormat = DataFormat.Default)]
+		[DefaultValue(null)]
+		public SCShopInfo coinshop
+		{
+			get
+			{
+				return this._coinshop;
+			}
+			set
+			{
+				this._coinshop = value;
+			}
+		}
+
+		[ProtoMember(13, IsRequired = false, Name = "bossshop", DataFormat = DataFormat.Default)]
+		[DefaultValue(null)]
+		public SCShopInfo bossshop
+		{
+			get
+			{
+				return this._bossshop;
+			}
+			set
+			{
+				this._bossshop = value;
+			}
+		}
+
+		[ProtoMember(14, IsRequired = false, Name = "lawinfo", DataFormat = DataFormat.Default)]
+		[DefaultValue(null)]
+		public SCPlayerLawInfo lawinfo
+		{
+			get
+			{
+				return this._lawinfo;
+			}
+			set
+			{
+				this._lawinfo = value;
+			}
+		}
+
+		[ProtoMember(15, Name = "copyinfo", DataFormat = DataFormat.Default)]
+		public List<SCLogicCopyInfo> copyinfo
+		{
+			get
+			{
+				return this._copyinfo;
+			}
+		}
+
+		[ProtoMember(16, IsRequired = false, Name = "skillinfo", DataFormat = DataFormat.Default)]
+		[DefaultValue(null)]
+		public SCSkillInfo skillinfo
+		{
+			get
+			{
+				return this._skillinfo;
+			}
+			set
+			{
+				this._skillinfo = value;
 			}
 		}
 

@@ -54,6 +54,7 @@ namespace warprotocol
 		private readonly List<OneBroadInfo> _onebroadinfo = new List<OneBroadInfo>();
 		private SCEmperorSysInfo _emperorinfo = null;
 		private SCMonsterInfo _monsterinfo = null;
+		private readonly List<OneNum> _armyactivenum = new List<OneNum>();
 		private IExtension extensionObject;
 
 		[ProtoMember(1, IsRequired = false, Name = "uid", DataFormat = DataFormat.TwosComplement)]
@@ -658,6 +659,15 @@ namespace warprotocol
 			set
 			{
 				this._monsterinfo = value;
+			}
+		}
+
+		[ProtoMember(46, Name = "armyactivenum", DataFormat = DataFormat.Default)]
+		public List<OneNum> armyactivenum
+		{
+			get
+			{
+				return this._armyactivenum;
 			}
 		}
 

@@ -132,26 +132,28 @@ namespace Player
             return go;
         }
 
-        // The active object at the path, as the touch screen sees it (only what is there: nothing is made).
+        // The active object at the path, as the touch screen sees it (only what is there: nothing is made). Where
+        // siblings share a name, the first whose subtree holds the rest of the path.
         public static GameObject Find(string path)
         {
             string[] names = path.Split('/');
             foreach (GameObject root in EngineLoop.RootObjects())
             {
                 if (root.name != names[0] || !root.activeSelf) continue;
-                Transform t = root.transform;
-                for (int i = 1; i < names.Length && t != null; i++) t = Child(t, names[i]);
+                Transform t = Below(root.transform, names, 1);
                 if (t != null) return t.gameObject;
             }
             return null;
         }
 
-        static Transform Child(Transform parent, string name)
+        static Transform Below(Transform t, string[] names, int i)
         {
-            for (int i = 0; i < parent.childCount; i++)
+            if (i == names.Length) return t;
+            for (int c = 0; c < t.childCount; c++)
             {
-                Transform child = parent.GetChild(i);
-                if (child.name == name && child.gameObject.activeSelf) return child;
+                Transform child = t.GetChild(c);
+                Transform found = child.name == names[i] && child.gameObject.activeSelf ? Below(child, names, i + 1) : null;
+                if (found != null) return found;
             }
             return null;
         }

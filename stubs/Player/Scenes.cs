@@ -48,13 +48,19 @@ namespace Player
                 case "UI":
                     // The main city: its control loads the main city's prefab under UI Root/Camera.
                     Script(UIRoot().parent.gameObject, "SummonerSystemControl");
+                    // The guides' voice (its clips are art: none).
+                    GameObject voice = new GameObject("PlayerOpenModelGuideSound");
+                    voice.AddComponent<AudioSource>();
+                    Script(voice, "NewerGuider.PlayerOpenModelGuideSound");
                     break;
                 case "ArenaScene":
                     // The arena: its screen (UIPVPView) with the five opponents' cards (UIPVPUserItem) that it finds below it.
                     GameObject arena = Blank(UIRoot(), "ArenaPanel");
                     Transform opponents = arena.transform.Find("FramePanel/MainPanel/Right/PvPUser");
                     for (int i = 1; i <= 5; i++) Script(Blank(opponents, "User" + i), "PVPSystem.UIPVPUserItem");
-                    Script(arena, "PVPSystem.UIPVPView");
+                    GameObject template = Blank(arena.transform, "addHeroItem");
+                    template.SetActive(false);
+                    Script(arena, "PVPSystem.UIPVPView", "addHeroItem", template);
                     break;
                 case "BattleScene":
                     GameObject camera = new GameObject("Main Camera") { tag = "MainCamera" };
@@ -64,7 +70,12 @@ namespace Player
                     Script(EngineLoop.NewBlank("BattleSystem"), "BattleSystemControl");
                     Transform ui = UIRoot();
                     Script(Child(ui, "BattleSystemManager"), "BattleSystemManager");
-                    Script(Blank(ui, "UIBattleView"), "BattleSystemMachine.UIBattleView");
+                    // The battle screen's skill buttons: the lord's four (slot = the skill id's last digit), the four luck skills.
+                    GameObject battleView = Blank(ui, "UIBattleView");
+                    for (int type = 1; type <= 2; type++)
+                        for (int slot = 1; slot <= 4; slot++)
+                            Script(battleView.transform.Find("FramePanel/Frame/SkillPanel/SkillType" + type + "/Skill" + slot).gameObject, "HeroSkillManager");
+                    Script(battleView, "BattleSystemMachine.UIBattleView");
                     break;
                 case "PlunderScene":
                     Prefab(UIRoot(), "Prefabs/PlunderManager/PlunderManager");
@@ -73,7 +84,10 @@ namespace Player
                     Prefab(UIRoot(), "Prefabs/ThroneManager/CampaignManager");
                     break;
                 case "StrongholdBattleScene":
-                    Prefab(UIRoot(), "Prefabs/StrongholdManager/StrongholdManager");
+                    // The strongholds' map and, beside it, the (hidden) window of a stronghold's attackers and defenders.
+                    Transform strongholds = UIRoot();
+                    Prefab(strongholds, "Prefabs/StrongholdManager/StrongholdManager");
+                    Blank(strongholds, "StrongholdAgainstUI").SetActive(false);
                     break;
                 case "UICopy":
                     Prefab(UIRoot(), "cyletor/NewPrefabs/Copy/UICopy");
@@ -100,14 +114,33 @@ namespace Player
             { "cyletor/NewPrefabs/Panel_WealthInfo", "WealthInfoUIScene" },
             { "cyletor/NewPrefabs/Panel_QuickPrompt", "QuickPromptUIScene" },
             { "Prefabs/Recharge/RechargePanel", "RechargeSystem.RechargeUIControl" },
+            { "Prefabs/RankSystem/RankingSystemPanel", "RankingSystem.UIRankingSystem" },
+            { "cyletor/NewPrefabs/CityDefend/Panel_CityDefendMain", "CityDefendMainUIScene" },
+            { "cyletor/NewPrefabs/CityDefend/Panel_TowerBuild", "TowerBuildUIScene" },
+            { "cyletor/NewPrefabs/Copy/Panel_Battle", "BattleUIScene" },
+            { "cyletor/NewPrefabs/Copy/Panel_StarReward", "StarRewardUIScene" },
+            { "cyletor/NewPrefabs/Copy/Panel_Win", "WinUIScene" },
+            { "cyletor/NewPrefabs/Copy/Panel_Lose", "LoseUIScene" },
             { "Prefabs/MailPage/MailPanel", "MailSystem.MailUIControl" },
             { "cyletor/NewPrefabs/NewChat/Panel_NewContent", "ChatContentUIScene" },
             { "cyletor/NewPrefabs/NewChat/Panel_NewChat", "ChatUIScene" },
             { "cyletor/NewPrefabs/Friend/Panel_Friend", "FriendUIScene" },
+            { "cyletor/NewPrefabs/Soldier/Panel_BZList", "BZListUIScene" },
+            { "cyletor/NewPrefabs/Soldier/Panel_Advance", "AdvanceUIScene" },
             { "cyletor/NewPrefabs/Travel/Panel_TravelOuter", "TravelOuterUIScene" },
             { "cyletor/NewPrefabs/Travel/Panel_TravelInter", "TravelInterUIScene" },
             { "cyletor/NewPrefabs/Answer/Panel_Answer", "AnswerUIScene" },
             { "cyletor/NewPrefabs/BoxAnswer/Panel_BoxAnswer", "BoxAnswerUIScene" },
+            { "cyletor/NewPrefabs/Tavern/Panel_TavernUIScene", "TavernUIScene" },
+            { "cyletor/NewPrefabs/Tavern/Panel_EnlistSucceed", "EnlistSucceedUIScene" },
+            { "cyletor/NewPrefabs/DeityAnimal/Panel_DeityAnimal", "DeityAnimalUIScene" },
+            { "cyletor/NewPrefabs/RedPacket/Panel_RedPacket", "RedPacketUIScene" },
+            { "cyletor/NewPrefabs/PayActivity/Panel_PropConvert", "PropConvertUIScene" },
+            { "cyletor/NewPrefabs/Recharge/Panel_FirstRecharge", "FirstRechargeUIScene" },
+            { "cyletor/NewPrefabs/Recharge/Panel_OneOffGiftBag", "OneOffGiftBagUIScene" },
+            { "cyletor/NewPrefabs/Activity520/Panel_Activity520", "Activity520UIScene" },
+            { "cyletor/NewPrefabs/NowGenerals/Panel_NowGenerals", "NowGeneralsUIScene" },
+            { "cyletor/NewPrefabs/PayActivity/Panel_PayActivity", "PayActivityUIScene" },
         };
 
         // The prefabs whose scripts or inspector values the game depends on beyond what a blank gives (by path).
@@ -118,7 +151,47 @@ namespace Player
             {
                 case "cyletor/NewPrefabs/NewArmyGroup/Panel_ArmyList":
                     // The guild list: the guilds in a scroll view.
-                    ScrollGrid(prefab, "ListInfo/Grid_Army", 600f, 100f);
+                    ScrollGrid(prefab, "ListInfo/ScrollView/Grid_Army", 600f, 100f);
+                    break;
+                case "cyletor/NewPrefabs/NewArmyGroup/Panel_ArmyMain":
+                    // The guild's hall: the welfare buttons on their board, the member button with its red point.
+                    Paths(prefab, "Logic/Top/Sprite_23074/Btn_GoodLuck", "Logic/Top/Sprite_23074/Btn_GodOfWealth", "Logic/Top/Sprite_23074/Btn_Feast",
+                        "Logic/Top/Sprite_23074/Btn_Bumper", "Logic/Top/Sprite_23074/Btn_Explore", "Logic/Top/Sprite_23074/Btn_ChallengeBoss",
+                        "Logic/Top/Btn_ArmyMember/Sprite_Red", "Logic/Top/Welfare_red");
+                    break;
+                case "cyletor/NewPrefabs/NewArmyGroup/Panel_ArmyMemberList":
+                    // The members and the applicants, each in a scroll view.
+                    ScrollGrid(prefab, "Logic/MenberList/Sprite_Drag/Scroll View/Grid", 600f, 100f);
+                    ScrollGrid(prefab, "Logic/ApplyList/Sprite_Drag/Scroll View/Grid", 600f, 100f);
+                    break;
+                case "cyletor/NewPrefabs/NewArmyGroup/Panel_ArmyRanking":
+                    // The guilds' ranking in a scroll view.
+                    ScrollGrid(prefab, "Logic/ListInfo/Sprite_Drag/Scroll View/Grid_Army", 600f, 100f);
+                    break;
+                case "cyletor/NewPrefabs/GoldStore/Panel_DiamondConvert":
+                    // Buying gold or food with diamonds: the list of today's purchases starts from its first row.
+                    Paths(prefab, "Texture_200960/Scroll View/Grid/Item");
+                    break;
+                case "Prefabs/MainCityUI/BidUI":
+                    // The auction: each lot's bid button sends its click to OnClick_BidBtn, the close button to OnClick_CloseBtn.
+                    Buttons(prefab, "OnClick_BidBtn", "FramePanel/BidContents/BidContent1/BidBtn", "FramePanel/BidContents/BidContent2/BidBtn");
+                    Buttons(prefab, "OnClick_CloseBtn", "FramePanel/Top/CloseBtn");
+                    break;
+                case "Prefabs/VIPManager/VIPManager":
+                    // VIP: its buttons send their clicks to its OnClickButton.
+                    Buttons(prefab, "OnClickButton", "FramePanel/FramePanel/GetBtn", "FramePanel/FramePanel/PayBtn", "FramePanel/FramePanel/SelectLeftBtn",
+                        "FramePanel/FramePanel/SelectRightBtn", "FramePanel/ReturnBtn");
+                    break;
+                case "cyletor/NewPrefabs/NewArmyGroup/Panel_ArmyStore":
+                case "cyletor/NewPrefabs/GoldStore/Panel_GoldStore":
+                    // The guild's store and the shop: the frame that buys an item, closed until an item is chosen.
+                    Paths(prefab, "StoreBuyFrame/Button_Buy", "StoreBuyFrame/CloseBtn");
+                    prefab.transform.Find("StoreBuyFrame").gameObject.SetActive(false);
+                    break;
+                case "cyletor/NewPrefabs/NewArmyGroup/Panel_ArmyDiscuss":
+                    // The hall: the guild's log in a scroll view.
+                    ScrollGrid(prefab, "Logic/Hall/Sprite_23060/Scroll View/Grid", 600f, 60f);
+                    Paths(prefab, "Logic/Hall/Notice/Label_NoticeContext");
                     break;
                 case "Prefabs/LogIn/ChangeAreaPanel":
                     // The server choice: its script tells its two buttons apart by their names in the prefab.
@@ -131,6 +204,82 @@ namespace Player
                     mails.parent.gameObject.AddComponent<UIScrollView>();
                     Script(mails.gameObject, "MailSystem.MailScrollView", "itemParent", mails.gameObject, "itemPrefab", Resources.Load("Prefabs/MailPage/MailItem"),
                         "arrageDirection", "Up_to_Down", "space", 10f);
+                    break;
+                case "cyletor/NewPrefabs/NewChat/Panel_NewChat":
+                    // The chat: its channel tabs (toggles of one group, plain buttons that the screen binds to its channel
+                    // switch); the menu over a player's head and the settings are hidden until used.
+                    foreach (string tab in new[] { "Btn_Any", "Btn_Army", "Btn_Team", "Btn_System", "Btn_SingleChat" })
+                    {
+                        GameObject toggle = Child(prefab.transform, tab);
+                        toggle.AddComponent<UIToggle>().group = 1;
+                        toggle.AddComponent<UIButton>();
+                    }
+                    prefab.transform.Find("Operation").gameObject.SetActive(false);
+                    prefab.transform.Find("Plane_Set").gameObject.SetActive(false);
+                    break;
+                case "Prefabs/PlunderManager/PlunderManager":
+                    // Plunder: the map with the player's city, and the enemy city (a prefab) that each enemy copies, its
+                    // plunder button, shield time and red marks hidden until used; the frame's buttons call OnClickButton.
+                    GameObject enemy = (GameObject)Resources.Load("Prefabs/PlunderManager/PlunderCity");
+                    foreach (string hidden in new[] { "PlunderBtn", "ShieldTime", "PlunderGuardCity0/Masking", "PlunderGuardCity1/Masking", "PlunderGuardCity2/Masking" })
+                        enemy.transform.Find(hidden).gameObject.SetActive(false);
+                    Fields(prefab.GetComponent(game.GetType("PlunderManager")), "MapScrollView", prefab.transform.Find("FramePanel/MapScrollView").gameObject, "PlunderCity", enemy);
+                    Buttons(prefab, "OnClickButton", "FramePanel/ReturnBtn", "FramePanel/RefreshBtn", "FramePanel/LocationBtn",
+                        "FramePanel/MapScrollView/MyCity/MyGuardCity1", "FramePanel/MapScrollView/MyCity/MyGuardCity1/AwardIcon");
+                    break;
+                case "Prefabs/PlunderManager/BattlefieldReportManager":
+                    // The war reports: the report (a prefab) that each report copies; the tabs and the return button call
+                    // OnClickButton.
+                    Fields(prefab.GetComponent(game.GetType("BattlefieldReportManager")), "BattlefieldReportItem", Resources.Load("Prefabs/PlunderManager/BattlefieldReportItem"));
+                    Buttons(prefab, "OnClickButton", "FramePanel/RightTab/DefendBtn", "FramePanel/RightTab/AttackBtn", "FramePanel/ReturnBtn");
+                    break;
+                case "Prefabs/StrongholdManager/StrongholdManager":
+                    // The strongholds' map: one stronghold a row of the stronghold table; its reward chest and the return
+                    // button call OnClickButton.
+                    Transform points = prefab.transform.Find("FramePanel/Strongholds");
+                    for (int i = 0; i < 2; i++) Blank(points, "Stronghold").transform.Find("RewardBtn").gameObject.AddComponent<BoxCollider>();
+                    Buttons(prefab, "OnClickButton", "FramePanel/Down/ReturnBtn", "FramePanel/Strongholds/Stronghold/RewardBtn");
+                    break;
+                case "Prefabs/RankSystem/RankingSystemPanel":
+                    // The rankings: a scroll view whose loop lays the ranking items out from the top down.
+                    Transform loop = prefab.transform.Find("FramePanel/Content/SV/Scroll View/LoopCache");
+                    loop.parent.gameObject.AddComponent<UIScrollView>();
+                    Script(loop.gameObject, "RankingSystem.UIRankingScrollView", "itemParent", loop.gameObject, "arrageDirection", "Up_to_Down");
+                    break;
+                case "cyletor/NewPrefabs/NewChat/NewChatItem":
+                    // A chat message: its text part (the voice length in its voice button) and the sender's head.
+                    Transform said = Blank(prefab.transform, "Normal").transform;
+                    Script(prefab, "ChatItem", "Label_VoiceTime", Blank(Blank(said, "Btn_Voice").transform, "Label_VoiceTime"),
+                        "Label_SystemMsg", Blank(said, "Label_SystemMeg"), "Label_Context", Blank(said, "Label_Context"),
+                        "Sprite_ContentView", Blank(said, "Sprite_ContentView"), "Sprite_Loading", Blank(said, "Sprite_Loading"),
+                        "RedFlag", Blank(said, "Sprite_RedFlag"), "player_Icon", Blank(prefab.transform, "Btn_PlayerHeadIcon"));
+                    break;
+                case "cyletor/NewPrefabs/NewChat/Panel_NewContent":
+                    // The main city's chat: the message (hidden) that each message copies: its text part, the voice length in
+                    // a voice button.
+                    GameObject line = Blank(prefab.transform, "ChatItem");
+                    Transform text = Blank(line.transform, "Normal").transform;
+                    foreach (string part in new[] { "Sprite_Chennel", "Label_Name", "Label_VIP", "Label_Time" }) Blank(text, part);
+                    Script(line, "MainCityChatItem", "Label_VoiceTime", Blank(Blank(text, "Voice").transform, "Label_VoiceTime"),
+                        "Label_Context", Blank(text, "Label_Context"), "Label_SystemMsg", Blank(text, "Label_SystemMsg"),
+                        "Sprite_Loading", Blank(text, "Sprite_Loading"), "RedFlag", Blank(text, "Sprite_RedFlag"));
+                    line.SetActive(false);
+                    Fields(prefab.GetComponent(game.GetType("ChatContentUIScene")), "chatItemGo", line);
+                    break;
+                case "cyletor/NewPrefabs/Friend/Panel_Friend":
+                    // The friends: the friend, request and found-player items (hidden) that each entry copies, and the menu
+                    // over a friend's head, hidden until used.
+                    foreach (string item in new[] { "FriendItem", "ApplyItem", "SearchItem", "Operation" }) Blank(prefab.transform, item).SetActive(false);
+                    break;
+                case "Prefabs/ThroneManager/SendBroadcastUI":
+                    // The emperor's broadcast: the text typed shows in the input's label; the buttons call OnClickButton.
+                    prefab.transform.Find("ContentTextInput").gameObject.AddComponent<UIInput>().label =
+                        prefab.transform.Find("ContentTextInput/ContentText").GetComponent<UILabel>();
+                    Buttons(prefab, "OnClickButton", "SendBroadcastBtn", "CloseBtn");
+                    break;
+                case "cyletor/NewPrefabs/Obtain":
+                    // The rewards shown: a grid whose first item (its first label the count) is copied for each further reward.
+                    Blank(Blank(prefab.transform.Find("Reward"), "RewardItem").transform, "Label_Num").AddComponent<UILabel>();
                     break;
                 case "Prefabs/MailPage/MailShowPage":
                     // A mail: the attachment (hidden) that each of its attachments copies.
@@ -154,14 +303,267 @@ namespace Player
                         "FramePanel/FramePanel/Reward/CloseBtn", "FramePanel/FramePanel/RoutineMission/Chests0", "FramePanel/FramePanel/RoutineMission/Chests1",
                         "FramePanel/FramePanel/RoutineMission/Chests2", "FramePanel/FramePanel/RoutineMission/Chests3", "FramePanel/FramePanel/RoutineMission/Chests4");
                     break;
+                case "cyletor/NewPrefabs/RedPacket/Panel_RedPacket":
+                    // The red packet: unopened, its prizes shown once opened.
+                    prefab.transform.Find("Obtain").gameObject.SetActive(false);
+                    break;
+                case "cyletor/NewPrefabs/PayActivity/Panel_PropConvert":
+                    // The prop exchange: the item each exchange copies (three costs, two gains), the tip closed.
+                    GameObject exchange = prefab.transform.Find("DragCollider/Item").gameObject;
+                    for (int i = 0; i < 3; i++) Blank(exchange.transform.Find("Consume"), "Prop" + i).AddComponent<UILabel>();
+                    for (int i = 0; i < 2; i++) Blank(exchange.transform.Find("Convert"), "Prop" + i).AddComponent<UILabel>();
+                    Script(exchange, "PropConvertItem");
+                    prefab.transform.Find("Panel_Tips").gameObject.SetActive(false);
+                    break;
+                case "cyletor/NewPrefabs/Recharge/Panel_FirstRecharge":
+                    // The first recharge: the rewards' grid with the first reward (its icon and count) that the others copy;
+                    // the button's label; the frame's art.
+                    Blank(prefab.transform.Find("Grid_Prop"), "Prop").AddComponent<UISprite>();
+                    Blank(prefab.transform.Find("Btn_SumValueMoney"), "Label").AddComponent<UILabel>();
+                    prefab.transform.Find("FramePanel/Top/Sprite").GetComponent<UISprite>().atlas = Resources.Load<UIAtlas>("AtlasPrefabs/RechargeAtlas");
+                    break;
+                case "cyletor/NewPrefabs/Recharge/Panel_OneOffGiftBag":
+                    // The one-off gift bag: a head for each general offered and their two figures (hidden until filled); the
+                    // button's label; the frame's art.
+                    for (int i = 0; i < 2; i++) Blank(prefab.transform.Find("FramePanel/Content/Sprite_Head"), "Head" + i).SetActive(false);
+                    prefab.transform.Find("Sprite_Title2").gameObject.SetActive(false);
+                    prefab.transform.Find("Sprite_Title3").gameObject.SetActive(false);
+                    Blank(prefab.transform.Find("btnEnlist"), "Label").AddComponent<UILabel>();
+                    prefab.transform.Find("FramePanel/Top/Sprite").GetComponent<UISprite>().atlas = Resources.Load<UIAtlas>("AtlasPrefabs/RechargeAtlas");
+                    break;
+                case "cyletor/NewPrefabs/Activity520/Panel_Activity520":
+                    // The 520 activity: the list's first conversion (a toggle) that the others copy.
+                    Blank(prefab.transform.Find("Scroll View/Grid"), "Item");
+                    break;
+                case "cyletor/NewPrefabs/NowGenerals/Panel_NowGenerals":
+                    // The generals of the moment: the ranking's and the rewards' rows (hidden until filled), the box that each
+                    // score box copies, the ranking and reward lists (closed) with the row each entry copies.
+                    Transform main = prefab.transform.Find("Main");
+                    for (int i = 0; i < 3; i++)
+                    {
+                        Blank(main.Find("Ranking"), "Item" + i).SetActive(false);
+                        Blank(main.Find("RewardSort"), "Item" + i).AddComponent<UILabel>().gameObject.SetActive(false);
+                    }
+                    main.Find("Box").gameObject.SetActive(false);
+                    foreach (string list in new[] { "ScoreSortName", "ScoreRewardSort" })
+                    {
+                        prefab.transform.Find(list + "/Frame/DragCollider/Item").gameObject.SetActive(false);
+                        prefab.transform.Find(list).gameObject.SetActive(false);
+                    }
+                    break;
+                case "Prefabs/CarnivalManager/CarnivalManager":
+                    // The carnival: a day's tab on the left for each of five days (its frame and lock), the day's page on the
+                    // right with its two tabs (buttons), the achievement items (prefabs) that the pages copy and the reward icon
+                    // that they copy; the tabs and buttons send their clicks to OnClickButton.
+                    prefab.tag = "CarnivalManager";
+                    Transform carnival = prefab.transform.Find("FramePanel/FramePanel/Content");
+                    string[][] pageTabs = { new[] { "RankGrowthBtn", "UnifyWholeCountryBtn" }, new[] { "BlowUpgradeBtn", "BlowUpStarBtn" },
+                        new[] { "RefiningEquipmentBtn", "RisingStarBtn" }, new[] { "ArenaPointsBtn", "ArenaRankingBtn" }, new[] { "CopyPlotBtn", "EarthlyParadiseBtn" } };
+                    GameObject[] pages = new GameObject[5];
+                    System.Collections.Generic.List<string> clicks = new System.Collections.Generic.List<string> { "FramePanel/ReturnBtn", "FramePanel/FramePanel/Content/TopBase/CarnivalGetBtn" };
+                    for (int day = 1; day <= 5; day++)
+                    {
+                        Blank(carnival.Find("LeftTab"), "Day" + day + "Btn").transform.Find("Border").gameObject.SetActive(day == 1);
+                        pages[day - 1] = carnival.Find("Right_Day" + day).gameObject;
+                        pages[day - 1].SetActive(false);
+                        clicks.Add("FramePanel/FramePanel/Content/LeftTab/Day" + day + "Btn");
+                        foreach (string tab in pageTabs[day - 1])
+                        {
+                            pages[day - 1].transform.Find(tab).gameObject.AddComponent<UIButton>();
+                            clicks.Add("FramePanel/FramePanel/Content/Right_Day" + day + "/" + tab);
+                        }
+                    }
+                    GameObject[] achievements = Array.ConvertAll(new[] { 0, 1, 2 }, i => (GameObject)Resources.Load("Prefabs/CarnivalManager/FreeActivitysItem" + i));
+                    foreach (GameObject achievement in achievements) achievement.transform.Find("Geted").gameObject.SetActive(false);
+                    Fields(prefab.GetComponent(game.GetType("CarnivalManager")), "FreeActivitys", pages, "FreeActivitysItem", achievements,
+                        "FreeActivityRewardItme", Resources.Load("Prefabs/CarnivalManager/FreeActivityRewardItme"));
+                    Buttons(prefab, "OnClickButton", clicks.ToArray());
+                    break;
+                case "Prefabs/FreeActivityManager/FreeActivityManager":
+                    // The free activities: a tab on the left for each (its frame; the login gift's on), its page on the right
+                    // (the growth and collection pages with their tabs, buttons), the items (prefabs) that the pages copy and
+                    // the reward icon they copy, the wishing tree's part; the tabs and buttons send clicks to OnClickButton.
+                    prefab.tag = "FreeActivityManager";
+                    Transform free = prefab.transform.Find("FramePanel/FramePanel");
+                    string[] freeTabs = { "LoginGift", "DailyGift", "RapidGrowth", "CollectSoldiersWill" };
+                    string[][] freePageTabs = { new string[0], new string[0], new[] { "GradeGiftBagBtn", "CoypTributeBtn", "PowerGrowBtn" }, new[] { "CollectHeroBtn", "CollectArmBtn" } };
+                    GameObject[] freePages = new GameObject[4];
+                    System.Collections.Generic.List<string> freeClicks = new System.Collections.Generic.List<string> { "FramePanel/ReturnBtn" };
+                    for (int i = 0; i < 4; i++)
+                    {
+                        free.Find("LeftTab/" + freeTabs[i] + "Btn/Border").gameObject.SetActive(i == 0);
+                        freeClicks.Add("FramePanel/FramePanel/LeftTab/" + freeTabs[i] + "Btn");
+                        freePages[i] = free.Find("Right_" + freeTabs[i]).gameObject;
+                        freePages[i].SetActive(false);
+                        foreach (string tab in freePageTabs[i])
+                        {
+                            freePages[i].transform.Find(tab).gameObject.AddComponent<UIButton>();
+                            freeClicks.Add("FramePanel/FramePanel/Right_" + freeTabs[i] + "/" + tab);
+                        }
+                    }
+                    free.Find("LeftTab/WishingTreeBtn").gameObject.AddComponent<UIButton>();
+                    GameObject[] freeItems = Array.ConvertAll(new[] { 0, 1, 2, 3 }, i => (GameObject)Resources.Load("Prefabs/FreeActivityManager/FreeActivitysItem" + i));
+                    foreach (GameObject item in freeItems) item.transform.Find("Geted").gameObject.SetActive(false);
+                    Fields(prefab.GetComponent(game.GetType("FreeActivityManager")), "FreeActivitys", freePages, "FreeActivitysItem", freeItems,
+                        "FreeActivityRewardItme", Resources.Load("Prefabs/FreeActivityManager/FreeActivityRewardItme"));
+                    Script(prefab, "TreeFreeActivityContains");
+                    Buttons(prefab, "OnClickButton", freeClicks.ToArray());
+                    break;
+                case "cyletor/NewPrefabs/PayActivity/Panel_PayActivity":
+                    // The pay activities: a tab (toggle) for each activity, the gift bags first, and the gift bags' page (its
+                    // first gift bag, with its first prop, that the others copy); the tip closed.
+                    foreach (string activity in new[] { "Lot", "VIP_GiftBag", "GrowFund", "SumRecharge", "SingleRecharge", "EveryRecharge", "DotGoldHand",
+                        "WeeklyCard", "SumConsum", "EveryConsum", "EveryWeekly", "ExtendPeople", "Lottery" })
+                        Blank(prefab.transform.Find("Scroll View/Buttons"), "Btn_" + activity).AddComponent<UIToggle>().group = 1;
+                    prefab.transform.Find("Panel_Tips").gameObject.SetActive(false);
+                    foreach (string art in new[] { "Sprite_201020", "Sprite_200711", "Scroll View/Buttons/Btn_EveryRecharge" })
+                        prefab.transform.Find(art).GetComponent<UISprite>().atlas = Resources.Load<UIAtlas>("AtlasPrefabs/PayActivityAtlas");
+                    GameObject giftBag = Blank(prefab.transform.Find("Lot/Scroll View/Grid"), "Item");
+                    Blank(giftBag.transform.Find("Props"), "Prop").AddComponent<UILabel>();
+                    Script(giftBag, "LotItem");
+                    break;
+                case "Prefabs/MainCityUI/CashGiftBagUI":
+                    // The gift code: its input shows the code typed in its text label (a hint until then).
+                    UILabel code = prefab.transform.Find("CDkeyInput/InputText").GetComponent<UILabel>();
+                    code.text = "在此處輸入兌換碼";
+                    prefab.transform.Find("CDkeyInput").GetComponent<UIInput>().label = code;
+                    break;
+                case "Prefabs/SignInManager/SignInManager":
+                    // The sign-in: the month's list and the item (a prefab) each day copies, its signed mark hidden; the total
+                    // sign-in reward (goods or a general) with its fetch button; the reward windows closed. The buttons send
+                    // their clicks to OnClickButton.
+                    GameObject signDay = (GameObject)Resources.Load("Prefabs/SignInManager/GoodsItem");
+                    signDay.transform.Find("IsGet").gameObject.SetActive(false);
+                    Transform sign = prefab.transform.Find("FramePanel/FramePanel");
+                    Fields(prefab.GetComponent(game.GetType("SignInManager")), "ScrollView", sign.Find("Goods/ScrollView").gameObject, "GoodsItem", signDay,
+                        "ItemReward", sign.Find("AddupReward/ItemReward").gameObject, "HeroReward", sign.Find("AddupReward/HeroReward").gameObject);
+                    sign.Find("Reward").gameObject.SetActive(false);
+                    sign.Find("RewardHero").gameObject.SetActive(false);
+                    Buttons(prefab, "OnClickButton", "FramePanel/ReturnBtn", "FramePanel/FramePanel/AddupReward/GetRewardBtn",
+                        "FramePanel/FramePanel/Reward/CloseBtn", "FramePanel/FramePanel/RewardHero/CloseBtn");
+                    break;
+                case "Prefabs/MainCityUI/BackpackManager":
+                    // The backpack: the goods' list and the item (a prefab) each good copies, the use and sell windows (closed);
+                    // the goods' info slides in between two places. The tabs and the buttons send their clicks to OnClickButton.
+                    Transform bag = prefab.transform.Find("FramePanel/FramePanel");
+                    Fields(prefab.GetComponent(game.GetType("BackpackManager")), "ScrollView", bag.Find("ScrollView").gameObject,
+                        "GoodsItem", Resources.Load("Prefabs/MainCityUI/GoodsItem"), "GoodsUse", bag.Find("GoodsUse").gameObject, "GoodsSell", bag.Find("GoodsSell").gameObject);
+                    TweenTransform info = bag.Find("HeroGoodsInfo").gameObject.AddComponent<TweenTransform>();
+                    info.from = bag.Find("TransformA");
+                    info.to = bag.Find("TransformB");
+                    info.duration = 0.2f;
+                    info.enabled = false;
+                    bag.Find("GoodsUse").gameObject.SetActive(false);
+                    bag.Find("GoodsSell").gameObject.SetActive(false);
+                    Buttons(prefab, "OnClickButton", "FramePanel/ReturnBtn", "FramePanel/FramePanel/RightTab/AllGoodsBtn", "FramePanel/FramePanel/RightTab/GeneralSoulBtn",
+                        "FramePanel/FramePanel/RightTab/MaterialBtn", "FramePanel/FramePanel/RightTab/MedicineBtn", "FramePanel/FramePanel/RightTab/OtherBtn",
+                        "FramePanel/FramePanel/HeroGoodsInfo/UseBtn", "FramePanel/FramePanel/HeroGoodsInfo/SellBtn", "FramePanel/FramePanel/GoodsUse/OkUseBtn",
+                        "FramePanel/FramePanel/GoodsUse/CloseBtn", "FramePanel/FramePanel/GoodsUse/Content/ReduceNum", "FramePanel/FramePanel/GoodsUse/Content/PlusNumBtn",
+                        "FramePanel/FramePanel/GoodsUse/Content/MaximumBtn", "FramePanel/FramePanel/GoodsSell/OkSellBtn", "FramePanel/FramePanel/GoodsSell/CloseBtn",
+                        "FramePanel/FramePanel/GoodsSell/Content/ReduceNum", "FramePanel/FramePanel/GoodsSell/Content/PlusNumBtn", "FramePanel/FramePanel/GoodsSell/Content/MaximumBtn");
+                    break;
+                case "cyletor/NewPrefabs/Soldier/Panel_BZList":
+                    // The barracks' soldiers: the list's first soldier (its script, its rank's five stars), copied for the others.
+                    GameObject soldier = Blank(prefab.transform.Find("Grid"), "SoldierItem");
+                    for (int star = 0; star < 5; star++) Blank(soldier.transform.Find("Sprite_Type"), "Star" + star).AddComponent<UISprite>();
+                    Script(soldier, "SoldierItem", "Label_state", soldier.transform.Find("Label_State").gameObject, "Label_StateFinish", soldier.transform.Find("Label_StateFinish").gameObject,
+                        "bar_Skilled", soldier.transform.Find("Bar_Skilled").gameObject, "bar_Chip", soldier.transform.Find("Bar_SkilledNoObtain").gameObject,
+                        "bzIcon", soldier.transform.Find("Sprite_BZIcon").gameObject, "message", soldier.transform.Find("Label_Message").gameObject,
+                        "label_NowStage", soldier.transform.Find("Label_NowStage").gameObject, "Label_MaxStage", soldier.transform.Find("Label_MaxStage").gameObject,
+                        "label_Cur", soldier.transform.Find("Bar_Skilled/Label_Cur").gameObject, "Label_NoObtain", soldier.transform.Find("Bar_SkilledNoObtain/Label_NoObtain").gameObject,
+                        "soldierTypeIcon", soldier.transform.Find("Sprite_Type").gameObject, "flagIcon", soldier.transform.Find("flagIcon").gameObject);
+                    break;
+                case "cyletor/NewPrefabs/Travel/Panel_TravelOuter":
+                    // Travel: the list's first event (its script and its reward icon), which the screen copies for the others,
+                    // its lock and finished marks hidden; the rules closed.
+                    GameObject travelEvent = Blank(prefab.transform.Find("Scroll View/Grid"), "EventItem");
+                    travelEvent.AddComponent<UISprite>();
+                    Script(travelEvent, "UISceneWidget");
+                    Script(travelEvent, "EventItem");
+                    Blank(travelEvent.transform.Find("Grid_CanObtain"), "Icon").AddComponent<UISprite>();
+                    foreach (string hidden in new[] { "Texture_UnOpen", "Label_SuprTaskTime3" }) travelEvent.transform.Find(hidden).gameObject.SetActive(false);
+                    prefab.transform.Find("Rule").gameObject.SetActive(false);
+                    Fields(prefab.GetComponent(game.GetType("TravelOuterUIScene")), "eventItem", travelEvent,
+                        "label_toDaySurpNum", prefab.transform.Find("TravelBasicInfo/Label_SurpNum").gameObject);
+                    break;
+                case "cyletor/NewPrefabs/Travel/Panel_TravelInter":
+                    // A travel event's dispatch: the reward icon that the screen copies, four places for generals (buttons), the
+                    // rules closed.
+                    Blank(prefab.transform.Find("Grid_ObtainReward"), "Reward").AddComponent<UISprite>();
+                    for (int place = 1; place <= 4; place++)
+                    {
+                        GameObject general = Blank(prefab.transform.Find("DisPatchGenerals/GeneralSelects"), "General" + place);
+                        general.AddComponent<UIButton>();
+                        general.transform.Find("Sprite_GeneralHead").gameObject.SetActive(false);
+                    }
+                    prefab.transform.Find("Rule").gameObject.SetActive(false);
+                    break;
+                case "Prefabs/CopyTeam/CopyTeamManager":
+                    // The team copy: the rooms' list open, the other windows of the frame closed; the items (prefabs) that the
+                    // rooms, copies, heroes and friends copy; the room's name and password inputs; the buttons call OnClickButton.
+                    Transform team = prefab.transform.Find("FramePanel");
+                    string[] windows = { "RoomUI", "FreedomMatchingUI", "MatchingWaitUI", "FormationChooseUI", "SetRoomInfo", "InviterFriend", "ExchangeRequest" };
+                    foreach (string window in windows)
+                    {
+                        Fields(prefab.GetComponent(game.GetType("CopyTeamManager")), window, team.Find(window).gameObject);
+                        team.Find(window).gameObject.SetActive(window == "RoomUI");
+                    }
+                    foreach (string item in new[] { "CopyRoomItem", "CopyTeamItme", "BattleHeroItem", "InviterFriendItem", "Army" })
+                        Fields(prefab.GetComponent(game.GetType("CopyTeamManager")), item, Resources.Load("Prefabs/CopyTeam/" + item));
+                    team.Find("RoomUI/InputRoomPassWard").gameObject.SetActive(false);
+                    foreach (string input in new[] { "RoomName", "RoomPass" })
+                        team.Find("SetRoomInfo/" + input + "Input").gameObject.AddComponent<UIInput>().label = team.Find("SetRoomInfo/" + input + "Input/" + input).GetComponent<UILabel>();
+                    Buttons(prefab, "OnClickButton", "FramePanel/RoomUI/Top/ReturnBtn", "FramePanel/RoomUI/CreateRoomBtn", "FramePanel/RoomUI/FreedomMatchingBtn",
+                        "FramePanel/RoomUI/RefreshBtn", "FramePanel/FreedomMatchingUI/BacktrackBtn", "FramePanel/MatchingWaitUI/CancelMatchBtn",
+                        "FramePanel/SetRoomInfo/OkRoomNameBtn", "FramePanel/SetRoomInfo/CloseBtn", "FramePanel/FormationChooseUI/ReturnRoomUIBtn",
+                        "FramePanel/FormationChooseUI/PrepareBtn", "FramePanel/FormationChooseUI/CrewsBtnGroups/InviteFriendsBtn", "FramePanel/InviterFriend/CloseBtn");
+                    break;
+                case "cyletor/NewPrefabs/Answer/Panel_Answer":
+                case "cyletor/NewPrefabs/BoxAnswer/Panel_BoxAnswer":
+                    // The quizzes: three answers (buttons); the quiz's two rewards and their conditions; the box quiz's reward
+                    // icon (copied for each reward) and their grid.
+                    for (int answer = 0; answer < 3; answer++)
+                    {
+                        GameObject button = Blank(prefab.transform.Find("Logic/SelectResultBtns"), "Answer" + (char)('A' + answer));
+                        Script(button, "UISceneWidget");
+                        button.AddComponent<BoxCollider>();
+                    }
+                    for (int reward = 0; reward < 4 && path.EndsWith("Panel_Answer"); reward++)
+                    {
+                        GameObject prop = Blank(prefab.transform.Find("Logic/RewardProps"), (reward < 2 ? "Prop" : "Condition") + reward % 2);
+                        if (reward < 2) Script(prop, "UISceneWidget").gameObject.AddComponent<UISprite>();
+                        else prop.AddComponent<UILabel>();
+                    }
+                    if (path.EndsWith("Panel_BoxAnswer"))
+                    {
+                        Script(Blank(prefab.transform.Find("Logic"), "Prop"), "UISceneWidget").gameObject.AddComponent<UISprite>();
+                        prefab.transform.Find("Logic/Scroll View/RewardProps").gameObject.AddComponent<UIGrid>();
+                    }
+                    break;
+                case "Prefabs/ThroneManager/TitlePrivilegeUI":
+                    // The titles' privileges: a page a title, turned by two buttons.
+                    Buttons(prefab, "OnClickButton", "SelectLeftBtn", "SelectRightBtn");
+                    break;
+                case "Prefabs/TurnBackManager/TurnBackManager":
+                    // The turn back: the heroes who may turn back, or a prompt when none may; the return button.
+                    Buttons(prefab, "OnClickButton", "FramePanel/ReturnBtn");
+                    break;
+                case "Prefabs/TurnBackManager/TurnBackInfoUI":
+                    // A hero's turn back: before and after, the three materials (their descriptions hidden until tapped).
+                    Buttons(prefab, "OnClickButton", "FramePanel/TurnBackBtn", "FramePanel/CloseBtn");
+                    for (int material = 1; material <= 3; material++)
+                    {
+                        prefab.transform.Find("FramePanel/Content/Material" + material + "/ProomptText").gameObject.SetActive(false);
+                        Buttons(prefab, "OnClickButton", "FramePanel/Content/Material" + material);
+                    }
+                    break;
                 case "Prefabs/MainCityUI/OptionsUI":
                     // The player's options: the nickname and head windows are closed; the buttons call OnClickButton; the
                     // nickname's input shows in its label.
-                    Component options = prefab.GetComponent(game.GetType("OptionsUI"));
                     foreach (string window in new[] { "ChangeNickname", "ChangeHeadIcon" })
                     {
                         GameObject closed = Blank(prefab.transform, window);
-                        game.GetType("OptionsUI").GetField(window).SetValue(options, closed);
+                        Fields(prefab.GetComponent(game.GetType("OptionsUI")), window, closed);
                         closed.SetActive(false);
                     }
                     prefab.transform.Find("ChangeNickname/NewNameInput").gameObject.AddComponent<UIInput>().label =
@@ -187,8 +589,97 @@ namespace Player
                         "FramePanel/FramePanel/RightTab/VioletGeneralBtn", "FramePanel/FramePanel/RightTab/BuleGeneralBtn",
                         "FramePanel/FramePanel/RightTab/GreenGeneralBtn", "FramePanel/ReturnBtn");
                     break;
-                case "cyletor/NewPrefabs/Tavern/Panel_TavernUIScene":
-                    Script(prefab, "TavernUIScene");
+                case "Prefabs/HeroPrefabs/HeroInfoManarge":
+                    // A hero's info: the left side (picture, stars, equipment, level, title) and the right panels (soldier,
+                    // soldier choice, skills) in the frame, the choice, the skills and the level-up window closed; the soldier's
+                    // four counters, the four skills (each knows its place), the two fate skills, the equipment buttons (each
+                    // knows its place). The tabs, the equipment, the skills' upgrade and the return buttons call ClickButton.
+                    Transform heroFrame = prefab.transform.Find("FramePanel/FramePanel");
+                    Fields(prefab.GetComponent(game.GetType("HeroInfoManarge")), "RightSoldierInfo", heroFrame.Find("RightSoldierInfo").gameObject,
+                        "RightChoiceSoldier", heroFrame.Find("RightChoiceSoldier").gameObject, "RightSkill", heroFrame.Find("RightSkill").gameObject,
+                        "HeroLeftAttribute", heroFrame.Find("HeroLeftAttribute").gameObject, "HeroUpgrade", heroFrame.Find("HeroUpgrade").gameObject,
+                        "ChooseSoldierItem", Resources.Load("Prefabs/HeroPrefabs/ChooseSoldierItem"), "FateHeroItem", Resources.Load("Prefabs/HeroPrefabs/FateHeroItem"));
+                    foreach (string closed in new[] { "RightChoiceSoldier", "RightSkill", "HeroUpgrade" }) heroFrame.Find(closed).gameObject.SetActive(false);
+                    for (int i = 0; i < 4; i++)
+                    {
+                        Blank(heroFrame.Find("RightSoldierInfo/SoldierInfo/Down/RestraintType"), "Type" + i).AddComponent<UISprite>();
+                        Blank(Blank(heroFrame.Find("RightSkill/Skills"), "Skill" + i).transform, "SkillIndex").AddComponent<UILabel>().text = i.ToString();
+                        Blank(heroFrame.Find("HeroLeftAttribute/HeroEquip/EquipBtn" + (i + 1)), "Index").AddComponent<UILabel>().text = i.ToString();
+                        Buttons(prefab, "ClickButton", "FramePanel/FramePanel/HeroLeftAttribute/HeroEquip/EquipBtn" + (i + 1),
+                            "FramePanel/FramePanel/RightSkill/Skills/Skill" + i + "/UpgradeSkillBtn");
+                    }
+                    for (int i = 0; i < 2; i++) Blank(heroFrame.Find("RightSkill/FateSkills"), "FateSkill" + i).AddComponent<UISprite>();
+                    Buttons(prefab, "ClickButton", "FramePanel/ReturnBtn", "FramePanel/FramePanel/RightTab/AttributeBtn", "FramePanel/FramePanel/RightTab/SkillBtn",
+                        "FramePanel/FramePanel/RightTab/ChangeButton", "FramePanel/FramePanel/RightTab/SoulSourceBtn");
+                    break;
+                case "cyletor/NewPrefabs/DeityAnimal/Panel_DeityAnimal":
+                    // The deity animal: the reward (a hidden template) that the screen copies for each.
+                    prefab.transform.Find("Prop").gameObject.SetActive(false);
+                    break;
+                case "cyletor/NewPrefabs/Foamation/Panel_Formation":
+                    // The law: its nine places, the tabs of the two formations to break through to, the upgrade (closed) and
+                    // break-through sides with their buttons, the four materials each shows and the attributes each lists
+                    // (the current and the next, kept in order).
+                    Script(prefab, "FormationUIScene");
+                    for (int i = 1; i <= 9; i++) Script(Blank(prefab.transform.Find("FormationPoss"), "Pos" + i), "UISceneWidget");
+                    for (int i = 1; i <= 2; i++)
+                    {
+                        GameObject tab = Blank(prefab.transform.Find("Container/Scroll View_Btns/Grid"), "Btn_Formation" + i);
+                        tab.AddComponent<UISprite>();
+                        tab.AddComponent<UIButtonScale>();
+                        Script(tab, "UISceneWidget");
+                    }
+                    foreach (string side in new[] { "Upgrade", "Break" })
+                        for (int i = 1; i <= 4; i++) Blank(prefab.transform.Find(side + "/Props"), "Prop" + i).AddComponent<UILabel>();
+                    Script(prefab.transform.Find("Upgrade/Btn_Upgrade").gameObject, "UISceneWidget");
+                    Script(prefab.transform.Find("Break/Btn_Break").gameObject, "UISceneWidget");
+                    foreach (string attributes in new[] { "Attributes", "NextAttributes" })
+                    {
+                        string next = attributes == "Attributes" ? "" : "Next";
+                        foreach (string label in new[] { "Att", "Defend", "HP", "IQ" })
+                            Blank(prefab.transform.Find("Upgrade/" + attributes), "Label_" + next + label).AddComponent<UILabel>();
+                        Script(prefab.transform.Find("Upgrade/" + attributes).gameObject, "ActivateSort");
+                    }
+                    prefab.transform.Find("Upgrade").gameObject.SetActive(false);
+                    break;
+                case "Prefabs/TeamPanel/TeamPanel":
+                    // The formation before a stage's battle shows the enemy's soldier types: nine places and four towers.
+                    UISprite[] enemies = new UISprite[13];
+                    for (int i = 0; i < enemies.Length; i++)
+                    {
+                        enemies[i] = prefab.transform.Find("EnemySoldierObj/Soldier" + i).gameObject.AddComponent<UISprite>();
+                        enemies[i].gameObject.SetActive(false);
+                    }
+                    Script(prefab, "UIHeroPartyView", "EnemySoldierArray", enemies);
+                    break;
+                case "cyletor/NewPrefabs/Copy/Panel_Battle":
+                    // A stage's card: the defenders' grid holds one portrait that the others copy; the rewards' grid scrolls.
+                    prefab.transform.Find("Grid_General/Sprite_General").gameObject.AddComponent<UISprite>();
+                    ScrollGrid(prefab, "Rewards/Grid_Reward", 90f, 90f, 0, UIScrollView.Movement.Horizontal);
+                    Script(prefab.transform.Find("Rewards/Grid_Reward").gameObject, "DragScrollLimit");
+                    break;
+                case "cyletor/NewPrefabs/Copy/Panel_StarReward":
+                    // A chapter's star boxes: fifteen in rows of five, the bars between the boxes of a row, and the list of a
+                    // box's rewards (one line that the others copy), shown while a box is held.
+                    prefab.transform.Find("Grid_Box").gameObject.AddComponent<UIGrid>().maxPerLine = 5;
+                    for (int i = 1; i <= 15; i++) prefab.transform.Find("Grid_Box/Box" + i.ToString("00"));
+                    for (int i = 1; i <= 12; i++) prefab.transform.Find("Grid_RateBar/Bar" + i.ToString("00"));
+                    prefab.transform.Find("Sprite_200100").gameObject.AddComponent<UISprite>();
+                    Paths(prefab, "Sprite_200100/Grid_Content/Label");
+                    break;
+                case "cyletor/NewPrefabs/Copy/Pass":
+                    // A stage on the map: its attack and garrison buttons show when the stage is tapped.
+                    Paths(prefab, "Buttons/Button_Attack", "Buttons/Button_Defend");
+                    break;
+                case "cyletor/NewPrefabs/Copy/UICopy":
+                    // The campaign: the map of the chapter's stages (with the clouds' places, "(pos)*(rotation)*sprite:"), the
+                    // chapter tabs over it (two anchors below the map's root), the buttons at the bottom left; the root has
+                    // no script of its own.
+                    Script(prefab.transform.Find("Anchor_Center/Panel_Pass").gameObject, "PassUIScene",
+                        "cloudPosAsset", new TextAsset("(-400,300,0)*(0,0,0)*cloud1:(500,-300,0)*(0,0,180)*cloud2:"));
+                    Script(prefab.transform.Find("Anchor_Top/Panel_Section").gameObject, "SectionUIScene");
+                    Script(prefab.transform.Find("Anchor_LeftBottom/Panel_InterfaceButton").gameObject, "InterfaceUIScene");
+                    EngineLoop.Complete(prefab);
                     break;
                 case "Prefabs/MainCityUI/MainCityManarge":
                     // The main city: the menu's and the activities' button groups are closed (the menu slides between two
@@ -203,12 +694,19 @@ namespace Player
                     slide.onFinished.Add(new EventDelegate((EventDelegate.Callback)Delegate.CreateDelegate(typeof(EventDelegate.Callback),
                         prefab.GetComponent(game.GetType("MainCityManarge")), "MenuBtnGroupOpenFinishing")));
                     foreach (string group in new[] { "MenuBtnGroup", "ActivityGroup", "MeleePlayGroup" }) bottom.Find(group).gameObject.SetActive(false);
+                    // The online gift's button holds only its countdown and turning icon (its effect is added once the gift is due);
+                    // it is off while the countdown runs.
+                    GameObject gift = Child(bottom.Find("FootGroup/rightBtn"), "OnlineGiftBtn");
+                    gift.AddComponent<UIButton>().enabled = false;
+                    gift.AddComponent<UIButtonScale>().enabled = false;
+                    Child(gift.transform, "Countdown").AddComponent<UILabel>();
+                    Child(gift.transform, "Icon").AddComponent<TweenRotation>().enabled = false;
                     Buttons(prefab, "ClickButton", "BottomGroup/MenuBtn",
                         "BottomGroup/MenuBtnGroup/MissionBtn", "BottomGroup/MenuBtnGroup/BackpackBtn", "BottomGroup/FootGroup/rightBtn/OnlineGiftBtn",
                         "BottomGroup/leftBtn/ActivityBtn", "BottomGroup/ActivityGroup/SignInBtn", "BottomGroup/ActivityGroup/PayActivityBtn",
                         "BottomGroup/ActivityGroup/FreeActivityBtn", "BottomGroup/ActivityGroup/CarnivalBtn", "BottomGroup/TradeBtnGroup/FirstChargeBtn",
                         "BottomGroup/TradeBtnGroup/QuotaGiftBagBtn", "BottomGroup/FootGroup/rightBtn/ValentineDaylBtn", "BottomGroup/FootGroup/TimeGodWillBtn",
-                        "BottomGroup/FootGroup/rightBtn/ExchangeBtn", "BottomGroup/leftBtn/RedEnvelopesBtn",
+                        "BottomGroup/FootGroup/rightBtn/ExchangeBtn", "BottomGroup/leftBtn/RedEnvelopesBtn", "BottomGroup/ActivityGroup/GiftBagBtn",
                         "Pub", "WillPlatform", "Barracks", "Barracks/Handle/BarracksViewBtn", "BottomGroup/MenuBtnGroup/LawUpgradeBtn",
                         "BottomGroup/MenuBtnGroup/EmbattleBtn", "HolyBeastIcon",
                         "BottomGroup/MenuBtnGroup/EMailBtn", "BottomGroup/FootGroup/FriendBtn", "ThroneBeastIcon/Handle/EmperorBroadcastBtn");
@@ -216,7 +714,7 @@ namespace Player
                     // until used; their buttons, the player's head (options), travel, the team copy and the turn back.
                     string[] buildings = { "MainCity", "CityDefence", "Barracks", "GoldOre", "Granary" };
                     GameObject[] handles = Array.ConvertAll(buildings, b => prefab.transform.Find(b + "/Handle").gameObject);
-                    game.GetType("MainCityManarge").GetField("Handle").SetValue(prefab.GetComponent(game.GetType("MainCityManarge")), handles);
+                    Fields(prefab.GetComponent(game.GetType("MainCityManarge")), "Handle", handles);
                     foreach (GameObject hidden in handles) hidden.SetActive(false);
                     foreach (string b in buildings) prefab.transform.Find(b + "/" + b + "UpgradeBar").gameObject.SetActive(false);
                     prefab.transform.Find("GoldOre/CollectGoldIcon").gameObject.SetActive(false);
@@ -225,32 +723,51 @@ namespace Player
                         "CityDefence", "CityDefence/Handle/CityDefenceViewBtn", "CityDefence/Handle/CityDefenceUpgradeBtn",
                         "Barracks/Handle/BarracksUpgradeBtn", "GoldOre", "GoldOre/Handle/GoldOreUpgradeBtn", "GoldOre/Handle/GoldOreHarvestBtn",
                         "Granary", "Granary/Handle/GranaryUpgradeBtn", "Granary/Handle/GranaryHarvestBtn", "TopPanel/UserInfo/UserHead",
-                        "BottomGroup/MenuBtnGroup/TravelBtn", "BottomGroup/leftBtn/MeleePlayBtn", "BottomGroup/MeleePlayGroup/CopyTeamBtn", "TurnBack");
-                    // The guild, the shop, the auction, recharge and VIP.
+                        "BottomGroup/MenuBtnGroup/TravelBtn", "BottomGroup/leftBtn/MeleePlayBtn", "BottomGroup/MeleePlayGroup/CopyTeamBtn", "TurnBack",
+                        "BottomGroup/leftBtn/InterestingAnswerBtn");
+                    // A subject's button of the throne's menu: the titles' privileges.
+                    Buttons(prefab, "ClickButton", "ThroneBeastIcon/Handle/LookPrivilegeBtn");
+                    // The box quiz's boxes on the map (as many as a day's boxes, GameManager.AnswerInfoCount).
+                    for (int box = 0; box < 3; box++)
+                    {
+                        GameObject quizBox = Blank(prefab.transform.Find("CenterPanel/CenterScrollView/ActiveProblemSolvings"), "ActiveProblemSolving" + box);
+                        quizBox.AddComponent<UISprite>();
+                        Buttons(prefab, "ClickButton", "CenterPanel/CenterScrollView/ActiveProblemSolvings/ActiveProblemSolving" + box);
+                    }
+                    // The guild, the shop, the auction, recharge and VIP; the resources' buttons beside their numbers.
+                    Paths(prefab, "TopPanel/Coins/NumLabel", "TopPanel/Gems/NumLabel", "TopPanel/Foods/NumLabel", "TopPanel/SafeTimes/NumLabel");
                     Buttons(prefab, "ClickButton", "ArmyGroup", "Shop", "BottomGroup/FootGroup/rightBtn/BidBtn", "BottomGroup/TradeBtnGroup/PayBtn",
-                        "TopPanel/Gems/PayBtn", "TopPanel/UserInfo/VipBtn", "TopPanel/Coins/AddCoins", "TopPanel/Foods/AddFoods");
-                    // The arena and its ranking, the world boss, the city's garrison, plunder with its war reports, the stronghold.
+                        "TopPanel/Gems/PayBtn", "TopPanel/UserInfo/VipBtn", "TopPanel/Coins/AddCoins", "TopPanel/Foods/AddFoods", "TopPanel/SafeTimes/AddSafeTimes");
+                    // The arena and its ranking, the world boss, the city's garrison, plunder with its war reports, the stronghold,
+                    // the throne (its menu hidden until the icon is touched).
                     Buttons(prefab, "ClickButton", "BottomGroup/FootGroup/ArenaBtn", "BottomGroup/FootGroup/ArenaRankingBtn",
                         "BottomGroup/MenuBtnGroup/WorldBossBtn", "CityDefence/Handle/CityDefenceGarrisonBtn", "BottomGroup/MeleePlayGroup/PlunderBtn",
                         "BottomGroup/FootGroup/WarReportBtn", "BottomGroup/MeleePlayGroup/StrongholdBtn", "ThroneBeastIcon");
+                    prefab.transform.Find("ThroneBeastIcon/Handle").gameObject.SetActive(false);
+                    // The campaign: the conquest of the realm, the bandits' and the outer world's chapters.
+                    Buttons(prefab, "ClickButton", "BottomGroup/FootGroup/DominationBtn", "BottomGroup/MenuBtnGroup/SanguoBtn", "BottomGroup/MenuBtnGroup/ParadiseBtn");
                     break;
             }
         }
 
-        // A list of a screen: its grid (named by the path's last part) in a scroll view at the path, as NGUI lays out one
-        // (a panel that clips the view, the scroll view that drags it, the grid that holds the rows).
+        // A list of a screen as NGUI lays one out: the grid at the path (that holds the rows) in the scroll view that is
+        // its parent (a panel that clips the view, and the scroll view that drags it).
         static void ScrollGrid(GameObject prefab, string path, float cellWidth, float cellHeight, int maxPerLine = 0,
             UIScrollView.Movement movement = UIScrollView.Movement.Vertical)
         {
-            int cut = path.LastIndexOf('/');
-            Transform parent = cut < 0 ? prefab.transform : prefab.transform.Find(path.Substring(0, cut));
-            GameObject view = Blank(parent, "ScrollView");
-            view.AddComponent<UIPanel>().SetRect(0f, 0f, 4f * cellWidth, 4f * cellHeight);
-            view.AddComponent<UIScrollView>().movement = movement;
-            UIGrid grid = Blank(view.transform, path.Substring(cut + 1)).AddComponent<UIGrid>();
-            grid.cellWidth = cellWidth;
-            grid.cellHeight = cellHeight;
-            grid.maxPerLine = maxPerLine;
+            Transform grid = prefab.transform.Find(path), view = grid.parent;
+            view.gameObject.AddComponent<UIPanel>().SetRect(0f, 0f, 4f * cellWidth, 4f * cellHeight);
+            view.gameObject.AddComponent<UIScrollView>().movement = movement;
+            UIGrid layout = grid.gameObject.AddComponent<UIGrid>();
+            layout.cellWidth = cellWidth;
+            layout.cellHeight = cellHeight;
+            layout.maxPerLine = maxPerLine;
+        }
+
+        // Objects of a prefab that its scripts find by name anywhere below it, where the prefab holds them.
+        static void Paths(GameObject prefab, params string[] paths)
+        {
+            foreach (string path in paths) prefab.transform.Find(path);
         }
 
         // Buttons of a prefab (paths below it) whose clicks go to a method of the prefab's script (NGUI's UIButtonMessage).

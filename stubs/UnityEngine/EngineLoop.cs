@@ -43,6 +43,10 @@ namespace UnityEngine
         // A blank scene object (Blank.cs): what the scene file would hold below it is made when the game asks for it.
         public static GameObject NewBlank(string name) { return new GameObject(name) { blank = true }; }
 
+        // A blank prefab's object whose parts the host has all written out: Find and GetComponent on it (not below it)
+        // answer as on a made object.
+        public static void Complete(GameObject go) { go.blank = false; }
+
         public static void RunFrames(int count) { for (int i = 0; i < count; i++) RunFrame(); }
 
         public static void RunFrame()

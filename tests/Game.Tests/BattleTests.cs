@@ -96,37 +96,5 @@ namespace Game.Tests
 			Object.DestroyImmediate(button);
 			Object.DestroyImmediate(ctl.gameObject);
 		}
-
-		// The formation screen of the main city (as its EmbattleBtn opens it): a hero tapped in the list joins the first
-		// free slot, a hero dragged from a slot onto the list leaves; the fate skill of 關羽 and 張飛 shows while both are in.
-		[Fact]
-		public void FormationAddsAndRemovesHeroes()
-		{
-			GameObject city = Player.Program.Find(Session.MainCity());
-			GameObject panel = UIManager.Instance.LoadPrefab(RESOURCES_LOAD_PREFABS.TeamPanel, city);
-			UIHeroPartyView view = panel.GetComponent<UIHeroPartyView>();
-			view.mainObject = city;
-			view.InitAddPartyUIView(HeroPartyUIView.AddMainCity, 0);
-			Session.Do("frames 2");
-			const string team = "UI Root/Camera/TeamPanel/";
-			const string slots = team + "FramePanel/Frame/HeroStorage/Grid/";
-			Xunit.Assert.Contains("\"2/9\"", Session.Do("dump " + team + "txtAddHeroNum"));
-			Xunit.Assert.Contains("桃園結義", Session.Do("dump " + team + "heroLuckSkill"));
-
-			Session.Do("click " + team + "FramePanel/Frame/Widget/Bottom/ScrollViewBG/Scroll View/Grid/HeroItem2");
-			Xunit.Assert.Contains("\"3/9\"", Session.Do("dump " + team + "txtAddHeroNum"));
-			Xunit.Assert.Contains("趙雲", Session.Do("dump " + slots + "Slot3"));
-
-			GameObject list = Player.Program.Find(team + "FramePanel/Frame/Widget/Bottom/ScrollViewBG");
-			foreach (string slot in new[] { "Slot3", "Slot2" })
-			{
-				UICamera.Notify(Player.Program.Find(slots + slot), "OnDrag", Vector2.one);
-				UICamera.Notify(list, "OnDrop", null);
-			}
-			Xunit.Assert.Contains("\"1/9\"", Session.Do("dump " + team + "txtAddHeroNum"));
-			Xunit.Assert.DoesNotContain("桃園結義", Session.Do("dump " + team + "heroLuckSkill"));
-			Object.Destroy(panel);
-			city.SetActive(true);
-		}
 	}
 }

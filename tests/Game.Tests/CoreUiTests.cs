@@ -1,4 +1,3 @@
-using GameData;
 using UnityEngine;
 using Xunit;
 
@@ -9,22 +8,15 @@ namespace Game.Tests
 		[Fact]
 		public void LanguageMgrGivesTheTextOfAKeyAndEmptyForAMissingKey()
 		{
-			GameManager game = new GameObject("GameManager").AddComponent<GameManager>();
-			var table = new PBLanguage();
-			table.LanguageList.Add(new PBLanguageProperty { ID = R.Strings.btnOK, text = "確定" });
-			game.VarPBLanguage = table;
-
+			Session.MainCity();
 			Xunit.Assert.Equal("確定", LanguageMgr.Get(R.Strings.btnOK));
-			Xunit.Assert.Equal(string.Empty, LanguageMgr.Get(R.Strings.warnTitle));
+			Xunit.Assert.Equal(string.Empty, LanguageMgr.Get("noSuchKey"));
 		}
 
 		[Fact]
 		public void UIManagerLoadsHidesShowsAndDestroysAScreen()
 		{
-			GameObject root = new GameObject("UI Root");
-			root.AddComponent<UIRoot>();
-			new GameObject("Camera").transform.parent = root.transform;
-			new GameObject("ResourcesManager").AddComponent<ResourcesManager>();
+			Session.MainCity();
 			UIManager ui = UIManager.Instance;
 
 			RechargeBox box = ui.SetVisible<RechargeBox>("RechargeBox");
@@ -44,6 +36,8 @@ namespace Game.Tests
 			EngineLoop.RunFrame();
 			Xunit.Assert.Null(ui.GetUI("RechargeBox"));
 			Xunit.Assert.NotSame(box, ui.SetVisible<RechargeBox>("RechargeBox"));
+			ui.SetVisible("RechargeBox", false, true);
+			EngineLoop.RunFrame();
 		}
 	}
 }

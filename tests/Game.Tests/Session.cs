@@ -11,6 +11,9 @@ namespace Game.Tests
 	{
 		static GameServer.Server server;
 		static bool inCity;
+		static readonly System.Collections.Generic.Dictionary<GameObject, bool> arrivalScreens = new System.Collections.Generic.Dictionary<GameObject, bool>();
+		// The main city's top panel as the login left it, before any test's job changed it.
+		public static string Arrival;
 
 		public static string Repo([CallerFilePath] string self = "")
 		{
@@ -32,6 +35,20 @@ namespace Game.Tests
 				Xunit.Assert.True(waited < seconds, "not on the screen: " + path);
 				Do("wait 0.25");
 			}
+		}
+
+		// The screens: what is below UI Root, its Camera and the Camera's anchors.
+		static System.Collections.Generic.List<GameObject> Screens()
+		{
+			var screens = new System.Collections.Generic.List<GameObject>();
+			Transform root = UIRoot.list[0].transform;
+			foreach (Transform child in root) screens.Add(child.gameObject);
+			foreach (Transform child in root.Find("Camera"))
+			{
+				screens.Add(child.gameObject);
+				if (child.name.StartsWith("Anchor_")) foreach (Transform screen in child) screens.Add(screen.gameObject);
+			}
+			return screens;
 		}
 
 		// Starts the server stand-in and the game's player, with the game's settings pointing at the server's port.
@@ -78,6 +95,34 @@ namespace Game.Tests
 				Xunit.Assert.Matches(@"Slider \[slider 0\.[1-9]", Do("dump LoadingPanel(Clone)"));
 				WaitFor("UI Root/Camera/MainCityManarge/TopPanel");
 				Do("wait 0.5");
+				Arrival = Do("dump UI Root/Camera/MainCityManarge/TopPanel");
+				foreach (GameObject screen in Screens()) arrivalScreens.Add(screen, screen.activeSelf);
+			}
+			else if (GameObject.Find("UI Root/Camera/MainCityManarge") is GameObject city && !arrivalScreens.ContainsKey(city))
+			{
+				// A job that went through the loading screen came back to a new main city: its screens are the arrival's now.
+				arrivalScreens.Clear();
+				foreach (GameObject screen in Screens()) arrivalScreens.Add(screen, screen.activeSelf);
+			}
+			else if (UIRoot.list.Count == 0 || UIRoot.list[0].transform.Find("Camera/MainCityManarge") == null)
+			{
+				// An earlier test left the game in another scene: the game's own way home.
+				SceneManager.GlobalScene.NeedLoadScene = SceneManager.SceneLoadName.MainCity;
+				Application.LoadLevel("Loading");
+				WaitFor("UI Root/Camera/MainCityManarge/TopPanel");
+				Do("wait 0.5");
+				arrivalScreens.Clear();
+				foreach (GameObject screen in Screens()) arrivalScreens.Add(screen, screen.activeSelf);
+			}
+			else
+			{
+				// What an earlier test left open (when it failed before closing it) goes, as a user's way home would.
+				foreach (GameObject screen in Screens())
+				{
+					if (!arrivalScreens.TryGetValue(screen, out bool active)) UnityEngine.Object.Destroy(screen);
+					else if (screen.activeSelf != active) screen.SetActive(active);
+				}
+				Do("frames 1");
 			}
 			return "UI Root/Camera/MainCityManarge";
 		}

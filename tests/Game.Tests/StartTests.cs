@@ -9,7 +9,8 @@ namespace Game.Tests
 		[Fact]
 		public void RegisterLogInChooseTheServerAndReachTheMainCity()
 		{
-			string city = Session.Do("dump " + Session.MainCity() + "/TopPanel");
+			Session.MainCity();
+			string city = Session.Arrival;
 			Xunit.Assert.Contains("UserName [label \"Xuande\"]", city);
 			Xunit.Assert.Contains("LV [label \"25\"]", city);
 			Xunit.Assert.Contains("Coins\n    NumLabel [label \"52000\"]", city);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using warprotocol;
 
 /// <summary>
 /// 聊天数据：各频道的聊天记录、频道号、敏感词，并把新消息放进聊天界面
@@ -77,6 +78,34 @@ public class ChatManager
             }
         }
         return intercept;
+    }
+
+    /// <summary>
+    /// 服务器推送的别人的聊天（发送类型 0 世界，1 私聊，2 军团，3 组队）：记入聊天记录，放进主城聊天和打开着的聊天界面
+    /// </summary>
+    public static void Receive(SCPackage package)
+    {
+        SCChatPush push = package.body.chatpush;
+        ChatData chatData = new ChatData();
+        chatData.type = 2;
+        chatData.channel = new int[] { 0, 3, 1, 2 }[push.chattype];
+        chatData.uid = push.uid.ToString();
+        chatData.name = push.name;
+        chatData.vip = push.vip.ToString();
+        chatData.headIcon = push.res.ToString();
+        chatData.data = push.content;
+        chatData.chatTime = GetCurrentTime();
+        ChatUIScene.AddChatDataToList(chatData);
+        if (ChatContentUIScene.Instance)
+        {
+            ChatContentUIScene.Instance.ChatNotify(chatData);
+        }
+        Instance.NotifyChat(chatData, -2);
+        if (ChatUIScene.Instance)
+        {
+            ChatUIScene.Instance.FlushGrid();
+            ChatUIScene.Instance.ChatContextFixLastPos();
+        }
     }
 
     /// <summary>

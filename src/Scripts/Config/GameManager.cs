@@ -1035,12 +1035,16 @@ public class GameManager : MonoBehaviour
 		UserInfo.CreateTime = scPlayerInfo.createtime;
 		UserInfo.buymoneynum = scPlayerInfo.buymoneynum;
 		UserInfo.buyfoodsnum = scPlayerInfo.buyfoodsnum;
+		DiamondConvertUIScene.convertGoldNum = UserInfo.buymoneynum;
+		DiamondConvertUIScene.convertFoodNum = UserInfo.buyfoodsnum;
 		UserInfo.coinshopfreeflushnum = scPlayerInfo.coinshopfreeflushnum;
 		UserInfo.bossshopfreeflushnum = scPlayerInfo.bossshopfreeflushnum;
 		UserInfo.arenashopfreeflushnum = scPlayerInfo.arenashopfreeflushnum;
 		UserInfo.armyshopfreeflushnum = scPlayerInfo.armyshopfreeflushnum;
+		ArmyMainUIScene.listOneNum = scPlayerInfo.armyactivenum;
 		UserInfo.teamattnum = scPlayerInfo.teamattnum;
 		UserInfo.activitytime = scPlayerInfo.activitytime;
+		listActivityTime = scPlayerInfo.activitytime;
 		int weekday = (int)Tool.GetTime(NowTime).DayOfWeek;
 		if (weekday == 0 || weekday == 6) {
 			CopyTeamTotalCount = (int)localPBConstPara.ConstParaList.Find((PBConstParaProperty x) => x.id == 44).num;//秘本挑战总次数  周末挑战次数

@@ -102,6 +102,35 @@ public class DataManager : MonoBehaviour
             listCopyDataOneWorld = AnyListCopyData.FindAll(p => p.type == 1);
             listCopyDataCateran = AnyListCopyData.FindAll(p => p.type == 2);
             listCopyDataWorldOuter = AnyListCopyData.FindAll(p => p.type == 3);
+            // 各章节已领取的星级宝箱（服务器不下发，从零开始）
+            foreach (PassData pass in AnyListCopyData) StarRewardUIScene.dicStarPos[pass.type] = 0;
+        }
+    }
+
+    /// <summary>
+    /// 登录时服务器下发的副本进度：按类型分开，有武将驻守的计入驻守列表
+    /// </summary>
+    public void LoadCopyInfo(List<SCLogicCopyInfo> copyInfo)
+    {
+        listCopyInfo.Clear();
+        listOneWorld.Clear();
+        listCateran.Clear();
+        listWorldOuter.Clear();
+        listCopyDefendInfo.Clear();
+        foreach (SCLogicCopyInfo info in copyInfo)
+        {
+            listCopyInfo.Add(info);
+            switch (info.type)
+            {
+                case 1: listOneWorld.Add(info); break;
+                case 2: listCateran.Add(info); break;
+                case 3: listWorldOuter.Add(info); break;
+            }
+            if (info.heroid > 0)
+            {
+                listCopyDefendInfo.Add(info);
+                dicDefendTime[info.id] = (int)Time.realtimeSinceStartup;
+            }
         }
     }
 

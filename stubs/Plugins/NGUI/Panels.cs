@@ -15,7 +15,12 @@ public class UIRoot : MonoBehaviour
     // The height the UI is laid out for.
     public int activeHeight { get { return manualHeight; } }
 
-    void OnEnable() { list.Add(this); }
+    // The root is scaled so that the height laid out spans two world units (what moves in world units moves in pixels).
+    void OnEnable()
+    {
+        list.Add(this);
+        transform.localScale = Vector3.one * (2f / activeHeight);
+    }
     void OnDisable() { list.Remove(this); }
 }
 
@@ -94,6 +99,7 @@ public class UIScrollView : MonoBehaviour
 
     // Keeping the content in view needs the bounds of what is drawn; nothing is, so it stays where it is.
     public bool RestrictWithinBounds(bool instant) { return false; }
+    public bool RestrictWithinBounds() { return RestrictWithinBounds(false); }
     public void UpdatePosition() { }
     public void UpdateScrollbars(bool recalculateBounds) { }
 

@@ -641,8 +641,10 @@ public class LoadingPageControl : GameBehaviour
             case warprotocol.CS_CMD.CS_REQ_CMD_ACTORLIST:
                 {
                     Debug.Log("拉取数据完成，进入主城 head UID:" + packet.head.uid);
+                    TavernUIScene.ReceiveHouse(packet);
                     LoadNetWork(false, true);
                     GameManager.Instance.NetworkManager.SendSCQuestProperty();
+                    GameManager.Instance.NetworkManager.SendReqArmyInfo();
                     addSliderValue(0.02f);
                 } break;
             case warprotocol.CS_CMD.CS_REQ_CMD_QUEST_TABLE_REQ:

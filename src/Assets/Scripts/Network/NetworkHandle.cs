@@ -66,7 +66,16 @@ namespace UnityNetwork
             { CS_CMD.CS_REQ_CMD_ARMY_GROUP_T_BROAD, ArmyMemberListUIScene.ArmyResponse },
             { CS_CMD.CS_REQ_CMD_ARMY_GROUP_LEAVE_BROAD, ArmyMemberListUIScene.ArmyResponse },
             { CS_CMD.CS_REQ_CMD_ARMY_GROUP_SET_NOTICE_BROAD, ArmyDiscussUIScene.ArmyResponse },
+            { CS_CMD.CS_REQ_CMD_ARMY_GROUP_EXP_REQ, ArmyDiscussUIScene.ArmyResponse },
+            { CS_CMD.CS_REQ_CMD_ARMY_REPORT_REQ, ArmyDiscussUIScene.ArmyResponse },
             { CS_CMD.CS_REQ_CMD_ARMY_START_BOSS_REQ, ArmyWelfareUIScene.BossBloodResponse },
+            { CS_CMD.CS_REQ_CMD_FRIEND_ADD_PUSH, FriendUIScene.Handler },
+            { CS_CMD.CS_REQ_CMD_FRIEND_ADD_ASK_PUSH, FriendUIScene.Handler },
+            { CS_CMD.CS_REQ_CMD_FRIEND_DEL_BROAD_REQ, FriendUIScene.Handler },
+            { CS_CMD.CS_REQ_CMD_FRIEND_LIST_REQ, FriendUIScene.Handler },
+            { CS_CMD.CS_REQ_CMD_FRIEND_LIST_OFFLINE_REQ, FriendUIScene.Handler },
+            { CS_CMD.CS_REQ_CMD_CHAT_PUSH_REQ, ChatManager.Receive },
+            { CS_CMD.CS_REQ_CMD_TIME_DROW_INFO_REQ, NowGeneralsUIScene.NowGeneralsResponse },
         };
 
         /// <summary>
@@ -143,7 +152,7 @@ namespace UnityNetwork
                 return;
             }
             Action<SCPackage> sceneHandler;
-            if (_gameBehaviour == null && package.head.errno == 0 && sceneHandlers.TryGetValue(cmd, out sceneHandler))
+            if (package.head.errno == 0 && sceneHandlers.TryGetValue(cmd, out sceneHandler))
             {
                 sceneHandler(package);
                 return;
@@ -228,6 +237,10 @@ namespace UnityNetwork
             if (info.playerinfo != null && !gameManager.IsSealAcutor(info.playerinfo))
             {
                 gameManager.LoadUserInfo(info.playerinfo);
+                if (info.playerinfo.monsterinfo != null)
+                {
+                    DeityAnimalUIScene.AnimalEventTrigger(info.playerinfo.monsterinfo);
+                }
             }
             if (info.cityinfo.Count > 0)
             {
@@ -256,6 +269,42 @@ namespace UnityNetwork
             if (info.travelinfo != null)
             {
                 TravelOuterUIScene.travelInfo = info.travelinfo;
+            }
+            if (info.copyinfo.Count > 0)
+            {
+                DataManager.Instanta.LoadCopyInfo(info.copyinfo);
+            }
+            if (info.skillinfo != null)
+            {
+                gameManager.TherionSkillDictionary.Clear();
+                for (int i = 0; i < info.skillinfo.onelv.Count; i++)
+                {
+                    gameManager.TherionSkillDictionary.Add(143001 + i, info.skillinfo.onelv[i].lv);
+                }
+            }
+            if (info.lawinfo != null)
+            {
+                FormationUIScene.formationInfo = info.lawinfo;
+            }
+            if (info.coinshop != null)
+            {
+                StoreUIScene.listGoldArenaStore = StoreUIScene.StoreDataConvert(info.coinshop.info, 0);
+            }
+            if (info.bossshop != null)
+            {
+                StoreUIScene.listBossArenaStore = StoreUIScene.StoreDataConvert(info.bossshop.info, 1);
+            }
+            if (info.robinfo != null)
+            {
+                gameManager.LoadSCMyCity(info.robinfo);
+            }
+            if (info.questioninfo != null)
+            {
+                AnswerUIScene.answerInfo = info.questioninfo;
+            }
+            if (info.boxquestioninfo != null)
+            {
+                BoxAnswerUIScene.answerInfo = info.boxquestioninfo;
             }
         }
     }

@@ -59,7 +59,7 @@ public class UIScene : MonoBehaviour
         {
             foreach (UIButton button in GetComponentsInChildren<UIButton>(true))
             {
-                if (button.onClick.Count == 0 && button.GetComponent<UISceneWidget>() == null)
+                if (button.onClick.Count == 0 && button.GetComponents<UISceneWidget>().Length == 0)
                 {
                     button.onClick.Add(new EventDelegate(ButtonOnClick1));
                 }

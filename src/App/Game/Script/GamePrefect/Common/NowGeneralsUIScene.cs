@@ -473,4 +473,14 @@ public class NowGeneralsUIScene : UIScene
     {
         return ExtraHelper.IsGiftAcitiOpening(GiftActType.NowGeneralBox);
     }
+
+    /// <summary>
+    /// 主城请求的积分排行回包: 记下排行, 打开当下名将界面
+    /// </summary>
+    public static void NowGeneralsResponse(SCPackage package)
+    {
+        timeDrowRsq = package.body.timedrowrsq;
+        UIManager.Instance.LoadNetwork(false);
+        UIManager.Instance.SetVisible(UIName.Panel_NowGenerals);
+    }
 }

@@ -1,0 +1,296 @@
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Game.Tests
+{
+	// The main city's own jobs, from the city as a user plays them: the buildings, the collections, the options, travel,
+	// the team copy, the quizzes, the turn back, the titles and the guides.
+	public class CityTests
+	{
+		const string Anchor = "UI Root/Camera/Anchor_Center/";
+
+		static string City()
+		{
+			return Session.MainCity() + "/";
+		}
+
+		// The coins on the top panel (it shows the player's every half second), once the answers on their way have come.
+		static int Coins()
+		{
+			Session.Do("wait 1");
+			return int.Parse(Regex.Match(Session.Do("dump " + City() + "TopPanel/Coins/NumLabel"), "\"(\\d+)\"").Groups[1].Value);
+		}
+
+		// The menu's and the battles' button groups closed again (an open group takes the city's next tap).
+		static void CloseGroups()
+		{
+			if (Player.Program.Find(City() + "BottomGroup/MeleePlayGroup") != null) Session.Do("click " + City() + "BottomGroup/leftBtn/MeleePlayBtn");
+			if (Player.Program.Find(City() + "BottomGroup/MenuBtnGroup") != null) Session.Do("click " + City() + "BottomGroup/MenuBtn");
+			Session.Do("wait 0.5");
+		}
+
+		[Fact]
+		public void TheMainCityAtItsTopShowsItsInfoAndTheCityDefenceUpgradesWithCoins()
+		{
+			string city = City();
+			Session.Do("click " + city + "MainCity");
+			Xunit.Assert.Null(Player.Program.Find(city + "MainCity/Handle/MainCityUpgradeBtn"));
+			Session.Do("click " + city + "MainCity/Handle/MainViewBtn");
+			Xunit.Assert.Contains("Lv [label \"3\"]", Session.Do("dump " + city + "MainCityInfoUI(Clone)"));
+			Session.Do("click " + city + "MainCityInfoUI(Clone)/CloseBtn");
+
+			int coins = Coins();
+			Session.Do("click " + city + "CityDefence");
+			Session.Do("click " + city + "CityDefence/Handle/CityDefenceUpgradeBtn");
+			string window = Session.Do("dump " + city + "CityDefenceUpgradeUI(Clone)");
+			Xunit.Assert.Contains("Lv [label \"2\"]", window);
+			Xunit.Assert.Contains("UpgradeTime [label \"升級時間:2分\"]", window);
+			Xunit.Assert.Contains("PriceText [label \"1600\"]", window);
+			Session.Do("click " + city + "CityDefenceUpgradeUI(Clone)/CoinUpgradeBtn");
+			Session.WaitFor(city + "CityDefence/CityDefenceUpgradeBar");
+			Session.Do("wait 0.5");
+			Xunit.Assert.Null(Player.Program.Find(city + "CityDefenceUpgradeUI(Clone)"));
+			Xunit.Assert.Matches("value \\[label \"[12]分\\d+秒\"\\]", Session.Do("dump " + city + "CityDefence/CityDefenceUpgradeBar"));
+			Xunit.Assert.Equal(coins - 1600, Coins());
+		}
+
+		[Fact]
+		public void TheGoldMineGivesItsHourOfCoins()
+		{
+			string city = City();
+			Session.WaitFor(city + "GoldOre/CollectGoldIcon");
+			int coins = Coins();
+			Session.Do("click " + city + "GoldOre");
+			Session.Do("wait 1");
+			Xunit.Assert.Contains("Num [label \"200\"]", Session.Do("dump " + city + "GoldOre/BuildingTypeText"));
+			Xunit.Assert.Null(Player.Program.Find(city + "GoldOre/CollectGoldIcon"));
+			Xunit.Assert.Equal(coins + 200, Coins());
+		}
+
+		[Fact]
+		public void TheOptionsShowThePlayerAndTurnTheMusicOff()
+		{
+			string options = City() + "OptionsUI(Clone)/";
+			Session.Do("click " + City() + "TopPanel/UserInfo/UserHead");
+			string shown = Session.Do("dump " + options + "OptionsInfo/Top");
+			Xunit.Assert.Contains("LV [label \"LV.25\"]", shown);
+			Xunit.Assert.Contains("UIDText [label \"10001\"]", shown);
+			Xunit.Assert.Contains("value [label \"30500/32500\"]", shown);
+			Session.Do("click " + options + "OptionsInfo/Down/BackGroundMusicBtn");
+			Xunit.Assert.Null(Player.Program.Find(options + "OptionsInfo/Down/BackGroundMusicBtn/Gou"));
+			Session.Do("click " + options + "OptionsInfo/Down/BackGroundMusicBtn");
+			Xunit.Assert.NotNull(Player.Program.Find(options + "OptionsInfo/Down/BackGroundMusicBtn/Gou"));
+			// A nickname with a word of the shield table is refused before anything is sent.
+			Session.Do("click " + options + "OptionsInfo/Top/ChangeNameBtn");
+			Xunit.Assert.Contains("NewName [label \"Xuande\"]", Session.Do("dump " + options + "ChangeNickname"));
+			Session.Do("type " + options + "ChangeNickname/NewNameInput 系統主公");
+			Session.Do("click " + options + "ChangeNickname/OkNicknameBtn");
+			Xunit.Assert.Contains("暱稱包含敏感詞彙.", Session.Do("dump UI Root"));
+			Xunit.Assert.Contains("UserName [label \"Xuande\"]", Session.Do("dump " + City() + "TopPanel/UserInfo"));
+			Session.Do("click " + options + "CloseBtn");
+			Session.Do("wait 2");
+			Xunit.Assert.Null(Player.Program.Find(City() + "OptionsUI(Clone)"));
+		}
+
+		// Travel: the finished event's reward, then the new event in its place dispatched with the generals.
+		[Fact]
+		public void ATravelEventsRewardIsTakenAndTheNextEventStarted()
+		{
+			string city = City();
+			if (Player.Program.Find(city + "BottomGroup/MenuBtnGroup") == null) Session.Do("click " + city + "BottomGroup/MenuBtn");
+			Session.Do("wait 0.5");
+			Xunit.Assert.NotNull(Player.Program.Find(city + "BottomGroup/MenuBtnGroup/TravelBtn/RedPoint"));
+			Session.Do("click " + city + "BottomGroup/MenuBtnGroup/TravelBtn");
+			string outer = Anchor + "Panel_TravelOuter/";
+			Session.WaitFor(outer + "Scroll View/Grid");
+			string events = Session.Do("dump " + outer + "Scroll View/Grid");
+			Xunit.Assert.Contains("Label_TaskType [label \"拜訪名士\"]", events);
+			Xunit.Assert.Contains("Label_UnEventName [label \"遊歷6級開啟\"]", events);
+			Xunit.Assert.Contains("Label_TravelLevel [label \"遊歷3級\"]", Session.Do("dump " + outer + "TravelBasicInfo"));
+
+			Session.Do("click " + outer + "Scroll View/Grid/EventItem");
+			Session.WaitFor(Anchor + "Obtain/Reward");
+			Xunit.Assert.Contains("[label \"2000\"]", Session.Do("dump " + Anchor + "Obtain/Reward"));
+			Session.Do("click " + Anchor + "Obtain/Btn_Close");
+			Session.Do("wait 1");
+			Xunit.Assert.Contains("Label_TaskType [label \"尋訪古跡\"]", Session.Do("dump " + outer + "Scroll View/Grid/EventItem"));
+
+			Session.Do("click " + outer + "Scroll View/Grid/EventItem");
+			string inter = Anchor + "Panel_TravelInter/";
+			Session.WaitFor(inter + "Btn_OneKey");
+			Session.Do("click " + inter + "Btn_OneKey");
+			Xunit.Assert.Contains("Label_VipOpen [label \"等級 30\"]", Session.Do("dump " + inter + "DisPatchGenerals"));
+			Session.Do("click " + inter + "Btn_Start");
+			Session.WaitFor(outer + "Scroll View/Grid/EventItem/Label_SuprTaskTime2");
+			Xunit.Assert.Contains("執行中00:", Session.Do("dump " + outer + "Scroll View/Grid/EventItem"));
+			Xunit.Assert.Contains("今日剩餘次數 9", Session.Do("dump " + outer + "TravelBasicInfo"));
+			Session.Do("click " + outer + "Btn_Close");
+			Session.WaitFor(city + "TopPanel");
+			CloseGroups();
+		}
+
+		// The team copy: the rooms open to join (a full one can't be), a room of one's own, and a free match called off.
+		[Fact]
+		public void TheTeamCopyListsRoomsMakesOneAndMatches()
+		{
+			string city = City();
+			if (Player.Program.Find(city + "BottomGroup/MeleePlayGroup") == null) Session.Do("click " + city + "BottomGroup/leftBtn/MeleePlayBtn");
+			Session.Do("wait 0.5");
+			Session.Do("click " + city + "BottomGroup/MeleePlayGroup/CopyTeamBtn");
+			string team = "UI Root/Camera/CopyTeamManager/FramePanel/";
+			Session.WaitFor(team + "RoomUI/ScrollView/CopyRoomItem");
+			string rooms = Session.Do("dump " + team + "RoomUI/ScrollView");
+			Xunit.Assert.Contains("RoomName [label \"張飛創建的房間\"]", rooms);
+			Xunit.Assert.Contains("HeorCount [label \"3/3\"]", rooms);
+			Xunit.Assert.Contains("Label [label \"已滿\"]", rooms);
+			Xunit.Assert.Contains("ToDaySurplusCountText [label \"x3\"]", Session.Do("dump " + team + "RoomUI"));
+
+			Session.Do("click " + team + "RoomUI/CreateRoomBtn");
+			Session.Do("click " + team + "FreedomMatchingUI/ScrollView/CopyTeamItme");
+			Xunit.Assert.Contains("RoomName [label \"Xuande創建的房間\"]", Session.Do("dump " + team + "SetRoomInfo"));
+			Session.Do("click " + team + "SetRoomInfo/OkRoomNameBtn");
+			Session.WaitFor(team + "FormationChooseUI/HeroList/ScrollView/BattleHeroItem");
+			Session.Do("wait 1");
+			string room = Session.Do("dump " + team + "FormationChooseUI");
+			Xunit.Assert.Contains("UserHead0 [sprite 110001]\n      isHouseOwner", room);
+			Xunit.Assert.Contains("Name [label \"關羽\"]", room);
+			Session.Do("click " + team + "FormationChooseUI/ReturnRoomUIBtn");
+			Session.WaitFor(team + "RoomUI/ScrollView/CopyRoomItem");
+
+			Session.Do("click " + team + "RoomUI/FreedomMatchingBtn");
+			Xunit.Assert.Contains("TitleText [label \"虎牢關\"]", Session.Do("dump " + team + "FreedomMatchingUI"));
+			Session.Do("click " + team + "FreedomMatchingUI/ScrollView/CopyTeamItme");
+			Session.WaitFor(team + "MatchingWaitUI");
+			Session.Do("wait 1.1");
+			Xunit.Assert.Matches("自動匹配中,請稍候\\.\\.\\.[1-3]秒", Session.Do("dump " + team + "MatchingWaitUI"));
+			Session.Do("click " + team + "MatchingWaitUI/CancelMatchBtn");
+			Session.WaitFor(team + "FreedomMatchingUI/BacktrackBtn");
+			Session.Do("click " + team + "FreedomMatchingUI/BacktrackBtn");
+			Session.Do("wait 0.5");
+			Session.Do("click " + team + "RoomUI/Top/ReturnBtn");
+			Session.WaitFor(city + "TopPanel");
+			CloseGroups();
+		}
+
+		// The quiz: one of three questions answered before; an answer counts the reward it is worth.
+		[Fact]
+		public void TheQuizAsksItsNextQuestionAndCountsTheAnswer()
+		{
+			Session.Do("click " + City() + "BottomGroup/leftBtn/InterestingAnswerBtn");
+			string quiz = Anchor + "Panel_Answer/Logic/";
+			Session.WaitFor(quiz + "Label_AnswerContent");
+			string asked = Session.Do("dump " + quiz.TrimEnd('/'));
+			Xunit.Assert.Contains("Label_AnswerIndex [label \"第2/3題\"]", asked);
+			Xunit.Assert.Contains("Label_Exact [label \"1/1\"]", asked);
+			Xunit.Assert.Contains("Label_RewardGoldNum [label \"1000\"]", asked);
+			Xunit.Assert.Contains("Condition1 [label \"答對2題獲得\"]", asked);
+			// The two questions left have their right answer first (A) and second (B): answering A is right for one only.
+			bool right = asked.Contains("三顧茅廬");
+			Session.Do("click " + quiz + "SelectResultBtns/AnswerA");
+			Session.WaitFor(quiz + "SelectResultBtns/AnswerA/Sprite_Result");
+			string answered = Session.Do("dump " + quiz.TrimEnd('/'));
+			Xunit.Assert.Contains("Label_RewardGoldNum [label \"" + (right ? 2000 : 1200) + "\"]", answered);
+			Xunit.Assert.Contains("Sprite_Result [sprite " + (right ? 25061 : 25060) + "]", answered);
+			Xunit.Assert.Equal(!right, answered.Contains("正確答案:B"));
+			Session.Do("wait 2.5");
+			Xunit.Assert.Contains("Label_AnswerIndex [label \"第3/3題\"]", Session.Do("dump " + quiz + "Label_AnswerIndex"));
+			Session.Do("click " + Anchor + "Panel_Answer/Btn_Close");
+			Session.WaitFor(City() + "TopPanel");
+		}
+
+		// The box quiz: the boxes of the day on the map but the one already opened; a box's question, then its reward.
+		[Fact]
+		public void AQuizBoxOnTheMapIsOpenedByItsQuestion()
+		{
+			string boxes = City() + "CenterPanel/CenterScrollView/ActiveProblemSolvings/";
+			Xunit.Assert.NotNull(Player.Program.Find(boxes + "ActiveProblemSolving0"));
+			Xunit.Assert.Null(Player.Program.Find(boxes + "ActiveProblemSolving2"));
+			Session.Do("click " + boxes + "ActiveProblemSolving0");
+			string quiz = Anchor + "Panel_BoxAnswer/Logic/";
+			Session.WaitFor(quiz + "Label_AnswerContent");
+			Xunit.Assert.Contains("草船借箭的是？", Session.Do("dump " + quiz + "Label_AnswerContent"));
+			Session.Do("click " + quiz + "SelectResultBtns/AnswerA");
+			Session.WaitFor(Anchor + "Obtain/Reward");
+			Xunit.Assert.Contains("關羽魂魄", Session.Do("dump " + Anchor + "Obtain/Reward"));
+			Session.Do("click " + Anchor + "Obtain/Btn_Close");
+			Session.Do("wait 0.5");
+			Xunit.Assert.Null(Player.Program.Find(Anchor + "Panel_BoxAnswer"));
+			Xunit.Assert.Null(Player.Program.Find(boxes + "ActiveProblemSolving0"));
+			Xunit.Assert.NotNull(Player.Program.Find(boxes + "ActiveProblemSolving1"));
+		}
+
+		// The turn back: no hero of the world has the king's title and level 50 yet, so the list prompts.
+		[Fact]
+		public void TheTurnBackListsNoHeroBeforeATitledFiftiethLevel()
+		{
+			Session.Do("click " + City() + "TurnBack");
+			string turnBack = "UI Root/Camera/TurnBackManager/FramePanel/";
+			Session.WaitFor(turnBack + "Heros/PromptLabel");
+			Xunit.Assert.DoesNotContain("HeroItem", Session.Do("dump " + turnBack + "Heros"));
+			Session.Do("click " + turnBack + "ReturnBtn");
+			Session.WaitFor(City() + "TopPanel");
+		}
+
+		// The titles' privileges, a page a title, turn round both ways (the window that a subject opens from the throne's menu,
+		// loaded as the city loads it: the world's player is the emperor's minister, whose menu holds the broadcast instead).
+		[Fact]
+		public void TheTitlesPrivilegesTurnRoundPageByPage()
+		{
+			UnityEngine.Transform city = Player.Program.Find(Session.MainCity()).transform;
+			GameTool.Tool.LoadPrefab(ResourcesManager.instance.LocalResourcesPathDictionary[RESOURCES_LOAD_PREFABS.TitlePrivilegeUI], city);
+			Session.Do("frames 1");
+			string titles = City() + "TitlePrivilegeUI(Clone)/";
+			string page = Session.Do("dump " + titles.TrimEnd('/'));
+			Xunit.Assert.Contains("TitleText [label \"皇帝\"]", page);
+			Xunit.Assert.Contains("ContentText [label \"全軍攻擊+\\n全軍防禦+\\n銅錢產量+\\n每日賞賜次數\\n每日巡遊次數\\n\"]", page);
+			Session.Do("click " + titles + "SelectLeftBtn");
+			Xunit.Assert.Contains("TitleText [label \"大將軍\"]", Session.Do("dump " + titles + "TitleText"));
+			Xunit.Assert.Contains("ContentText [label \"全軍防禦+\\n\"]", Session.Do("dump " + titles + "ContentText"));
+			Session.Do("click " + titles + "SelectRightBtn");
+			Session.Do("click " + titles + "SelectRightBtn");
+			Xunit.Assert.Contains("TitleText [label \"丞相\"]", Session.Do("dump " + titles + "TitleText"));
+			Session.Do("click " + titles + "CloseBtn");
+			Session.Do("frames 1");
+			Xunit.Assert.Null(Player.Program.Find(titles.TrimEnd('/')));
+		}
+
+		// The guides: the world's player is past them, so none starts, in the city or in the screens that ask for one.
+		[Fact]
+		public void NoGuideStartsForAPlayerPastThem()
+		{
+			string city = City();
+			Xunit.Assert.DoesNotContain("FunctionGuidePanel", Session.Do("dump UI Root"));
+			Session.Do("click " + city + "Barracks");
+			Session.Do("click " + city + "Barracks/Handle/BarracksViewBtn");
+			Session.WaitFor(Anchor + "Panel_BZList/Grid/SoldierItem");
+			Session.Do("wait 0.5");
+			Xunit.Assert.DoesNotContain("FunctionGuidePanel", Session.Do("dump UI Root"));
+			Xunit.Assert.Equal(-1, NewerGuider.PlayerOpenModelGuideHelp.mInstance.GetGuideSetup());
+			Session.Do("click " + Anchor + "Panel_BZList/Btn_Close");
+			Session.WaitFor(city + "TopPanel");
+		}
+
+		// The times that the city writes: building upgrades and resource boosts, the online gift's countdown, and the days of
+		// the week that a limited activity opens.
+		[Fact]
+		public void TheCitysTimesAndWeekdaysAreWrittenOut()
+		{
+			Session.MainCity();
+			Xunit.Assert.Equal("60秒", MainCityManarge.TimeFormat(60));
+			Xunit.Assert.Equal("1分1秒", MainCityManarge.TimeFormat(61));
+			Xunit.Assert.Equal("59分", MainCityManarge.TimeFormat(3599, false));
+			Xunit.Assert.Equal("1時0分", MainCityManarge.TimeFormat(3600));
+			Xunit.Assert.Equal("2時", MainCityManarge.TimeFormat(7300, false));
+			Xunit.Assert.Equal("1天1時", MainCityManarge.TimeFormat(90000));
+			Xunit.Assert.Equal("00:05", MainCityManarge.OnlineGiftTimeFormat(5));
+			Xunit.Assert.Equal("00:59", MainCityManarge.OnlineGiftTimeFormat(59));
+			Xunit.Assert.Equal("01:05", MainCityManarge.OnlineGiftTimeFormat(65));
+			Xunit.Assert.Equal("10:00", MainCityManarge.OnlineGiftTimeFormat(600));
+			string days = null;
+			MainCityManarge.JudgeWeek("1|3|5", ref days);
+			Xunit.Assert.Equal("一、三、五", days);
+			MainCityManarge.JudgeWeek("0|", ref days);
+			Xunit.Assert.Equal("日", days);
+		}
+	}
+}

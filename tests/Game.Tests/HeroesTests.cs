@@ -1,0 +1,277 @@
+using System;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	// The heroes (their list and a hero's info), the tavern, the formation, the law, the barracks and the deity animal,
+	// as a user plays them from the main city (the world's part: stubs/GameServer/worlds/heroes.json), and the rules
+	// their screens rest on.
+	public class HeroesTests
+	{
+		const string Screens = "UI Root/Camera/Anchor_Center/";
+		const string Heroes = "UI Root/Camera/HeroManager/FramePanel/";
+		const string Info = "UI Root/Camera/HeroInfoManarge/FramePanel/";
+		const string Tavern = Screens + "Panel_TavernUIScene/";
+		const string Team = "UI Root/TeamPanel(Clone)/";
+		const string Law = Screens + "Panel_Formation/";
+
+		// The main city with its button groups closed (an open group takes the city's next tap).
+		static string City()
+		{
+			string city = Session.MainCity() + "/";
+			if (Player.Program.Find(city + "BottomGroup/MeleePlayGroup") != null) Session.Do("click " + city + "BottomGroup/leftBtn/MeleePlayBtn");
+			if (Player.Program.Find(city + "BottomGroup/MenuBtnGroup") != null) Session.Do("click " + city + "BottomGroup/MenuBtn");
+			Session.Do("wait 0.5");
+			return city;
+		}
+
+		static string Menu(string button)
+		{
+			string city = City();
+			Session.Do("click " + city + "BottomGroup/MenuBtn");
+			Session.Do("wait 0.5");
+			Session.Do("click " + city + "BottomGroup/MenuBtnGroup/" + button);
+			return city;
+		}
+
+		static int Number(string path)
+		{
+			return int.Parse(Regex.Match(Session.Do("dump " + path), "\"(\\d+)\"").Groups[1].Value);
+		}
+
+		// The hero list (the general platform) shows each hero; a hero's info shows its level, stars, title and
+		// equipment, and its skills: one upgraded with the skill point that its level gives, the next refused.
+		[Fact]
+		public void HeroListAHerosInfoAndASkillUpgraded()
+		{
+			string city = City();
+			Session.Do("click " + city + "WillPlatform");
+			Session.WaitFor(Heroes + "FramePanel/ScrollView/HeroItem1/Name");
+			Xunit.Assert.Contains("Levle [label \"Lv8\"]", Session.Do("dump " + Heroes + "FramePanel/ScrollView/HeroItem1"));
+			Session.Do("click " + Heroes + "FramePanel/ScrollView/HeroItem1");
+			Session.WaitFor(Info + "FramePanel/HeroLeftAttribute/HeroName");
+			string hero = Session.Do("dump " + Info + "FramePanel/HeroLeftAttribute").Replace("\n", " ");
+			Xunit.Assert.Matches("HeroName \\[label \"關羽\"\\]", hero);
+			Xunit.Assert.Matches("JueWeiIcon \\[sprite juewei2\\] +Star0 +Star1 ", hero);
+			Xunit.Assert.Matches("EquipBtn1 +Index \\[label \"0\"\\] +Icon \\[sprite 131001\\] +Id \\[label \"131001\"\\] +Star0 +Star1 +Star2 ", hero);
+			Xunit.Assert.Matches("LevleText \\[label \"LV.8\"\\] +LvBar \\[slider 0.25\\] +value \\[label \"100/400\"\\]", hero);
+			Xunit.Assert.Matches("StarLevelBar \\[slider 0.60\\] +value \\[label \"12/20\"\\]", hero);
+
+			Session.Do("click " + Info + "FramePanel/RightTab/SkillBtn");
+			const string skills = Info + "FramePanel/RightSkill/";
+			Xunit.Assert.Matches("SkillName \\[label \"青龍斬\"\\] +Lv \\[label \"3\"\\] +SkillIcon \\[sprite Skill_140001\\] +CoinText \\[label \"3000\"\\]",
+				Session.Do("dump " + skills + "Skills/Skill0").Replace("\n", " "));
+			Xunit.Assert.Contains("\"1\"", Session.Do("dump " + skills + "UsableCountText"));
+			Session.Do("click " + skills + "Skills/Skill0/UpgradeSkillBtn");
+			Session.WaitFor(skills + "Skills/Skill0/OccupiedLevelIcon");
+			Xunit.Assert.Contains("Lv [label \"4\"]", Session.Do("dump " + skills + "Skills/Skill0"));
+			Xunit.Assert.Contains("\"0\"", Session.Do("dump " + skills + "UsableCountText"));
+			Session.Do("click " + skills + "Skills/Skill1/UpgradeSkillBtn");
+			Xunit.Assert.Contains("技能點數不夠", Session.Do("dump UI Root/Camera/ErrorPrompt(Clone)"));
+			Session.Do("click UI Root/Camera/ErrorPrompt(Clone)");
+
+			Session.Do("click " + Info + "ReturnBtn");
+			Session.WaitFor(Heroes + "ReturnBtn");
+			Session.Do("click " + Heroes + "ReturnBtn");
+			Session.Do("wait 0.2");
+			Xunit.Assert.NotNull(Player.Program.Find(city + "TopPanel"));
+		}
+
+		// The list puts the heroes in the formation first, then by title, fighting capacity and level, the heroes not
+		// yet recruited after them (marked); a quality's tab shows only the heroes of that quality.
+		[Fact]
+		public void HeroListSortsTheFormationFirstAndFiltersByQuality()
+		{
+			string city = City();
+			Session.Do("click " + city + "WillPlatform");
+			Session.WaitFor(Heroes + "FramePanel/ScrollView/HeroItem3/Name");
+			string all = Session.Do("dump " + Heroes + "FramePanel/ScrollView");
+			string first = Session.Do("dump " + Heroes + "FramePanel/ScrollView/HeroItem1");
+			Xunit.Assert.Contains("Name [label \"關羽\"]", first);
+			Xunit.Assert.Contains("HeroState", first);
+			Xunit.Assert.True(all.IndexOf("關羽") < all.IndexOf("張飛") && all.IndexOf("張飛") < all.IndexOf("趙雲"), all);
+			Xunit.Assert.Contains("HeroItem4", all);
+			Xunit.Assert.Equal(!GameManager.Instance.HeroDictionary.ContainsKey(110004), all.Contains("isHave"));
+
+			Session.Do("click " + Heroes + "FramePanel/RightTab/OrangeGeneralBtn");
+			Session.Do("wait 0.2");
+			string orange = Session.Do("dump " + Heroes + "FramePanel/ScrollView");
+			Xunit.Assert.Contains("關羽", orange);
+			Xunit.Assert.DoesNotContain("HeroItem2", orange);
+			Session.Do("click " + Heroes + "FramePanel/RightTab/VioletGeneralBtn");
+			Session.Do("wait 0.2");
+			string violet = Session.Do("dump " + Heroes + "FramePanel/ScrollView");
+			Xunit.Assert.DoesNotContain("關羽", violet);
+			Xunit.Assert.Contains("張飛", violet);
+			Xunit.Assert.Contains("趙雲", violet);
+			Xunit.Assert.Contains("TabYes", Session.Do("dump " + Heroes + "FramePanel/RightTab/VioletGeneralBtn"));
+
+			Session.Do("click " + Heroes + "ReturnBtn");
+			Session.Do("wait 0.2");
+			Xunit.Assert.NotNull(Player.Program.Find(city + "TopPanel"));
+		}
+
+		// The tavern (the pub) offers three heroes with their attributes and price, the one already enlisted marked, and
+		// counts down to its free refresh; a hero enlisted for coins joins the player's heroes.
+		[Fact]
+		public void TavernOffersHeroesAndEnlistsOne()
+		{
+			string city = City();
+			Session.Do("click " + city + "Pub");
+			Session.WaitFor(Tavern + "General1/Label_GeneralName");
+			string pub = Session.Do("dump " + Tavern.TrimEnd('/'));
+			Xunit.Assert.Matches("General1\n.*\n +Label_Defend \\[label \"70\"\\]\n.*\n +Label_Att \\[label \"100\"\\]\n.*\n +Label_GlodNum \\[label \"2000\"\\]\n +Label_GeneralName \\[label \"黃忠\"\\]", pub);
+			Xunit.Assert.Matches("General2\n(.*\n){5} +Label_YetEnlist\n +Label_GeneralName \\[label \"張飛\"\\]", pub);
+			Xunit.Assert.Matches("Label_FreeRefreshTime \\[label \"0[01]:\\d\\d:\\d\\d後免費刷新\"\\]", pub);
+			int coins = Number(Screens + "Panel_WealthInfo/Gold/Label_Value");
+
+			Session.Do("click " + Tavern + "Button_Enlist1");
+			Session.WaitFor(Screens + "Panel_EnlistSucceed/Label_Name");
+			Xunit.Assert.Contains("黃忠", Session.Do("dump " + Screens + "Panel_EnlistSucceed/Label_Name"));
+			Xunit.Assert.Equal(coins - 2000, Number(Screens + "Panel_WealthInfo/Gold/Label_Value"));
+			Xunit.Assert.True(GameManager.Instance.HeroDictionary.ContainsKey(110004));
+			Session.Do("click " + Screens + "Panel_EnlistSucceed/Button_Continue");
+			Xunit.Assert.Contains("Label_YetEnlist", Session.Do("dump " + Tavern + "General1"));
+
+			Session.Do("click " + Tavern + "Button_Close");
+			Session.Do("wait 0.2");
+			Xunit.Assert.NotNull(Player.Program.Find(city + "TopPanel"));
+		}
+
+		// The tavern's timers: the system refresh at three o'clock (the time left, and whether a refresh time lies in an
+		// earlier tavern day), and the pub's red point once the free refresh is due.
+		[Fact]
+		public void TavernRefreshesAtThreeAndShowsItsRedPointWhenFree()
+		{
+			Xunit.Assert.Equal(2 * 3600 - 61, cyletor.Tool.GetSurpTime(new DateTime(2026, 1, 1, 1, 1, 1), 3));
+			Xunit.Assert.Equal(23 * 3600, cyletor.Tool.GetSurpTime(new DateTime(2026, 1, 1, 4, 0, 0), 3));
+			DateTime fix = new DateTime(2015, 1, 1, 3, 0, 0);
+			Xunit.Assert.False(cyletor.Tool.IsCanFree(new DateTime(2026, 1, 1, 4, 0, 0), new DateTime(2026, 1, 2, 2, 59, 0), fix));
+			Xunit.Assert.True(cyletor.Tool.IsCanFree(new DateTime(2026, 1, 1, 4, 0, 0), new DateTime(2026, 1, 2, 3, 0, 0), fix));
+
+			Session.MainCity();
+			DataManager data = DataManager.Instanta;
+			int[] kept = (int[])data.suprHouseRefreshTime.Clone();
+			data.recordTime = Time.realtimeSinceStartup;
+			data.suprHouseRefreshTime[1] = 600;
+			Xunit.Assert.False(TavernUIScene.ShowRed());
+			data.suprHouseRefreshTime[1] = 0;
+			Xunit.Assert.True(TavernUIScene.ShowRed());
+			kept.CopyTo(data.suprHouseRefreshTime, 0);
+		}
+
+		// The formation from the city's menu: a hero tapped in the list joins the first free slot, heroes dragged from
+		// their slots onto the list leave; the fate skill of 關羽 and 張飛 shows while both are in; closed, the
+		// formation goes to the server.
+		[Fact]
+		public void FormationTakesAndGivesBackHeroes()
+		{
+			string city = Menu("EmbattleBtn");
+			Session.WaitFor(Team + "txtAddHeroNum");
+			Session.Do("wait 0.5");
+			Xunit.Assert.Contains("\"2/9\"", Session.Do("dump " + Team + "txtAddHeroNum"));
+			Xunit.Assert.Contains("桃園結義", Session.Do("dump " + Team + "heroLuckSkill"));
+			const string list = Team + "FramePanel/Frame/Widget/Bottom/ScrollViewBG/Scroll View/Grid/";
+			const string slots = Team + "FramePanel/Frame/HeroStorage/Grid/";
+			Session.Do("click " + list + Item(list, "趙雲"));
+			Xunit.Assert.Contains("\"3/9\"", Session.Do("dump " + Team + "txtAddHeroNum"));
+			Xunit.Assert.Contains("趙雲", Session.Do("dump " + slots + "Slot3"));
+
+			foreach (string slot in new[] { "Slot3", "Slot2" })
+			{
+				UICamera.Notify(Player.Program.Find(slots + slot), "OnDrag", Vector2.one);
+				UICamera.Notify(Player.Program.Find(Team + "FramePanel/Frame/Widget/Bottom/ScrollViewBG"), "OnDrop", null);
+			}
+			Xunit.Assert.Contains("\"1/9\"", Session.Do("dump " + Team + "txtAddHeroNum"));
+			Xunit.Assert.DoesNotContain("桃園結義", Session.Do("dump " + Team + "heroLuckSkill"));
+			Session.Do("click " + list + Item(list, "張飛"));
+			Xunit.Assert.Contains("桃園結義", Session.Do("dump " + Team + "heroLuckSkill"));
+			Session.Do("click " + Team + "btnBattle");
+			Session.WaitFor(city + "TopPanel");
+			Xunit.Assert.Null(Player.Program.Find(Team));
+			Xunit.Assert.Equal(2, GameManager.Instance.HeroPos.Count);
+			City();
+		}
+
+		// The hero list item that shows the hero of that name.
+		static string Item(string list, string name)
+		{
+			return Regex.Match(Session.Do("dump " + list.TrimEnd('/')), "(HeroItem\\d+)\n.*\n +Name \\[label \"" + name + "\"\\]").Groups[1].Value;
+		}
+
+		// The law (陣法) from the city's menu: its nine places with their levels, which can still be upgraded, the
+		// formation's break-through waiting for all places at level 10; a place upgraded for its coins.
+		[Fact]
+		public void LawShowsItsPlacesAndUpgradesOneForCoins()
+		{
+			string city = Menu("LawUpgradeBtn");
+			Session.WaitFor(Law + "FormationPoss/Pos9/Label_Lv");
+			string law = Session.Do("dump " + Law.TrimEnd('/'));
+			Xunit.Assert.Matches("Pos1\n +Label_Upgrade\n +Label_Lv \\[label \"Lv 2\"\\]\n +Pos2\n +Label_Upgrade\n +Label_Lv \\[label \"Lv 1\"\\]", law);
+			Xunit.Assert.Contains("Label_Des [label \"需要鋒矢陣所有陣位滿10級後才才可進行突破\"]", law);
+			Xunit.Assert.DoesNotContain("Btn_Break", law);
+			Xunit.Assert.Contains("Label_CurFormationName [label \"鋒矢陣\"]", law);
+			int coins = Number(Screens + "Panel_WealthInfo/Gold/Label_Value");
+
+			Session.Do("click " + Law + "FormationPoss/Pos2");
+			string place = Session.Do("dump " + Law + "Upgrade");
+			Xunit.Assert.Contains("Label_NameAndLv [label \"陣位2 Lv1\"]", place);
+			Xunit.Assert.Contains("Label_NextNameAndLv [label \"陣位2 Lv2\"]", place);
+			Xunit.Assert.Matches("Label_ConsumeGold \\[label \"500\"\\]", place);
+			Session.Do("click " + Law + "Upgrade/Btn_Upgrade");
+			Session.Do("wait 0.5");
+			Xunit.Assert.Contains("Lv [label \"Lv 2\"]", Session.Do("dump " + Law + "FormationPoss/Pos2"));
+			Xunit.Assert.Equal(coins - 500, Number(Screens + "Panel_WealthInfo/Gold/Label_Value"));
+
+			Session.Do("click " + Law + "Btn_Close");
+			Session.Do("wait 0.2");
+			Xunit.Assert.NotNull(Player.Program.Find(city + "TopPanel"));
+			City();
+		}
+
+		// The barracks' soldiers: the barracks' level and how many kinds it advances at once, each kind of soldier (the
+		// towers are the city defence's) and the cost of a study.
+		[Fact]
+		public void BarracksListTheKindsOfSoldiers()
+		{
+			string city = City();
+			Session.Do("click " + city + "Barracks");
+			Session.Do("click " + city + "Barracks/Handle/BarracksViewBtn");
+			Session.WaitFor(Screens + "Panel_BZList/Label_BarracksLV");
+			Session.Do("wait 0.2");
+			string barracks = Session.Do("dump " + Screens + "Panel_BZList");
+			Xunit.Assert.Contains("Label_BarracksLV [label \"2級\"]", barracks);
+			Xunit.Assert.Contains("Label_AdvanceCount [label \"2\"]", barracks);
+			Xunit.Assert.Matches("Sprite_BZIcon \\[sprite 151001\\](.*\n)*.*Sprite_BZIcon \\[sprite 151011\\](.*\n)*.*Sprite_BZIcon \\[sprite 151021\\]", barracks);
+			Xunit.Assert.DoesNotContain("151031", barracks);
+			Xunit.Assert.Contains("Label_MultipleConsume [label \"90\"]", barracks);
+
+			Session.Do("click " + Screens + "Panel_BZList/Btn_Close");
+			Session.Do("wait 0.2");
+			Xunit.Assert.NotNull(Player.Program.Find(city + "TopPanel"));
+		}
+
+		// The deity animal that the player found (the world's player record) shows on the city; it opens with its
+		// blood left, the player's attacks left and its rewards, and asks the others for help.
+		[Fact]
+		public void DeityAnimalShowsItsBloodAndAsksForHelp()
+		{
+			string city = City();
+			Session.Do("click " + city + "HolyBeastIcon");
+			Session.WaitFor(Screens + "Panel_DeityAnimal/Logic/Slider_Blood/Label_Percent");
+			string beast = Session.Do("dump " + Screens + "Panel_DeityAnimal");
+			Xunit.Assert.Contains("Slider_Blood [slider 0.75]\n      Label_Percent [label \"75%\"]", beast);
+			Xunit.Assert.Contains("Label_SurpAttckNum [label \"3\"]", beast);
+			Xunit.Assert.Contains("Sprite_Icon [sprite 125001]", beast);
+			Session.Do("click " + Screens + "Panel_DeityAnimal/Btn_SeekHelp");
+			Session.WaitFor(Screens + "Panel_QuickPrompt");
+			Xunit.Assert.Contains("分享成功...", Session.Do("dump " + Screens + "Panel_QuickPrompt"));
+
+			Session.Do("click " + Screens + "Panel_DeityAnimal/Btn_Close");
+			Session.Do("wait 0.2");
+			Xunit.Assert.NotNull(Player.Program.Find(city + "HolyBeastIcon"));
+		}
+	}
+}
