@@ -25,6 +25,7 @@ namespace warprotocol
 		private SCPlayerLawInfo _lawinfo = null;
 		private readonly List<SCLogicCopyInfo> _copyinfo = new List<SCLogicCopyInfo>();
 		private SCSkillInfo _skillinfo = null;
+		private readonly List<OneSoldier> _soldierinfo = new List<OneSoldier>();
 		private IExtension extensionObject;
 
 		[ProtoMember(1, IsRequired = false, Name = "playerinfo", DataFormat = DataFormat.Default)]
@@ -218,6 +219,16 @@ namespace warprotocol
 			set
 			{
 				this._skillinfo = value;
+			}
+		}
+
+		// 已获得的兵种及其当前阶（与战斗数据 OneRoleCombatData.soldierlist 同一消息）
+		[ProtoMember(17, Name = "soldierinfo", DataFormat = DataFormat.Default)]
+		public List<OneSoldier> soldierinfo
+		{
+			get
+			{
+				return this._soldierinfo;
 			}
 		}
 

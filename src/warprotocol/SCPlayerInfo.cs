@@ -55,6 +55,7 @@ namespace warprotocol
 		private SCEmperorSysInfo _emperorinfo = null;
 		private SCMonsterInfo _monsterinfo = null;
 		private readonly List<OneNum> _armyactivenum = new List<OneNum>();
+		private int _armymoney = 0;
 		private IExtension extensionObject;
 
 		[ProtoMember(1, IsRequired = false, Name = "uid", DataFormat = DataFormat.TwosComplement)]
@@ -668,6 +669,21 @@ namespace warprotocol
 			get
 			{
 				return this._armyactivenum;
+			}
+		}
+
+		// 军团商店的货币（军团币，奖励类型 11）
+		[ProtoMember(47, IsRequired = false, Name = "armymoney", DataFormat = DataFormat.TwosComplement)]
+		[DefaultValue(0)]
+		public int armymoney
+		{
+			get
+			{
+				return this._armymoney;
+			}
+			set
+			{
+				this._armymoney = value;
 			}
 		}
 

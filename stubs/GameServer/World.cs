@@ -1,9 +1,10 @@
 // Part of the game server stand-in (not a game server: it lets the client's code run). A world file (JSON) says
 // what the server answers: under "answers", for a request's command (a CS_CMD name) or, failing that, its message
 // id (a CS_MSGID name), the SCPackages (head and body, in the game's warprotocol classes) sent back; under
-// "connect", those pushed to each client that connects. A head's cmd left out is the request's; its seq is
-// always the request's; its errno may be written as an SC_ERRORID name. Under "include", other world files (beside
-// this one) whose answers and pushes join these: a part for each of the game's screens.
+// "connect", those pushed to each client that connects. A head's cmd left out is the request's; its seq is the
+// request's, but for a push (another command), which answers no request; its errno may be written as an SC_ERRORID
+// name. Under "include", other world files (beside this one) whose answers and pushes join these: a part for each
+// of the game's screens.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -45,7 +46,7 @@ namespace GameServer
                 SCPackage package = Serializer.DeepClone(template);
                 if (package.head == null) package.head = new SCPackageHead();
                 if (package.head.cmd == 0) package.head.cmd = request.head.cmd;
-                package.head.seq = request.head.seq;
+                if (package.head.cmd == request.head.cmd) package.head.seq = request.head.seq;
                 reply.Add(package);
             }
             return reply;

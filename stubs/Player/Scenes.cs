@@ -121,12 +121,17 @@ namespace Player
             { "cyletor/NewPrefabs/Copy/Panel_StarReward", "StarRewardUIScene" },
             { "cyletor/NewPrefabs/Copy/Panel_Win", "WinUIScene" },
             { "cyletor/NewPrefabs/Copy/Panel_Lose", "LoseUIScene" },
+            { "cyletor/NewPrefabs/Copy/Panel_GoodLuckPack", "GoodLuckPackUIScene" },
+            { "cyletor/NewPrefabs/Copy/Panel_BuyAttPromptBox", "PromptBoxUIScene" },
+            { "cyletor/NewPrefabs/Copy/Panel_Defense", "DefenseUIScene" },
+            { "cyletor/NewPrefabs/Copy/Panel_DefenseInfo", "DefenseInfoUIScene" },
             { "Prefabs/MailPage/MailPanel", "MailSystem.MailUIControl" },
             { "cyletor/NewPrefabs/NewChat/Panel_NewContent", "ChatContentUIScene" },
             { "cyletor/NewPrefabs/NewChat/Panel_NewChat", "ChatUIScene" },
             { "cyletor/NewPrefabs/Friend/Panel_Friend", "FriendUIScene" },
             { "cyletor/NewPrefabs/Soldier/Panel_BZList", "BZListUIScene" },
             { "cyletor/NewPrefabs/Soldier/Panel_Advance", "AdvanceUIScene" },
+            { "cyletor/NewPrefabs/Soldier/Panel_StudyObtain", "StudyObtainUIScene" },
             { "cyletor/NewPrefabs/Travel/Panel_TravelOuter", "TravelOuterUIScene" },
             { "cyletor/NewPrefabs/Travel/Panel_TravelInter", "TravelInterUIScene" },
             { "cyletor/NewPrefabs/Answer/Panel_Answer", "AnswerUIScene" },
@@ -473,6 +478,13 @@ namespace Player
                         "label_Cur", soldier.transform.Find("Bar_Skilled/Label_Cur").gameObject, "Label_NoObtain", soldier.transform.Find("Bar_SkilledNoObtain/Label_NoObtain").gameObject,
                         "soldierTypeIcon", soldier.transform.Find("Sprite_Type").gameObject, "flagIcon", soldier.transform.Find("flagIcon").gameObject);
                     break;
+                case "cyletor/NewPrefabs/Soldier/Panel_StudyObtain":
+                    // A study's chips: the grid's first chip (the others are copies of the chip prefab), the two extra chips
+                    // of a tenfold study, the buttons below the price.
+                    Blank(prefab.transform.Find("Props/Grid_PropIcon"), "PropIcon_Chip");
+                    for (int extra = 0; extra < 2; extra++) Blank(prefab.transform.Find("Props/ExtraObtainProp"), "PropIcon_Chip");
+                    Paths(prefab, "Buttons/Button_ContinueStudy/Label_Diamond", "Buttons/Button_Confirm");
+                    break;
                 case "cyletor/NewPrefabs/Travel/Panel_TravelOuter":
                     // Travel: the list's first event (its script and its reward icon), which the screen copies for the others,
                     // its lock and finished marks hidden; the rules closed.
@@ -670,6 +682,25 @@ namespace Player
                 case "cyletor/NewPrefabs/Copy/Pass":
                     // A stage on the map: its attack and garrison buttons show when the stage is tapped.
                     Paths(prefab, "Buttons/Button_Attack", "Buttons/Button_Defend");
+                    break;
+                case "cyletor/NewPrefabs/Copy/Panel_GoodLuckPack":
+                    // The lucky pack of a stage's three stars: five cards face down (each with its price, its free mark and the
+                    // prize under it), turned by a tap.
+                    for (int i = 1; i <= 5; i++)
+                    {
+                        Paths(prefab, "Grid/Card" + i + "/Label", "Grid/Card" + i + "/Label_free", "Grid/Card" + i + "/Button_Playing/Sprite_PropIcon/Label_Name");
+                        prefab.transform.Find("Grid/Card" + i + "/Button_Playing").gameObject.AddComponent<BoxCollider>();
+                    }
+                    break;
+                case "cyletor/NewPrefabs/Copy/Panel_Defense":
+                    // A stage's garrison: the heroes free to send, a list that scrolls.
+                    ScrollGrid(prefab, "ScrollView_General/Grid_General", 100f, 100f, 0, UIScrollView.Movement.Horizontal);
+                    Script(prefab.transform.Find("ScrollView_General/Grid_General").gameObject, "DragScrollLimit");
+                    break;
+                case "cyletor/NewPrefabs/Copy/Panel_DefenseInfo":
+                    // The garrisoned stages, a list that scrolls.
+                    ScrollGrid(prefab, "ScrollView/Grid", 500f, 110f);
+                    Script(prefab.transform.Find("ScrollView/Grid").gameObject, "DragScrollLimit");
                     break;
                 case "cyletor/NewPrefabs/Copy/UICopy":
                     // The campaign: the map of the chapter's stages (with the clouds' places, "(pos)*(rotation)*sprite:"), the

@@ -92,6 +92,15 @@ namespace UnityEngine
                     if (f.Name.StartsWith("<") || f.IsDefined(typeof(HideInInspector), false) || f.GetValue(c) != null) continue;
                     if (t != typeof(GameObject) && !typeof(Transform).IsAssignableFrom(t) && !(CanAdd(t) && !filling.Contains(t))) continue;
                     if (c.destroyed) return;
+                    // A reference back to a script that an ancestor carries points at it, as a prefab's would.
+                    Component owner = null;
+                    if (t != typeof(GameObject) && !typeof(Transform).IsAssignableFrom(t))
+                        for (Transform p = c.transform.parentT; p != null && owner == null; p = p.parentT) owner = p.go.FindComponent(t);
+                    if (owner != null)
+                    {
+                        f.SetValue(c, owner);
+                        continue;
+                    }
                     Transform child = c.transform.Find(f.Name) ?? Child(c.transform, f.Name);
                     object value = t == typeof(GameObject) ? child.go : t.IsAssignableFrom(typeof(Transform)) ? child : (object)child.go.GetComponent(t);
                     if (value != null) f.SetValue(c, value);

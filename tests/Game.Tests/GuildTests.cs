@@ -164,8 +164,8 @@ namespace Game.Tests
 			CloseTheGuildHall(city);
 		}
 
-		// The guild store lists the goods of the server's slots from the store table; one bought is marked as had; a
-		// refresh (free at this VIP level) gives other goods.
+		// The guild store lists the goods of the server's slots from the store table, and the player's guild money (the
+		// login's); one bought is marked as had and paid for; a refresh (free at this VIP level) gives other goods.
 		[Fact]
 		public void GuildStoreBuyAndRefresh()
 		{
@@ -178,6 +178,7 @@ namespace Game.Tests
 			Xunit.Assert.Contains("Name [label \"經驗丹\"]\n    scoreImg [sprite 2006064]\n      Num [label \"150\"]", goods);
 			Xunit.Assert.Contains("Name [label \"精煉石\"]\n    scoreImg [sprite 2006064]\n      Num [label \"50\"]\n    Num [label \"x5\"]", goods);
 			Xunit.Assert.Contains("Label [label \"軍團商店\"]", Session.Do("dump " + Shop + "img"));
+			Xunit.Assert.Contains("Num [label \"450\"]", Session.Do("dump " + Shop + "score"));
 
 			Session.Do("click " + Shop + "FramePanel/widget/itemPrefab");
 			Session.WaitFor(Screens + "Panel_ArmyStore/StoreBuyFrame");
@@ -187,6 +188,7 @@ namespace Game.Tests
 			Xunit.Assert.Contains("Label_Name [label \"突破石\"]", Session.Do("dump " + Screens + "Obtain/Reward"));
 			Session.Do("click " + Screens + "Obtain/Btn_Close");
 			Xunit.Assert.Contains("Num [label \"x1\"]\n    NoExistFlag", Session.Do("dump " + Shop + "FramePanel/widget"));
+			Xunit.Assert.Contains("Num [label \"350\"]", Session.Do("dump " + Shop + "score"));
 
 			Xunit.Assert.Contains("btnRefresh [label \"免費刷新\"]", Session.Do("dump " + Shop + "FramePanel"));
 			Session.Do("click " + Shop + "FramePanel/btnRefresh");

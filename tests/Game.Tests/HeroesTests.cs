@@ -232,7 +232,9 @@ namespace Game.Tests
 		}
 
 		// The barracks' soldiers: the barracks' level and how many kinds it advances at once, each kind of soldier (the
-		// towers are the city defence's) and the cost of a study.
+		// towers are the city defence's): those the player has (the login's) with their skill, the one not had with its
+		// chips; the cost of a study. A study (free once a day) gives chips of the one not had; a chat that the server
+		// pushes while the study waits goes to the chat, not to the study.
 		[Fact]
 		public void BarracksListTheKindsOfSoldiers()
 		{
@@ -247,9 +249,19 @@ namespace Game.Tests
 			Xunit.Assert.Matches("Sprite_BZIcon \\[sprite 151001\\](.*\n)*.*Sprite_BZIcon \\[sprite 151011\\](.*\n)*.*Sprite_BZIcon \\[sprite 151021\\]", barracks);
 			Xunit.Assert.DoesNotContain("151031", barracks);
 			Xunit.Assert.Contains("Label_MultipleConsume [label \"90\"]", barracks);
+			Xunit.Assert.Matches("Label_Cur \\[label \"\\d+/1000\"\\]\n      Sprite_BZIcon \\[sprite 151001\\]", barracks);
+			Xunit.Assert.Contains("Label_NoObtain [label \"研究產出\"]\n        Label_MaxExp [label \"/10\"]\n        Label_CurrentExp [label \"0\"]\n      Sprite_BZIcon [sprite 151041]", barracks);
+
+			Session.Do("click " + Screens + "Panel_BZList/Button_SingleStudy");
+			Session.WaitFor(Screens + "Panel_StudyObtain/Buttons/Button_Confirm");
+			Xunit.Assert.Contains("PropIcon_Chip [sprite Item_151041]\n      Label_Num [label \"3\"]\n      Label_Name [label \"藤甲兵碎片\"]", Session.Do("dump " + Screens + "Panel_StudyObtain/Props"));
+			Session.Do("click " + Screens + "Panel_StudyObtain/Buttons/Button_Confirm");
+			Session.Do("wait 0.2");
+			Xunit.Assert.Contains("Bar_SkilledNoObtain [slider 0.30]\n      Label_NoObtain [label \"研究產出\"]\n      Label_MaxExp [label \"/10\"]\n      Label_CurrentExp [label \"3\"]", Session.Do("dump " + Screens + "Panel_BZList/Grid"));
 
 			Session.Do("click " + Screens + "Panel_BZList/Btn_Close");
 			Session.Do("wait 0.2");
+			Xunit.Assert.Contains("Label_Context [label \"兄長研究兵法？\"]", Session.Do("dump " + Screens + "Panel_NewContent/Btn_Content"));
 			Xunit.Assert.NotNull(Player.Program.Find(city + "TopPanel"));
 		}
 

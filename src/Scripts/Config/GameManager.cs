@@ -1042,6 +1042,7 @@ public class GameManager : MonoBehaviour
 		UserInfo.arenashopfreeflushnum = scPlayerInfo.arenashopfreeflushnum;
 		UserInfo.armyshopfreeflushnum = scPlayerInfo.armyshopfreeflushnum;
 		ArmyMainUIScene.listOneNum = scPlayerInfo.armyactivenum;
+		ArmyMainUIScene.armyMoney = scPlayerInfo.armymoney;
 		UserInfo.teamattnum = scPlayerInfo.teamattnum;
 		UserInfo.activitytime = scPlayerInfo.activitytime;
 		listActivityTime = scPlayerInfo.activitytime;

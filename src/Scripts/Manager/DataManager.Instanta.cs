@@ -135,6 +135,20 @@ public class DataManager : MonoBehaviour
     }
 
     /// <summary>
+    /// 登录时服务器下发的已获得兵种：记入已获得列表，兵种数据换成其当前阶
+    /// </summary>
+    public void LoadSoldierInfo(List<OneSoldier> soldiers)
+    {
+        listHaveSoldier.Clear();
+        foreach (OneSoldier soldier in soldiers)
+        {
+            listHaveSoldier.Add(soldier.typeid);
+            listSoldierData[listSoldierData.FindIndex(p => p.type == soldier.typeid)] =
+                ConvertBZDataInfo(localArmsList.PBArmsList.Find(p => p.ID == soldier.soldierid));
+        }
+    }
+
+    /// <summary>
     /// 切换账号后重新生成兵种数据（主城打开时调用）
     /// </summary>
     public IEnumerator Init()
@@ -265,6 +279,9 @@ public class DataManager : MonoBehaviour
         data.HP = arms.Hp;
         data.consumption = arms.Consumption;
         data.increase = arms.Increase;
+        data.maxChipnum = arms.Chipnum;
+        data.maxSkilledval = arms.Skilled;
+        data.stageSurplusTime = data.maxStageTime = arms.Stagetime;
         data.restraintsId = StrConvertInts(arms.Restraint, '|');
         data.prioritAttackID = StrConvertInts(arms.Priority, '|');
         List<PBArmsProperty> stages = localArmsList.PBArmsList.FindAll(p => p.Type == arms.Type);
@@ -327,6 +344,7 @@ public class DataManager : MonoBehaviour
     public void HandlerCopyPass(Pass pass, PassData data, SCLogicCopyInfo info)
     {
         pass.copyData = data;
+        PassUIScene.dicPass[data.id] = pass;
         pass.label_Name.text = data.name;
         pass.sprite_cityIcon.spriteName = data.cityIcon;
         pass.isOpen = info != null || data.copyOpen == 0 || listCopyInfo.Exists(p => p.id == data.copyOpen);
@@ -335,10 +353,18 @@ public class DataManager : MonoBehaviour
         pass.star2.SetActive(star >= 2);
         pass.star3.SetActive(star >= 3);
         pass.Sprite_LvLimit.SetActive(pass.isOpen && data.lvLimit > GameManager.Instance.UserInfo.lv);
-        pass.button_Diamond.gameObject.SetActive(info != null && info.attnum >= data.everyAttNum);
         bool defended = listCopyDefendInfo.Exists(p => p.id == data.id);
         pass.sprite_CanDefend.SetActive(data.isCanDefend && info != null && !defended);
         pass.heroIcon.gameObject.SetActive(defended);
         pass.slider_DefendBar.gameObject.SetActive(defended);
+        // 驻守武将的头像与产出倒计时，产出满一个周期后显示领取钻石按钮
+        int left = defended ? data.productionCycle - (info.time + (int)Time.realtimeSinceStartup - dicDefendTime[info.id]) : 1;
+        pass.button_Diamond.gameObject.SetActive(left <= 0);
+        if (defended)
+        {
+            pass.heroIcon.spriteName = GameManager.Instance.LocalPBGeneralsDictionary[info.heroid].Resources.ToString();
+            pass.slider_DefendBar.value = 1f - Mathf.Clamp01((float)left / data.productionCycle);
+            pass.label_DefendTime.text = left > 0 ? Global.GetDateTime(left) : string.Empty;
+        }
     }
 }

@@ -21,6 +21,9 @@
             private string _Restraint = @"";
             private float _Speed = default(float);
             private int _Type = default(int);
+            private int _Chipnum = default(int);
+            private int _Skilled = default(int);
+            private int _Stagetime = default(int);
 
             [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"ID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
             public int ID
@@ -125,6 +128,27 @@
             {
                 get { return _Type; }
                 set { _Type = value; }
+            }
+            [global::System.ComponentModel.DefaultValue(default(int))]
+            [global::ProtoBuf.ProtoMember(16, IsRequired = false, Name=@"Chipnum", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+            public int Chipnum
+            {
+                get { return _Chipnum; }
+                set { _Chipnum = value; }
+            }
+            [global::System.ComponentModel.DefaultValue(default(int))]
+            [global::ProtoBuf.ProtoMember(17, IsRequired = false, Name=@"Skilled", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+            public int Skilled
+            {
+                get { return _Skilled; }
+                set { _Skilled = value; }
+            }
+            [global::System.ComponentModel.DefaultValue(default(int))]
+            [global::ProtoBuf.ProtoMember(18, IsRequired = false, Name=@"Stagetime", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+            public int Stagetime
+            {
+                get { return _Stagetime; }
+                set { _Stagetime = value; }
             }
             private global::ProtoBuf.IExtension extensionObject;
             global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)

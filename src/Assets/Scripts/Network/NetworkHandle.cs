@@ -52,6 +52,22 @@ namespace UnityNetwork
         public static UIScene waitingScene;
 
         /// <summary>
+        /// 等待中的界面所发请求的 seq(服务器把它抄进回包头): 只有这个回包交给界面, 其间的推送照常交给各自的处理
+        /// </summary>
+        public static int waitingSeq;
+
+        /// <summary>
+        /// 请求进入发送队列(NetworkManager.sendReq): 界面发出请求后的第一个包是它的请求
+        /// </summary>
+        public static void Sent(CSPackageHead head)
+        {
+            if (waitingScene != null && waitingSeq == 0)
+            {
+                waitingSeq = head.seq;
+            }
+        }
+
+        /// <summary>
         /// 没有界面在等的回包与推送: 按命令交给界面类的静态处理(界面开着时它再转给界面)
         /// </summary>
         static readonly Dictionary<CS_CMD, Action<SCPackage>> sceneHandlers = new Dictionary<CS_CMD, Action<SCPackage>>
@@ -144,7 +160,7 @@ namespace UnityNetwork
             }
             GameManager.Instance.NetworkManager.ClearNetWorkObserver();
 
-            if (_gameBehaviour == null && waitingScene != null && !waitingScene.isResponse)
+            if (_gameBehaviour == null && waitingScene != null && !waitingScene.isResponse && package.head.seq == waitingSeq)
             {
                 UIScene scene = waitingScene;
                 waitingScene = null;
@@ -273,6 +289,10 @@ namespace UnityNetwork
             if (info.copyinfo.Count > 0)
             {
                 DataManager.Instanta.LoadCopyInfo(info.copyinfo);
+            }
+            if (info.soldierinfo.Count > 0)
+            {
+                DataManager.Instanta.LoadSoldierInfo(info.soldierinfo);
             }
             if (info.skillinfo != null)
             {

@@ -2428,6 +2428,7 @@ namespace UnityNetwork
         private void sendReq(CSPackage package)
         {
             AddPacket_Send(package);
+            NetworkHandle.Sent(package.head);
             XDebug.Log(">>>> add send cmd to Dequeue");
         }
 

@@ -232,6 +232,7 @@ public class UIScene : MonoBehaviour
     {
         isResponse = false;
         UnityNetwork.NetworkHandle.waitingScene = this;
+        UnityNetwork.NetworkHandle.waitingSeq = 0;
         UIManager.Instance.LoadNetwork(true);
         timerIEnum = TimerHandler(8f, s => UIManager.Instance.LoadNetwork(false));
         StartCoroutine(timerIEnum);
