@@ -3,7 +3,8 @@
 // id (a CS_MSGID name), the SCPackages (head and body, in the game's warprotocol classes) sent back; under
 // "connect", those pushed to each client that connects. A head's cmd left out is the request's; its seq is the
 // request's, but for a push (another command), which answers no request; its errno may be written as an SC_ERRORID
-// name. Under "include", other world files (beside this one) whose answers and pushes join these: a part for each
+// name. Under "cases", answers for a command that hold only for requests whose body has the values under "when"
+// (a part of the request's CSPackageBody, as JSON), tried before "answers". Under "include", other world files (beside this one) whose answers and pushes join these: a part for each
 // of the game's screens.
 using System;
 using System.Collections.Generic;
@@ -18,6 +19,14 @@ namespace GameServer
     {
         public List<SCPackage> connect = new List<SCPackage>();
         public Dictionary<string, List<SCPackage>> answers = new Dictionary<string, List<SCPackage>>();
+        public List<Case> cases = new List<Case>();
+
+        public class Case
+        {
+            public string cmd;
+            public JObject when;
+            public List<SCPackage> answer;
+        }
 
         public static World Load(string path)
         {
@@ -29,6 +38,7 @@ namespace GameServer
             {
                 World more = Load(Path.Combine(Path.GetDirectoryName(path), (string)part));
                 world.connect.AddRange(more.connect);
+                world.cases.AddRange(more.cases);
                 foreach (KeyValuePair<string, List<SCPackage>> answer in more.answers) world.answers[answer.Key] = answer.Value;
             }
             return world;
@@ -37,8 +47,12 @@ namespace GameServer
         // The packages that answer the request, or null when the world has none for it.
         public List<SCPackage> Answer(CSPackage request)
         {
-            List<SCPackage> found;
-            if (!answers.TryGetValue(request.head.cmd.ToString(), out found) && !answers.TryGetValue(request.head.msgid.ToString(), out found))
+            List<SCPackage> found = null;
+            JObject body = request.body == null ? new JObject() : JObject.FromObject(request.body);
+            foreach (Case c in cases)
+                if (found == null && (c.cmd == request.head.cmd.ToString() || c.cmd == request.head.msgid.ToString()) && Holds(body, c.when))
+                    found = c.answer;
+            if (found == null && !answers.TryGetValue(request.head.cmd.ToString(), out found) && !answers.TryGetValue(request.head.msgid.ToString(), out found))
                 return null;
             List<SCPackage> reply = new List<SCPackage>();
             foreach (SCPackage template in found)
@@ -50,6 +64,18 @@ namespace GameServer
                 reply.Add(package);
             }
             return reply;
+        }
+
+        // Whether the request's values include those of the case.
+        static bool Holds(JToken request, JToken when)
+        {
+            if (when is JObject fields)
+            {
+                foreach (KeyValuePair<string, JToken> field in fields)
+                    if (!(request is JObject values) || !Holds(values[field.Key], field.Value)) return false;
+                return true;
+            }
+            return JToken.DeepEquals(request, when);
         }
     }
 }

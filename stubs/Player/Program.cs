@@ -40,6 +40,7 @@ namespace Player
             ConfigTables.Make(Path.Combine(Application.streamingAssetsPath, "PBData"));
             EngineLoop.SceneBuilder = Scenes.Build;
             EngineLoop.PrefabBuilder = Scenes.BuildPrefab;
+            EngineLoop.ExecutionOrder = Scenes.ExecutionOrder;
             foreach (string scene in Scenes.Names) if (!EngineLoop.SceneNames.Contains(scene)) EngineLoop.SceneNames.Add(scene);
             Application.LoadLevel(Scenes.Names[0]);
             EngineLoop.RunFrame();

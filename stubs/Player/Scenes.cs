@@ -19,6 +19,13 @@ namespace Player
 
         static readonly Assembly game = typeof(GameData.PBConsumption).Assembly;
 
+        // The project's Script Execution Order: the battle screen's skill buttons wake before the screen, whose Awake
+        // finds them and hides the luck skills' panel; its Start gives them their skills.
+        public static int ExecutionOrder(Type script)
+        {
+            return script.Name == "HeroSkillManager" ? -100 : 0;
+        }
+
         public static void Build(string scene)
         {
             switch (scene)
@@ -75,7 +82,11 @@ namespace Player
                     for (int type = 1; type <= 2; type++)
                         for (int slot = 1; slot <= 4; slot++)
                             Script(battleView.transform.Find("FramePanel/Frame/SkillPanel/SkillType" + type + "/Skill" + slot).gameObject, "HeroSkillManager");
-                    Script(battleView, "BattleSystemMachine.UIBattleView");
+                    // The luck spheres' effects (the inspector's array).
+                    GameObject[] sphereEffects = new GameObject[4];
+                    for (int i = 0; i < 4; i++)
+                        sphereEffects[i] = battleView.transform.Find("FramePanel/Frame/SkillPanel/LuckSlider/LuckSphere" + (i + 1) + "/Effect").gameObject;
+                    Script(battleView, "BattleSystemMachine.UIBattleView", "sprLuckSphereEffect", sphereEffects);
                     break;
                 case "PlunderScene":
                     Prefab(UIRoot(), "Prefabs/PlunderManager/PlunderManager");
@@ -115,6 +126,8 @@ namespace Player
             { "cyletor/NewPrefabs/Panel_QuickPrompt", "QuickPromptUIScene" },
             { "Prefabs/Recharge/RechargePanel", "RechargeSystem.RechargeUIControl" },
             { "Prefabs/RankSystem/RankingSystemPanel", "RankingSystem.UIRankingSystem" },
+            { "Prefabs/WorldBossManager/WorldBossPanel", "WorldBossUI" },
+            { "Prefabs/WorldBossManager/WorldBossRankPanel", "WorldBossRankUI" },
             { "cyletor/NewPrefabs/CityDefend/Panel_CityDefendMain", "CityDefendMainUIScene" },
             { "cyletor/NewPrefabs/CityDefend/Panel_TowerBuild", "TowerBuildUIScene" },
             { "cyletor/NewPrefabs/Copy/Panel_Battle", "BattleUIScene" },
@@ -407,6 +420,12 @@ namespace Player
                         }
                     }
                     free.Find("LeftTab/WishingTreeBtn").gameObject.AddComponent<UIButton>();
+                    // The wishing tree's page, closed until its tab is chosen: the first of the goods to wish for (a button
+                    // that the others copy) and the icon of a chosen one (hidden, copied for each).
+                    Transform tree = free.Find("Right_WishingTree");
+                    tree.Find("Grid_Any/Goods").gameObject.AddComponent<UIButton>();
+                    tree.Find("PropIcon").gameObject.SetActive(false);
+                    tree.gameObject.SetActive(false);
                     GameObject[] freeItems = Array.ConvertAll(new[] { 0, 1, 2, 3 }, i => (GameObject)Resources.Load("Prefabs/FreeActivityManager/FreeActivitysItem" + i));
                     foreach (GameObject item in freeItems) item.transform.Find("Geted").gameObject.SetActive(false);
                     Fields(prefab.GetComponent(game.GetType("FreeActivityManager")), "FreeActivitys", freePages, "FreeActivitysItem", freeItems,
@@ -556,6 +575,29 @@ namespace Player
                     // The titles' privileges: a page a title, turned by two buttons.
                     Buttons(prefab, "OnClickButton", "SelectLeftBtn", "SelectRightBtn");
                     break;
+                case "Prefabs/ThroneManager/CampaignManager":
+                    // The throne's campaign: the march's queue (its tween's end calls QueueListTweenFinishing with the queue)
+                    // with its arrows and rule hidden, the transition's tween (its end calls TweenTransitionLoadingFinishing),
+                    // the ranking's own line and the fighting result closed; the buttons call OnClickButton.
+                    Component campaign = prefab.GetComponent(game.GetType("CampaignManager"));
+                    GameObject queue = prefab.transform.Find("FramePanel/QueueList").gameObject;
+                    TweenPosition march = queue.AddComponent<TweenPosition>();
+                    march.from = Vector3.zero;
+                    march.to = new Vector3(300f, 200f, 0f);
+                    march.enabled = false;
+                    march.onFinished.Add(new EventDelegate((MonoBehaviour)campaign, "QueueListTweenFinishing", new EventDelegate.Parameter(queue)));
+                    foreach (string hidden in new[] { "FramePanel/QueueList/Gongcheng_jianEffect", "FramePanel/QueueList/RuleText",
+                        "FramePanel/RankingList/MyRankingItem", "FramePanel/FightingBalanceUI" })
+                        prefab.transform.Find(hidden).gameObject.SetActive(false);
+                    TweenAlpha transition = prefab.transform.Find("FramePanel/TransitionLoading").gameObject.AddComponent<TweenAlpha>();
+                    transition.onFinished.Add(new EventDelegate((MonoBehaviour)campaign, "TweenTransitionLoadingFinishing"));
+                    Buttons(prefab, "OnClickButton", "FramePanel/ShowRankingBtn", "FramePanel/RankingList/RankingListClose", "FramePanel/PrivilegesBtn",
+                        "FramePanel/PlunderCity/AttackBtn", "FramePanel/FightingBalanceUI/CloseBtn", "FramePanel/ReturnBtn");
+                    break;
+                case "Prefabs/ThroneManager/FormationManager":
+                    // The campaign's formation: its buttons call OnClickButton.
+                    Buttons(prefab, "OnClickButton", "FramePanel/CampaignBtn", "FramePanel/ReturnBtn");
+                    break;
                 case "Prefabs/TurnBackManager/TurnBackManager":
                     // The turn back: the heroes who may turn back, or a prompt when none may; the return button.
                     Buttons(prefab, "OnClickButton", "FramePanel/ReturnBtn");
@@ -654,6 +696,12 @@ namespace Player
                     }
                     prefab.transform.Find("Upgrade").gameObject.SetActive(false);
                     break;
+                case "Prefabs/WorldBossManager/WorldBossRankPanel":
+                    // The world boss's rankings: the players' and the guilds' tabs and the close button call the script's methods.
+                    Buttons(prefab, "OnClickHonorButton", "FramePanel/BgContainer/HonorBtn");
+                    Buttons(prefab, "OnClickGroupButton", "FramePanel/BgContainer/GroupBtn");
+                    Buttons(prefab, "OnClickCloseButton", "FramePanel/BgContainer/CloseBtn");
+                    break;
                 case "Prefabs/TeamPanel/TeamPanel":
                     // The formation before a stage's battle shows the enemy's soldier types: nine places and four towers.
                     UISprite[] enemies = new UISprite[13];
@@ -662,7 +710,12 @@ namespace Player
                         enemies[i] = prefab.transform.Find("EnemySoldierObj/Soldier" + i).gameObject.AddComponent<UISprite>();
                         enemies[i].gameObject.SetActive(false);
                     }
-                    Script(prefab, "UIHeroPartyView", "EnemySoldierArray", enemies);
+                    // The count of the heroes placed, on its own board (hidden for the world boss); the one-key button (the
+                    // guides find it by its name) at the bottom.
+                    GameObject heroNum = prefab.transform.Find("AddHeroNum/txtAddHeroNum").gameObject;
+                    heroNum.AddComponent<UILabel>();
+                    Script(prefab, "UIHeroPartyView", "EnemySoldierArray", enemies, "txtAddHeroNum", heroNum,
+                        "btnQuick", prefab.transform.Find("FramePanel/Frame/Widget/Bottom/btnOneKey").gameObject);
                     break;
                 case "cyletor/NewPrefabs/Copy/Panel_Battle":
                     // A stage's card: the defenders' grid holds one portrait that the others copy; the rewards' grid scrolls.

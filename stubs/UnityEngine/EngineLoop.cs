@@ -14,6 +14,9 @@ namespace UnityEngine
         // Gives a blank prefab that Resources.Load makes (path, prefab) the scripts and inspector values that the
         // prefab asset would hold, where the game depends on them; what it leaves null follows blank rule 3.
         public static Action<string, GameObject> PrefabBuilder;
+        // Unity's Script Execution Order (a project setting): a script class's place, by which a loaded scene's scripts
+        // get their Awake and OnEnable; those placed before the default time (negative) wake before the rest.
+        public static Func<Type, int> ExecutionOrder = script => 0;
         // The scenes in build order: the index that Application.loadedLevel and OnLevelWasLoaded give (unknown names are added).
         public static readonly List<string> SceneNames = new List<string>();
         // Seconds of game time per frame.
@@ -320,6 +323,14 @@ namespace UnityEngine
             finally { suspended--; }
             foreach (GameObject root in roots.ToArray())
                 if (!kept.Contains(root)) Blank.FillTree(root);
+            List<MonoBehaviour> early = new List<MonoBehaviour>();
+            foreach (GameObject root in roots.ToArray())
+                if (!kept.Contains(root))
+                    foreach (GameObject go in Below(root, false))
+                        early.AddRange(go.components.FindAll(c => c is MonoBehaviour && ExecutionOrder(c.GetType()) < 0).ConvertAll(c => (MonoBehaviour)c));
+            early.Sort((a, b) => ExecutionOrder(a.GetType()).CompareTo(ExecutionOrder(b.GetType())));
+            foreach (MonoBehaviour mb in early)
+                if (mb.go.Live && !mb.destroyed) AwakeEnable(mb);
             foreach (GameObject root in roots.ToArray())
                 if (root.Live) Activate(root);
             SendToAll("OnLevelWasLoaded", Application.loadedLevel);

@@ -10,20 +10,9 @@ namespace Game.Tests
 		const string Anchor = "UI Root/Camera/Anchor_Center/";
 		const string Top = "UI Root/Camera/MainCityManarge/TopPanel/";
 
-		// The main city at a test's start, its button groups closed.
 		static string City()
 		{
-			string city = Session.MainCity() + "/";
-			CloseGroups(city);
-			return city;
-		}
-
-		// An open button group takes the city's next tap: close them (as a user does, tapping their buttons again).
-		static void CloseGroups(string city)
-		{
-			if (Player.Program.Find(city + "BottomGroup/ActivityGroup") != null) Session.Do("click " + city + "BottomGroup/leftBtn/ActivityBtn");
-			if (Player.Program.Find(city + "BottomGroup/MenuBtnGroup") != null) Session.Do("click " + city + "BottomGroup/MenuBtn");
-			Session.Do("wait 0.5");
+			return Session.MainCity() + "/";
 		}
 
 		static int Number(string path)
@@ -109,7 +98,7 @@ namespace Game.Tests
 			Session.Do("click " + bag + "ReturnBtn");
 			Session.Do("wait 0.5");
 			Xunit.Assert.Null(Player.Program.Find("UI Root/Camera/BackpackManager"));
-			CloseGroups(city);
+			Session.CloseGroups();
 		}
 
 		[Fact]
@@ -142,7 +131,7 @@ namespace Game.Tests
 			Session.Do("click " + sign + "ReturnBtn");
 			Session.Do("wait 0.5");
 			Xunit.Assert.Null(Player.Program.Find("UI Root/Camera/SignInManager"));
-			CloseGroups(city);
+			Session.CloseGroups();
 		}
 
 		[Fact]
@@ -316,7 +305,7 @@ namespace Game.Tests
 			Session.Do("click UI Root/Camera/CarnivalManager/FramePanel/ReturnBtn");
 			Session.Do("wait 0.5");
 			Xunit.Assert.Null(Player.Program.Find("UI Root/Camera/CarnivalManager"));
-			CloseGroups(city);
+			Session.CloseGroups();
 		}
 
 		[Fact]
@@ -338,7 +327,44 @@ namespace Game.Tests
 			Session.Do("click UI Root/Camera/FreeActivityManager/FramePanel/ReturnBtn");
 			Session.Do("wait 0.5");
 			Xunit.Assert.Null(Player.Program.Find("UI Root/Camera/FreeActivityManager"));
-			CloseGroups(city);
+			Session.CloseGroups();
+		}
+
+		// The wishing tree (a free activity, open this week): five of its goods chosen and wished for; the wish is answered
+		// and the button waits for the reward, which it gives after 3 o'clock of the next day.
+		[Fact]
+		public void TheWishingTreeTakesAWishOfFiveGoods()
+		{
+			string city = City();
+			Session.Do("click " + Group(city, "ActivityGroup") + "FreeActivityBtn");
+			string free = "UI Root/Camera/FreeActivityManager/FramePanel/FramePanel/";
+			Shown(free + "LeftTab/WishingTreeBtn");
+			Session.Do("click " + free + "LeftTab/WishingTreeBtn");
+			string tree = free + "Right_WishingTree/";
+			Shown(tree + "Btn_Wishing/Label");
+			string goods = Session.Do("dump " + tree + "Grid_Any");
+			Xunit.Assert.Equal(6, Regex.Matches(goods, "Goods \\[sprite").Count);
+			Xunit.Assert.Contains("Goods [sprite 125001]\n    Label_Num [label \"5\"]", goods);
+			Xunit.Assert.Contains("Label [label \"許願\"]", Session.Do("dump " + tree + "Btn_Wishing"));
+			UnityEngine.Transform grid = Player.Program.Find(tree + "Grid_Any").transform;
+			for (int i = 0; i < 5; i++)
+				UICamera.Click(grid.GetChild(i).gameObject);
+			Xunit.Assert.Equal(5, Regex.Matches(Session.Do("dump " + tree + "Grid_Select"), "Label_Num").Count);
+			Session.Do("click " + tree + "Btn_Wishing");
+			Session.WaitFor(Anchor + "RechargeBox/Button_ToRecharge");
+			Xunit.Assert.Contains("主公確認許願嗎?", Session.Do("dump " + Anchor + "RechargeBox"));
+			Session.Do("click " + Anchor + "RechargeBox/Button_ToRecharge");
+			Shown(tree + "Btn_Wishing/Label_H");
+			string wished = Session.Do("dump " + tree + "Btn_Wishing");
+			Xunit.Assert.Contains("Btn_Wishing [sprite 200602]\n  Label_H [label \"領取\"]", wished);
+			Session.Do("click " + tree + "Btn_Wishing");
+			Session.WaitFor(Anchor + "Panel_QuickPrompt");
+			Session.Do("wait 0.3");
+			Xunit.Assert.Contains("淩晨3點後可領取獎勵", Session.Do("dump " + Anchor + "Panel_QuickPrompt"));
+			Session.Do("click UI Root/Camera/FreeActivityManager/FramePanel/ReturnBtn");
+			Session.Do("wait 0.5");
+			Xunit.Assert.Null(Player.Program.Find("UI Root/Camera/FreeActivityManager"));
+			Session.CloseGroups();
 		}
 
 		[Fact]
@@ -360,7 +386,7 @@ namespace Game.Tests
 			Session.Do("click " + Anchor + "Panel_PayActivity/Btn_Close");
 			Session.Do("wait 0.5");
 			Xunit.Assert.Null(Player.Program.Find(Anchor + "Panel_PayActivity"));
-			CloseGroups(city);
+			Session.CloseGroups();
 		}
 
 		[Fact]
@@ -386,7 +412,7 @@ namespace Game.Tests
 			Xunit.Assert.Null(Player.Program.Find(city + "CashGiftBagUI(Clone)"));
 			Xunit.Assert.Contains("NumText [label \"8888\"]", Session.Do("dump " + city + "Reward(Clone)"));
 			Xunit.Assert.Equal(gems + 100, Gems());
-			CloseGroups(city);
+			Session.CloseGroups();
 			Session.Do("click " + city + "Reward(Clone)/CloseBtn");
 			Session.Do("wait 0.5");
 			Xunit.Assert.Null(Player.Program.Find(city + "Reward(Clone)"));

@@ -99,6 +99,42 @@ namespace Game.Tests
 			LeaveArena();
 		}
 
+		// A challenge: the opponent's team from the server (its two heroes at their places) fights the arena's team; with
+		// less power than the constant's share of the opponent's the fight is lost: the fail screen's honor and score,
+		// then the arena again with a challenge fewer.
+		[Fact]
+		public void ArenaChallengeIsFoughtToTheResultAndBackToTheArena()
+		{
+			const string fail = "UI Root/BattleFailPanel(Clone)/";
+			Session.MainCity();
+			UIPVPBaseData data = GameManager.Instance.PVPBaseData;
+			int left = data.PvpBattleNum, fought = data.PvpBattleEndNum, honors = data.PvpHonors, scores = data.PvpScores;
+			OpenArena();
+			Session.Do("click " + Arena + "Right/PvPUser/User1/btnBattle");
+			Session.WaitFor("BattleSystem/EnemyPoints/3/EnemyHero3");
+			Xunit.Assert.NotNull(Player.Program.Find("BattleSystem/EnemyPoints/0/EnemyHero0"));
+			Xunit.Assert.Null(Player.Program.Find("BattleSystem/EnemyPoints/1"));
+			for (int frames = 0; Player.Program.Find(fail + "FramePanel/btnOK") == null; frames += 160)
+			{
+				Xunit.Assert.True(frames < 6000, "the battle did not end");
+				Session.Do("frames 160");
+			}
+			Session.Do("wait 0.5");
+			string result = Session.Do("dump " + fail.TrimEnd('/'));
+			Xunit.Assert.Contains("sprItem1 [sprite 200500] [label \"5\"]\n  sprItem2 [sprite ] [label \"積分：2\"]", result);
+
+			Session.Do("click " + fail + "FramePanel/btnOK");
+			Session.WaitFor(Arena + "Right/PvPUser/User5/Name");
+			Session.Do("wait 0.5");
+			Xunit.Assert.Contains("Remaining\n    Num [label \"" + (left - 1) + "\"]", Session.Do("dump " + Arena + "Right"));
+			Xunit.Assert.Equal(honors + 5, data.PvpHonors);
+			LeaveArena();
+			data.PvpBattleNum = left;
+			data.PvpBattleEndNum = fought;
+			data.PvpHonors = honors;
+			data.PvpScores = scores;
+		}
+
 		// With no challenge left a fight is refused with the error table's text; a challenge is bought for the diamonds
 		// of the consumption table's first purchase.
 		[Fact]
@@ -315,6 +351,63 @@ namespace Game.Tests
 			Xunit.Assert.Null(Player.Program.Find("UI Root/Camera/WorldBossManager"));
 			Session.Do("click " + City + "BottomGroup/MenuBtn");
 			Session.Do("wait 3");
+		}
+
+		// The world boss in its hours: the menu's button opens its screen with the day's two bosses from the server (their
+		// names from the boss table, the life left, the attacks made) and its damage rankings, the players' and the
+		// guilds'; the small boss, attacked through the formation (one
+		// key places the heroes), is beaten: the win screen, then the boss screen again with an attack more, and the city.
+		[Fact]
+		public void WorldBossIsAttackedThroughTheFormationAndBeaten()
+		{
+			const string boss = "UI Root/Camera/Anchor_Center/WorldBossManager/FramePanel/";
+			const string win = "UI Root/Camera/Anchor_Center/BattleWinPanel/";
+			Session.MainCity();
+			PBUser user = GameManager.Instance.UserInfo;
+			int now = user.nowtime, attacks = GameManager.Instance.worldBossBaseInfo.smalltimes;
+			user.nowtime = now - now % 86400 + 13 * 3600;
+			Session.Do("click " + City + "BottomGroup/MenuBtn");
+			Session.Do("wait 0.5");
+			Session.Do("click " + City + "BottomGroup/MenuBtnGroup/WorldBossBtn");
+			Session.WaitFor(boss + "SmallBoss/Name");
+			string bosses = Session.Do("dump " + boss.TrimEnd('/'));
+			Xunit.Assert.Contains("Describe [label \"每日12點至14點，討伐呂布\"]", bosses);
+			Xunit.Assert.Contains("BigBoss\n    Name [label \"呂布\"]\n    Hp [label \"480000\"]\n    Times [label \"" + GameManager.Instance.worldBossBaseInfo.bigtimes + "\"]", bosses);
+			Xunit.Assert.Contains("SmallBoss\n    Name [label \"華雄\"]\n    Hp [label \"600\"]\n    Times [label \"" + attacks + "\"]", bosses);
+
+			const string rank = "UI Root/WorldBossRankPanel(Clone)/FramePanel/BgContainer/";
+			Session.Do("click " + boss + "btnRank");
+			Session.WaitFor(rank + "SelfRankList/Grid/killerItemaA10001");
+			Xunit.Assert.Matches("NameLabel \\[label \"呂布\"\\](.|\n)*HurtLabel \\[label \"52000\"\\](.|\n)*NameLabel \\[label \"Xuande\"\\]", Session.Do("dump " + rank + "SelfRankList"));
+			Session.Do("click " + rank + "GroupBtn");
+			Xunit.Assert.Contains("NameLabel [label \"<桃園>  LV 3\"]\n      GroupLabel [label \"團長 Xuande\"]", Session.Do("dump " + rank + "GroupRankList"));
+			Session.Do("click " + rank + "CloseBtn");
+
+			Session.Do("click " + boss + "SmallBoss/btnAttack");
+			Session.WaitFor("UI Root/TeamPanel(Clone)/btnBattle");
+			Session.Do("wait 0.5");
+			Session.Do("click UI Root/TeamPanel(Clone)/FramePanel/Frame/Widget/Bottom/btnOneKey");
+			Session.Do("wait 0.5");
+			Xunit.Assert.Contains("Slot1\n    Actor110005(Clone)", Session.Do("dump UI Root/TeamPanel(Clone)/FramePanel/Frame/HeroStorage/Grid"));
+			Session.Do("click UI Root/TeamPanel(Clone)/btnBattle");
+			Session.WaitFor("BattleSystem/EnemyPoints");
+			for (int frames = 0; Player.Program.Find(win + "btnOK") == null; frames += 160)
+			{
+				Xunit.Assert.True(frames < 6000, "the battle did not end");
+				Session.Do("frames 160");
+			}
+			Session.Do("wait 0.5");
+			Xunit.Assert.Matches("gridRoot\n +heroItem \\[sprite 110005\\](.|\n)*heroItem \\[sprite 110003\\]", Session.Do("dump " + win.TrimEnd('/')));
+			Session.Do("click " + win + "btnOK");
+			Session.WaitFor(boss + "SmallBoss/Name");
+			Session.Do("wait 0.5");
+			Xunit.Assert.Contains("Times [label \"" + (attacks + 1) + "\"]", Session.Do("dump " + boss + "SmallBoss"));
+			Session.Do("click " + boss + "btnReturn");
+			Session.WaitFor(City + "TopPanel/UserInfo/UserName");
+			Session.Do("wait 0.5");
+			Session.CloseGroups();
+			user.nowtime = now;
+			GameManager.Instance.worldBossBaseInfo.smalltimes = attacks;
 		}
 
 		// The strongholds: the list shows each with its weekly hours and the guild that holds it; the guild's own

@@ -31,8 +31,7 @@ namespace Game.Tests
 			Session.WaitFor(Copy + "Anchor_LeftBottom/Panel_InterfaceButton/Button_ReturnCity");
 			Session.Do("click " + Copy + "Anchor_LeftBottom/Panel_InterfaceButton/Button_ReturnCity");
 			Session.WaitFor(City + "TopPanel");
-			if (Player.Program.Find(City + "BottomGroup/MenuBtnGroup") != null) Session.Do("click " + City + "BottomGroup/MenuBtn");
-			Session.Do("wait 0.5");
+			Session.CloseGroups();
 		}
 
 		// A stage of the map tapped (its attack button shows) and attacked: its card.

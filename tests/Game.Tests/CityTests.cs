@@ -21,14 +21,6 @@ namespace Game.Tests
 			return int.Parse(Regex.Match(Session.Do("dump " + City() + "TopPanel/Coins/NumLabel"), "\"(\\d+)\"").Groups[1].Value);
 		}
 
-		// The menu's and the battles' button groups closed again (an open group takes the city's next tap).
-		static void CloseGroups()
-		{
-			if (Player.Program.Find(City() + "BottomGroup/MeleePlayGroup") != null) Session.Do("click " + City() + "BottomGroup/leftBtn/MeleePlayBtn");
-			if (Player.Program.Find(City() + "BottomGroup/MenuBtnGroup") != null) Session.Do("click " + City() + "BottomGroup/MenuBtn");
-			Session.Do("wait 0.5");
-		}
-
 		[Fact]
 		public void TheMainCityAtItsTopShowsItsInfoAndTheCityDefenceUpgradesWithCoins()
 		{
@@ -126,10 +118,11 @@ namespace Game.Tests
 			Xunit.Assert.Contains("今日剩餘次數 9", Session.Do("dump " + outer + "TravelBasicInfo"));
 			Session.Do("click " + outer + "Btn_Close");
 			Session.WaitFor(city + "TopPanel");
-			CloseGroups();
+			Session.CloseGroups();
 		}
 
-		// The team copy: the rooms open to join (a full one can't be), a room of one's own, and a free match called off.
+		// The team copy: the rooms open to join (a full one can't be), a room of one's own with its invite's friends, and a free
+		// match called off.
 		[Fact]
 		public void TheTeamCopyListsRoomsMakesOneAndMatches()
 		{
@@ -154,6 +147,13 @@ namespace Game.Tests
 			string room = Session.Do("dump " + team + "FormationChooseUI");
 			Xunit.Assert.Contains("UserHead0 [sprite 110001]\n      isHouseOwner", room);
 			Xunit.Assert.Contains("Name [label \"關羽\"]", room);
+			Session.Do("click " + team + "FormationChooseUI/CrewsBtnGroups/InviteFriendsBtn");
+			Session.WaitFor(team + "InviterFriend/ScrollView/InviterFriendItem");
+			string friends = Session.Do("dump " + team + "InviterFriend");
+			Xunit.Assert.Contains("TitleText [label \"邀請好友\"]", friends);
+			Xunit.Assert.Matches("PlayerName \\[label \"Guanyu\"\\]\\s+PlayerLevle \\[label \"24\"\\]", friends);
+			Xunit.Assert.Contains("PlayerName [label \"Zhangfei\"]", friends);
+			Session.Do("click " + team + "InviterFriend/CloseBtn");
 			Session.Do("click " + team + "FormationChooseUI/ReturnRoomUIBtn");
 			Session.WaitFor(team + "RoomUI/ScrollView/CopyRoomItem");
 
@@ -169,7 +169,7 @@ namespace Game.Tests
 			Session.Do("wait 0.5");
 			Session.Do("click " + team + "RoomUI/Top/ReturnBtn");
 			Session.WaitFor(city + "TopPanel");
-			CloseGroups();
+			Session.CloseGroups();
 		}
 
 		// The quiz: one of three questions answered before; an answer counts the reward it is worth.
@@ -219,16 +219,84 @@ namespace Game.Tests
 			Xunit.Assert.NotNull(Player.Program.Find(boxes + "ActiveProblemSolving1"));
 		}
 
-		// The turn back: no hero of the world has the king's title and level 50 yet, so the list prompts.
+		// The turn back: only the hero with the king's title and level 50 is listed (the lower ones are not); its materials
+		// are enough, the turn back is done, and the list prompts again (a hero turns back once).
 		[Fact]
-		public void TheTurnBackListsNoHeroBeforeATitledFiftiethLevel()
+		public void TheTurnBackListsTheTitledFiftiethLevelHeroAndTurnsItBack()
 		{
 			Session.Do("click " + City() + "TurnBack");
 			string turnBack = "UI Root/Camera/TurnBackManager/FramePanel/";
+			Session.WaitFor(turnBack + "Heros/Scroll View/HeroItem");
+			string heroes = Session.Do("dump " + turnBack + "Heros");
+			Xunit.Assert.Single(Regex.Matches(heroes, "HeroItem"));
+			Xunit.Assert.Contains("Levle [label \"Lv50\"]", heroes);
+			Xunit.Assert.Contains("Name [label \"馬超\"]", heroes);
+			Xunit.Assert.DoesNotContain("PromptLabel", heroes);
+			Session.Do("click " + turnBack + "Heros/Scroll View/HeroItem");
+			string info = "UI Root/Camera/TurnBackInfoUI(Clone)/FramePanel/";
+			Session.WaitFor(info + "Content");
+			string materials = Session.Do("dump " + info + "Content");
+			Xunit.Assert.Contains("NameText [label \"錦馬超\"]", materials);
+			Xunit.Assert.Contains("Num [label \"25/20\"]", materials);
+			Session.Do("click " + info + "TurnBackBtn");
 			Session.WaitFor(turnBack + "Heros/PromptLabel");
+			Xunit.Assert.Null(Player.Program.Find("UI Root/Camera/TurnBackInfoUI(Clone)"));
 			Xunit.Assert.DoesNotContain("HeroItem", Session.Do("dump " + turnBack + "Heros"));
+			Xunit.Assert.NotNull(Player.Program.Find(turnBack + "TurnBackEffect(Clone)"));
 			Session.Do("click " + turnBack + "ReturnBtn");
 			Session.WaitFor(City() + "TopPanel");
+		}
+
+		// The throne's campaign, opened by the server while the city is up: from the throne, the march on the palace and the
+		// damage it did; the formation, where the campaign closes again as it came, and back to the city, whose throne gives
+		// the emperor's broadcast again (as after the login's closed campaign).
+		[Fact]
+		public void TheThroneCampaignMarchesOnThePalaceAndShowsItsDamage()
+		{
+			string city = City();
+			Campaign(3600);
+			Session.Do("click " + city + "ThroneBeastIcon");
+			string campaign = "UI Root/Camera/CampaignManager/FramePanel/";
+			Session.WaitFor(campaign + "PlunderCity/AttackBtn");
+			Session.Do("wait 0.5");
+			string top = Session.Do("dump " + campaign + "Top");
+			Xunit.Assert.Contains("RuleText [label \"規則：每周六20：00開啟,每周日22：00結束，單次攻打皇城傷害最高的玩家將獲得天子特權利。\"]", top);
+			Xunit.Assert.Matches("TopTimerText \\[label \"59分\\d+秒\"\\]", top);
+			Session.Do("click " + campaign + "PlunderCity/AttackBtn");
+			Session.WaitFor(campaign + "QueueList/Actor110001");
+			Xunit.Assert.Null(Player.Program.Find(campaign + "PlunderCity/AttackBtn"));
+			Session.WaitFor(campaign + "FightingBalanceUI/FightingText");
+			Xunit.Assert.Contains("FightingText [label \"2350\"]", Session.Do("dump " + campaign + "FightingBalanceUI"));
+			Xunit.Assert.Null(Player.Program.Find(campaign + "QueueList/Actor110001"));
+			Session.Do("click " + campaign + "FightingBalanceUI/CloseBtn");
+			Session.Do("click " + campaign + "ReturnBtn");
+			string formation = "UI Root/Camera/FormationManager/FramePanel/";
+			Session.WaitFor(formation + "RulesDescription/BattleWarriorText");
+			Xunit.Assert.Contains("BattleWarriorText [label \"4/60\"]", Session.Do("dump " + formation + "RulesDescription"));
+			Campaign(0);
+			Session.Do("click " + formation + "ReturnBtn");
+			Session.WaitFor(city + "TopPanel");
+			Session.Do("click " + city + "ThroneBeastIcon");
+			Xunit.Assert.NotNull(Player.Program.Find(city + "ThroneBeastIcon/Handle/EmperorBroadcastBtn"));
+			Session.Do("click " + city + "ThroneBeastIcon");
+		}
+
+		// The server's next heartbeat (the game sends one each ten seconds) brings the player's info anew, with the time left
+		// of the throne's campaign; then the heartbeat is answered plainly again.
+		static void Campaign(int lefttime)
+		{
+			var answers = Session.World.answers;
+			warprotocol.SCPlayerInfo player = ProtoBuf.Serializer.DeepClone(answers["CS_REQ_CMD_ACTORLIST"][0].body.actorList.baseInfo.playerinfo);
+			player.emperorinfo.lefttime = lefttime;
+			player.nowtime = GameManager.Instance.NowTime;
+			player.monsterinfo = null;
+			var heartbeat = answers["CS_REQ_CMD_HEATBEAT"];
+			answers["CS_REQ_CMD_HEATBEAT"] = new System.Collections.Generic.List<warprotocol.SCPackage> { new warprotocol.SCPackage(),
+				new warprotocol.SCPackage { head = new warprotocol.SCPackageHead { cmd = warprotocol.CS_CMD.CS_REQ_CMD_ACTORLIST },
+					body = new warprotocol.SCPackageBody { actorList = new warprotocol.SCActorList { baseInfo = new warprotocol.SCBaseInfo { playerinfo = player } } } } };
+			Session.Do("frames 330");
+			Session.Do("wait 0.5");
+			answers["CS_REQ_CMD_HEATBEAT"] = heartbeat;
 		}
 
 		// The titles' privileges, a page a title, turn round both ways (the window that a subject opens from the throne's menu,

@@ -17,14 +17,9 @@ namespace Game.Tests
 		const string Team = "UI Root/TeamPanel(Clone)/";
 		const string Law = Screens + "Panel_Formation/";
 
-		// The main city with its button groups closed (an open group takes the city's next tap).
 		static string City()
 		{
-			string city = Session.MainCity() + "/";
-			if (Player.Program.Find(city + "BottomGroup/MeleePlayGroup") != null) Session.Do("click " + city + "BottomGroup/leftBtn/MeleePlayBtn");
-			if (Player.Program.Find(city + "BottomGroup/MenuBtnGroup") != null) Session.Do("click " + city + "BottomGroup/MenuBtn");
-			Session.Do("wait 0.5");
-			return city;
+			return Session.MainCity() + "/";
 		}
 
 		static string Menu(string button)
@@ -169,14 +164,14 @@ namespace Game.Tests
 		public void FormationTakesAndGivesBackHeroes()
 		{
 			string city = Menu("EmbattleBtn");
-			Session.WaitFor(Team + "txtAddHeroNum");
+			Session.WaitFor(Team + "AddHeroNum/txtAddHeroNum");
 			Session.Do("wait 0.5");
-			Xunit.Assert.Contains("\"2/9\"", Session.Do("dump " + Team + "txtAddHeroNum"));
+			Xunit.Assert.Contains("\"2/9\"", Session.Do("dump " + Team + "AddHeroNum/txtAddHeroNum"));
 			Xunit.Assert.Contains("桃園結義", Session.Do("dump " + Team + "heroLuckSkill"));
 			const string list = Team + "FramePanel/Frame/Widget/Bottom/ScrollViewBG/Scroll View/Grid/";
 			const string slots = Team + "FramePanel/Frame/HeroStorage/Grid/";
 			Session.Do("click " + list + Item(list, "趙雲"));
-			Xunit.Assert.Contains("\"3/9\"", Session.Do("dump " + Team + "txtAddHeroNum"));
+			Xunit.Assert.Contains("\"3/9\"", Session.Do("dump " + Team + "AddHeroNum/txtAddHeroNum"));
 			Xunit.Assert.Contains("趙雲", Session.Do("dump " + slots + "Slot3"));
 
 			foreach (string slot in new[] { "Slot3", "Slot2" })
@@ -184,7 +179,7 @@ namespace Game.Tests
 				UICamera.Notify(Player.Program.Find(slots + slot), "OnDrag", Vector2.one);
 				UICamera.Notify(Player.Program.Find(Team + "FramePanel/Frame/Widget/Bottom/ScrollViewBG"), "OnDrop", null);
 			}
-			Xunit.Assert.Contains("\"1/9\"", Session.Do("dump " + Team + "txtAddHeroNum"));
+			Xunit.Assert.Contains("\"1/9\"", Session.Do("dump " + Team + "AddHeroNum/txtAddHeroNum"));
 			Xunit.Assert.DoesNotContain("桃園結義", Session.Do("dump " + Team + "heroLuckSkill"));
 			Session.Do("click " + list + Item(list, "張飛"));
 			Xunit.Assert.Contains("桃園結義", Session.Do("dump " + Team + "heroLuckSkill"));

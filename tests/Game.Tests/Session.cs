@@ -10,6 +10,8 @@ namespace Game.Tests
 	public static class Session
 	{
 		static GameServer.Server server;
+		// The world that the server answers from: a test may change it as the game's server changes (a week's event opening).
+		public static GameServer.World World;
 		static bool inCity;
 		static readonly System.Collections.Generic.Dictionary<GameObject, bool> arrivalScreens = new System.Collections.Generic.Dictionary<GameObject, bool>();
 		// The main city's top panel as the login left it, before any test's job changed it.
@@ -55,7 +57,8 @@ namespace Game.Tests
 		public static void Start()
 		{
 			string repo = Repo();
-			server = new GameServer.Server(GameServer.World.Load(Path.Combine(repo, "stubs", "GameServer", "worlds", "main.json")), 0);
+			World = GameServer.World.Load(Path.Combine(repo, "stubs", "GameServer", "worlds", "main.json"));
+			server = new GameServer.Server(World, 0);
 			// The game's settings (Resources/Config) point at the server's port: a data folder of the run that has them.
 			string assets = Directory.CreateTempSubdirectory("start-assets").FullName;
 			string tables = Path.Combine(assets, "StreamingAssets", "PBData");
@@ -124,7 +127,17 @@ namespace Game.Tests
 				}
 				Do("frames 1");
 			}
+			CloseGroups();
 			return "UI Root/Camera/MainCityManarge";
+		}
+
+		// An open button group of the city takes its next tap: closed as a user does, tapping its button again.
+		public static void CloseGroups()
+		{
+			const string bottom = "UI Root/Camera/MainCityManarge/BottomGroup/";
+			foreach (string[] group in new[] { new[] { "MeleePlayGroup", "leftBtn/MeleePlayBtn" }, new[] { "ActivityGroup", "leftBtn/ActivityBtn" }, new[] { "MenuBtnGroup", "MenuBtn" } })
+				if (Player.Program.Find(bottom + group[0]) != null) Do("click " + bottom + group[1]);
+			Do("wait 0.5");
 		}
 	}
 }

@@ -26,6 +26,25 @@ public class EventDelegate
         mMethodName = mTarget != null ? call.Method.Name : null;
     }
 
+    // A value that the inspector hands to the method: an object of the scene or prefab.
+    [System.Serializable]
+    public class Parameter
+    {
+        public Object obj;
+        public Parameter() { }
+        public Parameter(Object obj) { this.obj = obj; }
+    }
+
+    [SerializeField] Parameter[] mParameters;
+
+    // A script's method called with the values set for it in the inspector.
+    public EventDelegate(MonoBehaviour target, string methodName, params Parameter[] parameters)
+    {
+        mTarget = target;
+        mMethodName = methodName;
+        mParameters = parameters;
+    }
+
     Callback Call
     {
         get
@@ -45,6 +64,13 @@ public class EventDelegate
         if (list == null) return;
         foreach (EventDelegate del in list.ToArray())
         {
+            if (del != null && del.mParameters != null && del.mParameters.Length > 0)
+            {
+                if (del.mTarget != null)
+                    del.mTarget.GetType().GetMethod(del.mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                        .Invoke(del.mTarget, System.Array.ConvertAll(del.mParameters, p => (object)p.obj));
+                continue;
+            }
             Callback call = del != null ? del.Call : null;
             if (call != null) call();
         }

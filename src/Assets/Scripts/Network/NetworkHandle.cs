@@ -92,6 +92,8 @@ namespace UnityNetwork
             { CS_CMD.CS_REQ_CMD_FRIEND_LIST_OFFLINE_REQ, FriendUIScene.Handler },
             { CS_CMD.CS_REQ_CMD_CHAT_PUSH_REQ, ChatManager.Receive },
             { CS_CMD.CS_REQ_CMD_TIME_DROW_INFO_REQ, NowGeneralsUIScene.NowGeneralsResponse },
+            { CS_CMD.CS_REQ_CMD_WISH_REQ, package => TreeFreeActivityContains.Instance.Response(package) },
+            { CS_CMD.CS_REQ_CMD_WISH_REWARD_REQ, package => TreeFreeActivityContains.Instance.Response(package) },
         };
 
         /// <summary>

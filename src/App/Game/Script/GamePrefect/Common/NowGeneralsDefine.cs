@@ -5,7 +5,7 @@ public static class GiftActType
 {
     public const int NowGeneralBox = 6;
     public const int NowGeneralGift = 7;
-    public const int wishingtree = 8;
+    public const int wishingtree = 5;
 }
 
 /// <summary>

@@ -1,3 +1,5 @@
+// Stand-in for the DataSense analytics service that ChannelManager reports to (no such service here): each event
+// is only written to the game's log. Compiled into the game (src/Game.csproj links it), as it extends the game's ProfilerTool.
 namespace ProfilerTools
 {
     /// <summary>
