@@ -13,6 +13,7 @@ namespace Game.Tests
 		// The world that the server answers from: a test may change it as the game's server changes (a week's event opening).
 		public static GameServer.World World;
 		static bool inCity;
+		static System.Reflection.MethodBase refreshed;
 		static readonly System.Collections.Generic.Dictionary<GameObject, bool> arrivalScreens = new System.Collections.Generic.Dictionary<GameObject, bool>();
 		// The main city's top panel as the login left it, before any test's job changed it.
 		public static string Arrival;
@@ -128,7 +129,31 @@ namespace Game.Tests
 				Do("frames 1");
 			}
 			CloseGroups();
+			// Once a test, when it first comes to the city (its helpers come back to it on the way).
+			System.Reflection.MethodBase test = Array.Find(new System.Diagnostics.StackTrace().GetFrames(),
+				frame => frame.GetMethod().IsDefined(typeof(Xunit.FactAttribute), false))?.GetMethod();
+			if (test != refreshed)
+			{
+				refreshed = test;
+				Refresh();
+			}
 			return "UI Root/Camera/MainCityManarge";
+		}
+
+		// The city asks the server for the player anew when it shows again or the app comes back to the front, once ten
+		// seconds have passed since the last answer (the static world answers its own values): every test starts just
+		// after such an answer, so that whether its job meets the next one does not hang on the tests before it. The
+		// time of the last answer set long past, the app comes back to the front.
+		static void Refresh()
+		{
+			GameManager.Instance.UserInfo.nowtime = 0;
+			EngineLoop.SendToAll("OnApplicationFocus", true);
+			for (float waited = 0f; GameManager.Instance.UserInfo.nowtime == 0; waited += 0.1f)
+			{
+				Xunit.Assert.True(waited < 10f, "the city did not ask for the player anew");
+				Do("wait 0.1");
+			}
+			Do("wait 0.5"); // the answers to the asks sent while the time stood long past
 		}
 
 		// An open button group of the city takes its next tap: closed as a user does, tapping its button again.
