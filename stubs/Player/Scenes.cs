@@ -4,6 +4,7 @@
 // what the game has and builds whatever of it compiles. A prefab placed in a scene is loaded as the game loads
 // prefabs (Resources.Load), so it comes as the engine stand-in's blank prefab carrying its script.
 using System;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
@@ -830,6 +831,11 @@ namespace Player
                     prefab.transform.Find("ThroneBeastIcon/Handle").gameObject.SetActive(false);
                     // The campaign: the conquest of the realm, the bandits' and the outer world's chapters.
                     Buttons(prefab, "ClickButton", "BottomGroup/FootGroup/DominationBtn", "BottomGroup/MenuBtnGroup/SanguoBtn", "BottomGroup/MenuBtnGroup/ParadiseBtn");
+                    // Only the buildings and the throne hold a menu (Handle): ClickButton closes the open menus unless the tapped
+                    // button's own is open, and another button has none (a blank would make one on the asking, shown).
+                    foreach (UIButtonMessage button in prefab.GetComponentsInChildren<UIButtonMessage>(true))
+                        if (button.functionName == "ClickButton" && !button.transform.Cast<Transform>().Any(child => child.name == "Handle"))
+                            Blank(button.transform, "Handle").SetActive(false);
                     break;
             }
         }
