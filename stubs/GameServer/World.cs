@@ -48,9 +48,10 @@ namespace GameServer
         public List<SCPackage> Answer(CSPackage request)
         {
             List<SCPackage> found = null;
-            JObject body = request.body == null ? new JObject() : JObject.FromObject(request.body);
+            JObject body = null; // the request as JSON, made only for a command that has cases
             foreach (Case c in cases)
-                if (found == null && (c.cmd == request.head.cmd.ToString() || c.cmd == request.head.msgid.ToString()) && Holds(body, c.when))
+                if (found == null && (c.cmd == request.head.cmd.ToString() || c.cmd == request.head.msgid.ToString())
+                    && Holds(body ??= request.body == null ? new JObject() : JObject.FromObject(request.body), c.when))
                     found = c.answer;
             if (found == null && !answers.TryGetValue(request.head.cmd.ToString(), out found) && !answers.TryGetValue(request.head.msgid.ToString(), out found))
                 return null;

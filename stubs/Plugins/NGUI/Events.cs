@@ -49,7 +49,12 @@ public class EventDelegate
     {
         get
         {
-            if (callback == null && mTarget != null && mMethodName != null)
+            if (callback == null && mTarget != null && mMethodName != null && mParameters != null && mParameters.Length > 0)
+            {
+                MethodInfo m = mTarget.GetType().GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                callback = () => m.Invoke(mTarget, System.Array.ConvertAll(mParameters, p => (object)p.obj));
+            }
+            else if (callback == null && mTarget != null && mMethodName != null)
             {
                 MethodInfo m = mTarget.GetType().GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, System.Type.EmptyTypes, null);
                 if (m != null) callback = (Callback)System.Delegate.CreateDelegate(typeof(Callback), mTarget, m);
@@ -64,13 +69,6 @@ public class EventDelegate
         if (list == null) return;
         foreach (EventDelegate del in list.ToArray())
         {
-            if (del != null && del.mParameters != null && del.mParameters.Length > 0)
-            {
-                if (del.mTarget != null)
-                    del.mTarget.GetType().GetMethod(del.mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-                        .Invoke(del.mTarget, System.Array.ConvertAll(del.mParameters, p => (object)p.obj));
-                continue;
-            }
             Callback call = del != null ? del.Call : null;
             if (call != null) call();
         }
