@@ -829,6 +829,10 @@ namespace Player
                         "BottomGroup/MenuBtnGroup/WorldBossBtn", "CityDefence/Handle/CityDefenceGarrisonBtn", "BottomGroup/MeleePlayGroup/PlunderBtn",
                         "BottomGroup/FootGroup/WarReportBtn", "BottomGroup/MeleePlayGroup/StrongholdBtn", "ThroneBeastIcon");
                     prefab.transform.Find("ThroneBeastIcon/Handle").gameObject.SetActive(false);
+                    // The marquee: a broadcast runs across its text from the right edge, and the tween's end asks for the next.
+                    Transform marquee = prefab.transform.Find("MarqueePanel/ContentText");
+                    marquee.gameObject.AddComponent<TweenPosition>().from = new Vector3(230f, 0f, 0f);
+                    marquee.GetComponent<TweenPosition>().onFinished.Add(new EventDelegate((MonoBehaviour)Script(marquee.parent.gameObject, "MarqueePanelControl"), "FinishMarqueePush"));
                     // The campaign: the conquest of the realm, the bandits' and the outer world's chapters.
                     Buttons(prefab, "ClickButton", "BottomGroup/FootGroup/DominationBtn", "BottomGroup/MenuBtnGroup/SanguoBtn", "BottomGroup/MenuBtnGroup/ParadiseBtn");
                     // Only the buildings and the throne hold a menu (Handle): ClickButton closes the open menus unless the tapped

@@ -126,12 +126,19 @@ namespace Game.Tests
 			Xunit.Assert.DoesNotContain("RedPoint", Session.Do("dump " + city + "/BottomGroup/FootGroup/FriendBtn"));
 		}
 
-		// The throne's menu (the player is the chancellor) holds the broadcast: the text typed is sent to the server,
-		// and the window closes once it is sent.
+		// The login's broadcasts run in turn on the city's marquee. The throne's menu (the player is the chancellor) holds the
+		// broadcast: the text typed is sent to the server, and the window closes once it is sent; the broadcast that the server
+		// then sends to every player shows in the broadcast window for the broadcast's time.
 		[Fact]
-		public void EmperorBroadcastIsTypedAndSent()
+		public void EmperorBroadcastIsTypedAndSentAndTheBroadcastsShow()
 		{
 			string city = Session.MainCity();
+			foreach (string broadcast in new[] { "曹操登基為帝，普天同慶", "丞相劉備奉旨巡遊四方" })
+				for (int frame = 0; !Session.Do("dump " + city + "/MarqueePanel").Contains("ContentText [label \"" + broadcast + "\"]"); frame += 8)
+				{
+					Xunit.Assert.True(frame < 32 * 30, "not on the marquee: " + broadcast);
+					Session.Do("frames 8");
+				}
 			Session.Do("click " + city + "/ThroneBeastIcon");
 			Session.Do("wait 0.2");
 			Session.Do("click " + city + "/ThroneBeastIcon/Handle/EmperorBroadcastBtn");
@@ -139,8 +146,15 @@ namespace Game.Tests
 			Session.Do("type " + city + "/SendBroadcastUI(Clone)/ContentTextInput 天下英雄，唯使君與操耳");
 			Xunit.Assert.Contains("ContentText [label \"天下英雄，唯使君與操耳\"]", Session.Do("dump " + city + "/SendBroadcastUI(Clone)"));
 			Session.Do("click " + city + "/SendBroadcastUI(Clone)/SendBroadcastBtn");
-			Session.Do("wait 0.5");
+			Session.WaitFor("UI Root/Camera/SendBroadcastUI(Clone)/BroadcastEffect");
 			Xunit.Assert.Null(Player.Program.Find(city + "/SendBroadcastUI(Clone)"));
+			string shown = Session.Do("dump UI Root/Camera/SendBroadcastUI(Clone)");
+			Xunit.Assert.Contains("ContentText [label \"曹操：明日校場閱兵，諸將速至\"]", shown);
+			Xunit.Assert.DoesNotContain("SendBroadcastBtn", shown);
+			Session.Do("frames " + (GameManager.Instance.BroadcastTime * 32 - 32));
+			Xunit.Assert.NotNull(Player.Program.Find("UI Root/Camera/SendBroadcastUI(Clone)"));
+			Session.Do("frames 32");
+			Xunit.Assert.Null(Player.Program.Find("UI Root/Camera/SendBroadcastUI(Clone)"));
 			Session.Do("click " + city + "/ThroneBeastIcon");
 			Session.Do("wait 0.2");
 			Xunit.Assert.Null(Player.Program.Find(city + "/ThroneBeastIcon/Handle"));

@@ -91,6 +91,8 @@ namespace UnityNetwork
             { CS_CMD.CS_REQ_CMD_FRIEND_LIST_REQ, FriendUIScene.Handler },
             { CS_CMD.CS_REQ_CMD_FRIEND_LIST_OFFLINE_REQ, FriendUIScene.Handler },
             { CS_CMD.CS_REQ_CMD_CHAT_PUSH_REQ, ChatManager.Receive },
+            { CS_CMD.CS_REQ_CMD_EMPEROR_ON_OFF_BROAD, package => GameTool.Tool.LoadPrefab(ResourcesManager.instance.LocalResourcesPathDictionary[RESOURCES_LOAD_PREFABS.SendBroadcastUI],
+                "UI Root/Camera").GetComponent<SendBroadcastUI>().ShowBroadcastSet(package.body.actorList.baseInfo.playerinfo.onebroadinfo[0].str) },
             { CS_CMD.CS_REQ_CMD_TIME_DROW_INFO_REQ, NowGeneralsUIScene.NowGeneralsResponse },
             { CS_CMD.CS_REQ_CMD_WISH_REQ, package => TreeFreeActivityContains.Instance.Response(package) },
             { CS_CMD.CS_REQ_CMD_WISH_REWARD_REQ, package => TreeFreeActivityContains.Instance.Response(package) },
