@@ -179,9 +179,11 @@ namespace Player
                         "Logic/Top/Btn_ArmyMember/Sprite_Red", "Logic/Top/Welfare_red");
                     break;
                 case "cyletor/NewPrefabs/NewArmyGroup/Panel_ArmyMemberList":
-                    // The members and the applicants, each in a scroll view.
+                    // The members and the applicants, each in a scroll view whose buffer copies the item prefab (no child of the grid).
                     ScrollGrid(prefab, "Logic/MenberList/Sprite_Drag/Scroll View/Grid", 600f, 100f);
                     ScrollGrid(prefab, "Logic/ApplyList/Sprite_Drag/Scroll View/Grid", 600f, 100f);
+                    Script(prefab.transform.Find("Logic/MenberList/Sprite_Drag/Scroll View/Grid").gameObject, "GridBuffer", "prefabGo", Resources.Load("cyletor/NewPrefabs/NewArmyGroup/MenberItem"));
+                    Script(prefab.transform.Find("Logic/ApplyList/Sprite_Drag/Scroll View/Grid").gameObject, "GridBuffer", "prefabGo", Resources.Load("cyletor/NewPrefabs/NewArmyGroup/ApproveItem"));
                     break;
                 case "cyletor/NewPrefabs/NewArmyGroup/Panel_ArmyRanking":
                     // The guilds' ranking in a scroll view.
@@ -287,8 +289,9 @@ namespace Player
                     break;
                 case "cyletor/NewPrefabs/Friend/Panel_Friend":
                     // The friends: the friend, request and found-player items (hidden) that each entry copies, and the menu
-                    // over a friend's head, hidden until used.
+                    // over a friend's head and the prompt's box with its label, hidden until used.
                     foreach (string item in new[] { "FriendItem", "ApplyItem", "SearchItem", "Operation" }) Blank(prefab.transform, item).SetActive(false);
+                    prefab.transform.Find("Sprite_Propmt/Label_Propmt").parent.gameObject.SetActive(false);
                     break;
                 case "Prefabs/ThroneManager/SendBroadcastUI":
                     // The emperor's broadcast: the text typed shows in the input's label; the buttons call OnClickButton.

@@ -33,7 +33,8 @@ namespace Game.Tests
 		}
 
 		// The guild building opens the player's guild: its name and emblem, the welfare that its level opens and the
-		// red points of what is left to do; the member list shows each member's job and state, and the applicant.
+		// red points of what is left to do; the member list shows each member's job and state, and the applicant, who
+		// once approved moves from the applicants to the members.
 		[Fact]
 		public void GuildHallAndItsMembers()
 		{
@@ -53,6 +54,13 @@ namespace Game.Tests
 			Xunit.Assert.Contains("Label_Name [label \"Zhangfei\"]\n            Label_Lv [label \"20\"]\n            Label_Job [label \"兵勇\"]\n            Label_State [label \"01:00:00前登錄\"]", members);
 			Xunit.Assert.Contains("ApproveItem\n            Sprite_PlayerHeadIcon [sprite 110002]\n            Label_Name [label \"Zhaoyun\"]", members);
 			Xunit.Assert.Contains("Label_MemberNum [label \"3/30\"]\n  ApprovalRed", members);
+			Session.Do("click " + Members + "Logic/ApplyList/Sprite_Drag/Scroll View/Grid/ApproveItem/Btn_OnApprove");
+			Session.Do("wait 0.5");
+			members = Session.Do("dump " + Members + "Logic");
+			Xunit.Assert.Contains("Label_Name [label \"Zhangfei\"]", members.Substring(0, members.IndexOf("Label_Name [label \"Zhaoyun\"]")));
+			Xunit.Assert.Contains("Label_Name [label \"Zhaoyun\"]\n            Label_Lv [label \"18\"]\n            Label_Job [label \"兵勇\"]", members);
+			Xunit.Assert.DoesNotContain("ApproveItem", members);
+			Xunit.Assert.Contains("Label_MemberNum [label \"4/30\"]", members);
 			Session.Do("click " + Members + "Btn_Close");
 			CloseTheGuildHall(city);
 		}
@@ -204,7 +212,7 @@ namespace Game.Tests
 		}
 
 		// The guilds' ranking sorts by experience, then by members, and shows the player's guild's place; the hall's
-		// notice board shows the notice, the guild's level and experience, and its log.
+		// notice board shows the notice, the guild's level and experience, and its log; a notice edited shows its text.
 		[Fact]
 		public void GuildRankingAndNoticeBoard()
 		{
@@ -227,6 +235,12 @@ namespace Game.Tests
 			Xunit.Assert.Contains("Label_BattleForce [label \"13900\"]", board);
 			Xunit.Assert.Contains("LogItem [sprite 200305]\n          Label_Des [label \"[5F381E]12月31日 0:0[821E1E]【Zhangfei】[-]加入了軍團\"]", board);
 			Xunit.Assert.Contains("【Guanyu】[5f381e]被[f00f0f]【Lvbu】[5f381e]成功掠奪!", board);
+			Session.Do("click " + Screens + "Panel_ArmyDiscuss/Logic/Hall/Notice");
+			Xunit.Assert.Contains("Changenotice\n    NoticeInputBox\n      label [label \"兄弟同心\"]", Session.Do("dump " + Screens + "Panel_ArmyDiscuss/Logic/Hall/Notice"));
+			Session.Do("type " + Screens + "Panel_ArmyDiscuss/Logic/Hall/Notice/Changenotice/NoticeInputBox 明日攻城");
+			Session.Do("click " + Screens + "Panel_ArmyDiscuss/Btn_ChangeComfirm");
+			Session.Do("wait 0.5");
+			Xunit.Assert.Equal("Notice\n  Label_NoticeContext [label \"明日攻城\"]\n", Session.Do("dump " + Screens + "Panel_ArmyDiscuss/Logic/Hall/Notice"));
 			Session.Do("click " + Screens + "Panel_ArmyDiscuss/Btn_Close");
 			CloseTheGuildHall(city);
 		}

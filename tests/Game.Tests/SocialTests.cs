@@ -81,10 +81,11 @@ namespace Game.Tests
 			Xunit.Assert.Contains("Label_Context [label \"大哥說得是\"]", mini);
 		}
 
-		// The friends: the list with who is on line, a request from another player, the players the server proposes,
-		// a search by name and a request sent, the request accepted, a friend deleted.
+		// The friends: the list with who is on line, food given to a friend (of the day's gifts, the constants' 42nd), a
+		// request from another player, the players the server proposes, an empty search prompted, a search by name and
+		// a request sent, the request accepted, a friend deleted and the count of friends.
 		[Fact]
-		public void FriendsListSearchApplyAcceptAndDelete()
+		public void FriendsListGiveSearchApplyAcceptAndDelete()
 		{
 			string city = Session.MainCity();
 			Session.Do("click " + city + "/BottomGroup/FootGroup/FriendBtn");
@@ -93,11 +94,23 @@ namespace Game.Tests
 			Xunit.Assert.Contains("Label_FriendName [label \"Guanyu\"]\n    Label_FriendLv [label \"LV 24\"]\n    Label_LineState [label \"在線\"]", list);
 			Xunit.Assert.Contains("Label_FriendName_H [label \"Zhangfei\"]\n    Label_FriendLv [label \"LV 22\"]\n    Label_LineState [label \"離線\"]", list);
 			Xunit.Assert.Contains("Label_AcceptNum [label \"1\"]", Session.Do("dump " + Friends.TrimEnd('/')));
+			int gifts = (int)GameManager.Instance.LocalPBConstParaProperty[42].num;
+			Xunit.Assert.Contains("Label_SurpHelpNum [label \"" + gifts + "\"]", Session.Do("dump " + Friends + "Friend"));
+			Session.Do("click " + Friends + "Grid_Friend/FriendItem/Btn_help");
+			Session.Do("wait 0.5");
+			list = Session.Do("dump " + Friends + "Grid_Friend");
+			Xunit.Assert.Contains("Label_LineState [label \"在線\"]\n    Btn_Delete\n    Btn_help [sprite 25008]", list);
+			Xunit.Assert.Contains("Label_LineState [label \"離線\"]\n    Btn_Delete\n    Btn_help [sprite 25003]", list);
+			Xunit.Assert.Contains("Label_SurpHelpNum [label \"" + (gifts - 1) + "\"]", Session.Do("dump " + Friends + "Friend"));
 
 			Session.Do("click " + Friends + "SelectButtons/Btn_Apply");
 			Session.Do("wait 0.5");
 			Xunit.Assert.Contains("Label_FriendName [label \"Zhaoyun\"]", Session.Do("dump " + Friends + "Grid_Apply"));
 			Xunit.Assert.Contains("Label_FriendName [label \"Machao\"]", Session.Do("dump " + Friends + "Grid_Search"));
+			Session.Do("click " + Friends + "Search_Bar/Btn_Search");
+			Xunit.Assert.Contains("Label_Propmt [label \"請輸入玩家暱稱\"]", Session.Do("dump " + Friends + "Sprite_Propmt"));
+			Session.Do("wait 1.2");
+			Xunit.Assert.DoesNotContain("Propmt", Session.Do("dump " + Friends.TrimEnd('/')));
 			Session.Do("type " + Friends + "Search_Bar/Input Zhugeliang");
 			Session.Do("click " + Friends + "Search_Bar/Btn_Search");
 			Session.Do("wait 0.5");
@@ -119,6 +132,7 @@ namespace Game.Tests
 			Xunit.Assert.DoesNotContain("Guanyu", list);
 			Xunit.Assert.Contains("Zhangfei", list);
 			Xunit.Assert.Contains("Label_FriendName [label \"Zhaoyun\"]", list);
+			Xunit.Assert.Contains("Label_FriendNum [label \"2/2\"]", Session.Do("dump " + Friends.TrimEnd('/')));
 
 			Session.Do("click " + Friends + "Btn_Close");
 			Session.Do("wait 0.2");

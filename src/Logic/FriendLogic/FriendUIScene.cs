@@ -404,6 +404,9 @@ public class FriendUIScene : UIScene {
                               if (!string.IsNullOrEmpty(FriendList[i].name) && FriendList[i].lv > 0) {
                                    AddFirendItem(dicFirend, listFriend, FriendList[i], Grid_Friend, 0);
                               }
+                              if (DataManager.Instanta.listFriendID.FindIndex(p => p.uid == FriendList[i].uid) == -1) {
+                                   DataManager.Instanta.listFriendID.Add(new OneFriendId { uid = FriendList[i].uid });
+                              }
                          }
                          Label_FriendNum.text = FriendList.Count + "/" + listFriend.Count;
                     } else {

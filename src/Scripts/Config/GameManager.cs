@@ -701,6 +701,7 @@ public class GameManager : MonoBehaviour
 			KowtowCount = (int)localPBConstPara.ConstParaList.Find((PBConstParaProperty x) => x.id == 93).num;//膜拜次数
 			WeChatShareBtnOnOff = (int)localPBConstPara.ConstParaList.Find((PBConstParaProperty x) => x.id == 100).num;//微信分享大礼奖励 开关   0为开启 1为关闭
 			AnswerInfoCount = (int)localPBConstPara.ConstParaList.Find((PBConstParaProperty x) => x.id == 101).num;//答题奖励领取次数
+			FriendUIScene.helpCount = (int)localPBConstPara.ConstParaList.Find((PBConstParaProperty x) => x.id == 42).num;//好友赠送粮草次数
 
 			LocalPBConstParaProperty = new Dictionary<int, PBConstParaProperty>();
 			foreach (PBConstParaProperty property in value.ConstParaList)
