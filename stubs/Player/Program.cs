@@ -10,7 +10,7 @@
 //                     slider values; to standard out
 //   quit              (also at the end of the commands)
 // A PATH is the objects' names from a root down, joined by '/', as dump shows them. The game's log goes to
-// standard error.
+// standard error. "--resources FOLDER" instead makes the hot update's resource folder from the tables and stops.
 using System;
 using System.Globalization;
 using System.IO;
@@ -26,6 +26,11 @@ namespace Player
 
         public static int Main(string[] args)
         {
+            if (args.Length == 2 && args[0] == "--resources")
+            {
+                ConfigTables.Pack(Path.Combine(Application.streamingAssetsPath, "PBData"), args[1]);
+                return 0;
+            }
             TextReader commands = args.Length > 0 ? File.OpenText(args[0]) : Console.In;
             Start();
             string line;

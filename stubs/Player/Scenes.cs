@@ -33,8 +33,11 @@ namespace Player
             {
                 case "Launch":
                     // What lives through the whole game (DontDestroyOnLoad). The channel: the company's own (LoLChannel),
-                    // on the local settings (Resources/Config: cfg_debug, localserver).
-                    Script(new GameObject("HotUpdataManager"), "HotUpdata.HotUpdataManager", "openHotUpdata", false, "enableDebugLog", true);
+                    // on the local settings (Resources/Config: cfg_debug, localserver). The hot update is on where
+                    // $RESOURCES_IP names the resource server (README); resIP yueNan takes no fixed address in its stead.
+                    string resources = Environment.GetEnvironmentVariable("RESOURCES_IP");
+                    Script(new GameObject("HotUpdataManager"), "HotUpdata.HotUpdataManager", "openHotUpdata", resources != null,
+                        "resIP", "yueNan", "resourcesIP", resources ?? "", "enableDebugLog", true);
                     Script(new GameObject("ResourcesManager"), "ResourcesManager");
                     Script(new GameObject("GameManager"), "GameManager");
                     Script(new GameObject("ChannelManager"), "ChannelManager", "channelID", "MyCompany", "networkIP", "Debug",

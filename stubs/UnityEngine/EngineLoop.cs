@@ -24,7 +24,8 @@ namespace UnityEngine
         // The folders Application names: null finds src/Assets beside Game.sln (or $UNITY_DATA_PATH) and a fresh
         // folder of the run under the temp folder (or $UNITY_PERSISTENT_DATA_PATH).
         public static string DataPath, PersistentDataPath;
-        public static RuntimePlatform Platform = RuntimePlatform.LinuxPlayer;
+        // The game is built for phones: an Android player (its StreamingAssets packed in the apk, read with WWW).
+        public static RuntimePlatform Platform = RuntimePlatform.Android;
         // What the game asked of the host: Application.Quit, Application.OpenURL.
         public static bool QuitRequested;
         public static string OpenedURL;

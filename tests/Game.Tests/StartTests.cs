@@ -1,3 +1,10 @@
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -16,6 +23,75 @@ namespace Game.Tests
 			Xunit.Assert.Contains("Coins\n    NumLabel [label \"52000\"]", city);
 			Xunit.Assert.Contains("Gems\n    NumLabel [label \"860\"]", city);
 			Xunit.Assert.Contains("Foods\n    NumLabel [label \"3400\"]", city);
+		}
+
+		// The hot update, from the program's start as the README runs it: the player's resource folder, made from the
+		// tables with the notice changed, served by a plain file server. The game fetches the version list, downloads and
+		// unzips the tables, shows the changed notice and loads the city from them; a second start downloads nothing;
+		// with no resource server the game warns.
+		[Fact]
+		public void TheHotUpdateDownloadsTheChangedTablesOnceAndWarnsWithoutItsServer()
+		{
+			Session.MainCity(); // the server stand-in, and a data folder whose settings point at it
+			string tables = Directory.CreateTempSubdirectory("hot-tables").FullName, resources = Directory.CreateTempSubdirectory("hot-resources").FullName;
+			foreach (string table in Directory.GetFiles(Path.Combine(EngineLoop.DataPath, "StreamingAssets", "PBData"), "*.json"))
+				File.WriteAllText(Path.Combine(tables, Path.GetFileName(table)), File.ReadAllText(table).Replace("開服公告", "維護公告"));
+			Player.ConfigTables.Pack(tables, resources);
+			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+			free.Start();
+			int port = ((IPEndPoint)free.LocalEndpoint).Port;
+			free.Stop();
+			List<string> gets = new List<string>();
+			using Process files = Process.Start(new ProcessStartInfo("python3", $"-m http.server {port} --bind 127.0.0.1 --directory {resources}") { RedirectStandardError = true, RedirectStandardOutput = true });
+			files.ErrorDataReceived += (sender, line) => { lock (gets) if (line.Data != null && line.Data.Contains("\"GET ")) gets.Add(line.Data); };
+			files.BeginErrorReadLine();
+			for (int tries = 0; ; tries++)
+				try { using (new TcpClient("127.0.0.1", port)) break; }
+				catch (SocketException) when (tries < 100) { Thread.Sleep(100); }
+			string address = "http://127.0.0.1:" + port, persistent = Directory.CreateTempSubdirectory("hot-persistent").FullName;
+			const string login = "UI Root/Camera/LogInPanelMgr/";
+			try
+			{
+				string first = Play(address, persistent, "wait 5", "dump " + login + "NoticePanel(Clone)", "click " + login + "NoticePanel(Clone)/btnClose", "wait 1",
+					"click " + login + "LogInPanel(Clone)/btnRegister", "type " + login + "RegisterPanel(Clone)/inputAccount xuande",
+					"type " + login + "RegisterPanel(Clone)/inputPassword secret12", "click " + login + "RegisterPanel(Clone)/btnRegister", "wait 1",
+					"click " + login + "ChangeAreaPanel(Clone)/StartButton", "wait 8", "dump UI Root/Camera/MainCityManarge/TopPanel");
+				lock (gets)
+				{
+					Xunit.Assert.Contains("GET /android/version.txt ", gets[0]);
+					Xunit.Assert.Contains(gets, line => line.Contains("GET /android/PBData/PBNotice.zip "));
+					gets.Clear();
+				}
+				Xunit.Assert.Contains("txtContext [label \"維護公告\\n", first);
+				Xunit.Assert.Contains("UserName [label \"Xuande\"]", first);
+
+				string second = Play(address, persistent, "wait 1", "dump " + login + "NoticePanel(Clone)");
+				Xunit.Assert.Contains("txtContext [label \"維護公告\\n", second);
+				lock (gets) Xunit.Assert.Contains("GET /android/version.txt ", Xunit.Assert.Single(gets));
+			}
+			finally
+			{
+				files.Kill();
+				files.WaitForExit();
+			}
+			Xunit.Assert.Contains("txtContent [label \"" + LanguageMgr.Get(R.Strings.warnText_DataProfileError) + "\"]", Play(address, persistent, "wait 1", "dump UI Root"));
+		}
+
+		// The program started anew (the player as its own process) with the hot update's resource server and phone folder.
+		static string Play(string resources, string persistent, params string[] commands)
+		{
+			ProcessStartInfo start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true };
+			start.ArgumentList.Add(typeof(Player.Program).Assembly.Location);
+			start.Environment["UNITY_DATA_PATH"] = EngineLoop.DataPath;
+			start.Environment["UNITY_PERSISTENT_DATA_PATH"] = persistent;
+			start.Environment["RESOURCES_IP"] = resources;
+			using Process player = Process.Start(start);
+			player.BeginErrorReadLine();
+			player.StandardInput.Write(string.Join("\n", commands) + "\nquit\n");
+			player.StandardInput.Close();
+			string output = player.StandardOutput.ReadToEnd();
+			player.WaitForExit();
+			return output.Replace("\r", "");
 		}
 	}
 }

@@ -14,11 +14,10 @@ public class LanguageMgr : MonoBehaviour
     public void LoadLanguage()
     {
         DontDestroyOnLoad(gameObject);
-        string path = JalbeRex.Common.Tool.getRealPath() + "/PBData/PBLanguage.pbd";
-        using (FileStream stream = File.OpenRead(path))
-        {
-            GameManager.Instance.VarPBLanguage = Serializer.Deserialize<PBLanguage>(stream);
-        }
+        // 安卓包内的 StreamingAssets 只能用 WWW 读
+        WWW data = new WWW(JalbeRex.Common.Tool.getRealPath() + "/PBData/PBLanguage.pbd");
+        while (!data.isDone) { }
+        GameManager.Instance.VarPBLanguage = Serializer.Deserialize<PBLanguage>(new MemoryStream(data.bytes));
     }
 
     /// <summary>

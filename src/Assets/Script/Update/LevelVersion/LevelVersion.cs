@@ -16,7 +16,7 @@ public class LevelVersion : MonoBehaviour
 	IEnumerator Start()
 	{
 		string platform = (Application.platform == RuntimePlatform.OSXEditor || Application.platform == RuntimePlatform.IPhonePlayer) ? "iphone" : "android";
-		string localPath = GameTool.Tool.PersistentDataPath + platform + "/";
+		string localPath = GameTool.Tool.PersistentDataPath + "lol/" + platform + "/";
 		string url = HotUpdataManager.Instance.resourcesIP + "/" + platform + "/";
 		UISlider slider = LogInPanelMgr.mInstance.SetActive<UISlider>("HotUpdataSlider", true);
 		slider.value = 0f;
