@@ -648,7 +648,9 @@ namespace Player
                     // A hero's info: the left side (picture, stars, equipment, level, title) and the right panels (soldier,
                     // soldier choice, skills) in the frame, the choice, the skills and the level-up window closed; the soldier's
                     // four counters, the four skills (each knows its place), the two fate skills, the equipment buttons (each
-                    // knows its place). The tabs, the equipment, the skills' upgrade and the return buttons call ClickButton.
+                    // knows its place), the level-up window's three potions. The tabs, the equipment, the skills' upgrade, the
+                    // level, star and title buttons, the potions' use, the fate, turn back, previous and next hero and the
+                    // return buttons call ClickButton.
                     Transform heroFrame = prefab.transform.Find("FramePanel/FramePanel");
                     Fields(prefab.GetComponent(game.GetType("HeroInfoManarge")), "RightSoldierInfo", heroFrame.Find("RightSoldierInfo").gameObject,
                         "RightChoiceSoldier", heroFrame.Find("RightChoiceSoldier").gameObject, "RightSkill", heroFrame.Find("RightSkill").gameObject,
@@ -664,8 +666,21 @@ namespace Player
                             "FramePanel/FramePanel/RightSkill/Skills/Skill" + i + "/UpgradeSkillBtn");
                     }
                     for (int i = 0; i < 2; i++) Blank(heroFrame.Find("RightSkill/FateSkills"), "FateSkill" + i).AddComponent<UISprite>();
+                    for (int i = 0; i < 3; i++)
+                    {
+                        Blank(heroFrame.Find("HeroUpgrade/Right"), "Medicine" + i);
+                        Buttons(prefab, "ClickButton", "FramePanel/FramePanel/HeroUpgrade/Right/Medicine" + i + "/UseMedicineBtn");
+                    }
                     Buttons(prefab, "ClickButton", "FramePanel/ReturnBtn", "FramePanel/FramePanel/RightTab/AttributeBtn", "FramePanel/FramePanel/RightTab/SkillBtn",
-                        "FramePanel/FramePanel/RightTab/ChangeButton", "FramePanel/FramePanel/RightTab/SoulSourceBtn");
+                        "FramePanel/FramePanel/RightTab/ChangeButton", "FramePanel/FramePanel/RightTab/SoulSourceBtn",
+                        "FramePanel/FramePanel/HeroLeftAttribute/HeroGoUp/PlusWuJiangLevleBtn", "FramePanel/FramePanel/HeroLeftAttribute/HeroGoUp/ShengXingBtu",
+                        "FramePanel/FramePanel/HeroLeftAttribute/HeroGoUp/JingJueBtu", "FramePanel/FramePanel/HeroLeftAttribute/HeroFateBtn",
+                        "FramePanel/FramePanel/HeroLeftAttribute/TurnBackBtn", "FramePanel/FramePanel/SelectLeftBtn", "FramePanel/FramePanel/SelectRightBtn",
+                        "FramePanel/FramePanel/HeroUpgrade/CloseBtn");
+                    break;
+                case "Prefabs/HeroPrefabs/RightSoulSource":
+                    // A hero's soul sources: the stages that drop its souls, a row each (hidden until filled), tapped to go there.
+                    for (int i = 0; i < 4; i++) Blank(prefab.transform.Find("Down/ScrollView"), "FallingCopy").SetActive(false);
                     break;
                 case "cyletor/NewPrefabs/DeityAnimal/Panel_DeityAnimal":
                     // The deity animal: the reward (a hidden template) that the screen copies for each.

@@ -195,7 +195,7 @@ namespace Game.Tests
 			Session.Do("wait 0.5");
 			goods = Session.Do("dump " + Shop + "FramePanel/widget");
 			Xunit.Assert.Contains("Name [label \"趙雲魂魄\"]\n    scoreImg [sprite 2006064]\n      Num [label \"300\"]", goods);
-			Xunit.Assert.Contains("Name [label \"新手禮包\"]", goods);
+			Xunit.Assert.Contains("Name [label \"初級經驗藥\"]", goods);
 			Xunit.Assert.DoesNotContain("NoExistFlag", goods);
 			Session.Do("click " + Shop + "FramePanel/btnReturn");
 			Session.Do("wait 0.2");

@@ -74,6 +74,63 @@ namespace Game.Tests
 			Xunit.Assert.NotNull(Player.Program.Find(city + "TopPanel"));
 		}
 
+		// A hero levelled with the experience potion the player has (its experience from the item table), the used-up
+		// potion refused; a star refused for too few souls (their sources shown); the next hero raised a star for its
+		// souls and a title for its feats, and back to the previous hero.
+		[Fact]
+		public void AHeroLevelledWithAPotionAndTheNextRaisedAStarAndATitle()
+		{
+			string city = City();
+			Session.Do("click " + city + "WillPlatform");
+			Session.WaitFor(Heroes + "FramePanel/ScrollView/HeroItem1/Name");
+			Session.Do("click " + Heroes + "FramePanel/ScrollView/HeroItem1");
+			const string left = Info + "FramePanel/HeroLeftAttribute/";
+			Session.WaitFor(left + "HeroName");
+			Session.Do("click " + left + "HeroGoUp/PlusWuJiangLevleBtn");
+			const string potion = Info + "FramePanel/HeroUpgrade/Right/Medicine2/";
+			Xunit.Assert.Matches("Name \\[label \"初級經驗藥\"\\] +GoodsIcon +Num \\[label \"1\"\\]", Session.Do("dump " + potion.TrimEnd('/')).Replace("\n", " "));
+			Xunit.Assert.Contains("Num [label \"0\"]", Session.Do("dump " + Info + "FramePanel/HeroUpgrade/Right/Medicine0"));
+			for (int use = 0; use < 2; use++)
+			{
+				Session.Do("click " + potion + "UseMedicineBtn");
+				Session.Do("wait 1");
+				Xunit.Assert.Matches("LevleText \\[label \"LV.9\"\\] +LvBar \\[slider 0.44\\] +value \\[label \"200/450\"\\]", Session.Do("dump " + left + "HeroGoUp").Replace("\n", " "));
+				Xunit.Assert.Contains("Num [label \"0\"]", Session.Do("dump " + potion + "GoodsIcon"));
+			}
+			Session.Do("click " + Info + "FramePanel/HeroUpgrade/CloseBtn");
+
+			Session.Do("click " + left + "HeroGoUp/ShengXingBtu");
+			Xunit.Assert.Contains("將魂不足，快去收集吧", Session.Do("dump UI Root/Camera/ErrorPrompt(Clone)"));
+			Session.Do("click UI Root/Camera/ErrorPrompt(Clone)");
+			Xunit.Assert.Matches("CopyName \\[label \"黃巾起義\"\\](.*\n)*.*CopyName \\[label \"討伐董卓\"\\](.*\n)*.*NameText \\[label \"關羽魂魄\"\\]",
+				Session.Do("dump " + Info + "FramePanel/RightSoulSource(Clone)"));
+
+			Session.Do("click " + Info + "FramePanel/SelectRightBtn");
+			string hero = Session.Do("dump " + left.TrimEnd('/')).Replace("\n", " ");
+			Xunit.Assert.Contains("HeroName [label \"張飛\"]", hero);
+			Xunit.Assert.Matches("StarLevelBar \\[slider 1.00\\] +value \\[label \"10/10\"\\] +NobilityLevelBar \\[slider 1.00\\] +value \\[label \"100/100\"\\]", hero);
+			Session.Do("click " + left + "HeroGoUp/ShengXingBtu");
+			Session.WaitFor(Info + "FramePanel/HeroStarLevel(Clone)/Name");
+			Xunit.Assert.Matches("OldText \\[label \"血量 20\"\\] +NewText \\[label \"血量 40\"\\]", Session.Do("dump " + Info + "FramePanel/HeroStarLevel(Clone)").Replace("\n", " "));
+			Session.Do("click " + Info + "FramePanel/HeroStarLevel(Clone)/CloseBtn");
+			Session.Do("click " + left + "HeroGoUp/JingJueBtu");
+			Session.WaitFor(Info + "FramePanel/HeroPeerage(Clone)/Name");
+			Xunit.Assert.Contains("NewNobility [sprite juewei2]", Session.Do("dump " + Info + "FramePanel/HeroPeerage(Clone)"));
+			Session.Do("click " + Info + "FramePanel/HeroPeerage(Clone)/CloseBtn");
+			hero = Session.Do("dump " + left.TrimEnd('/')).Replace("\n", " ");
+			Xunit.Assert.Matches("StarLevelBar \\[slider 0.00\\] +value \\[label \"0/20\"\\] +NobilityLevelBar \\[slider 0.50\\] +value \\[label \"100/200\"\\]", hero);
+			Xunit.Assert.Matches("JueWeiIcon \\[sprite juewei2\\] +Star0 +Star1 +HeroName", hero);
+
+			Session.Do("click " + Info + "FramePanel/SelectLeftBtn");
+			Xunit.Assert.Matches("HeroName \\[label \"關羽\"\\]", Session.Do("dump " + left + "HeroName"));
+			Xunit.Assert.Contains("LV.9", Session.Do("dump " + left + "HeroGoUp/LevleText"));
+			Session.Do("click " + Info + "ReturnBtn");
+			Session.WaitFor(Heroes + "ReturnBtn");
+			Session.Do("click " + Heroes + "ReturnBtn");
+			Session.Do("wait 0.2");
+			Xunit.Assert.NotNull(Player.Program.Find(city + "TopPanel"));
+		}
+
 		// The list puts the heroes in the formation first, then by title, fighting capacity and level, the heroes not
 		// yet recruited after them (marked); a quality's tab shows only the heroes of that quality.
 		[Fact]
@@ -109,7 +166,7 @@ namespace Game.Tests
 		}
 
 		// The tavern (the pub) offers three heroes with their attributes and price, the one already enlisted marked, and
-		// counts down to its free refresh; a hero enlisted for coins joins the player's heroes.
+		// counts down to its free refresh; a hero enlisted for coins joins the player's heroes; a refresh costs what it shows.
 		[Fact]
 		public void TavernOffersHeroesAndEnlistsOne()
 		{
@@ -129,6 +186,15 @@ namespace Game.Tests
 			Xunit.Assert.True(GameManager.Instance.HeroDictionary.ContainsKey(110004));
 			Session.Do("click " + Screens + "Panel_EnlistSucceed/Button_Continue");
 			Xunit.Assert.Contains("Label_YetEnlist", Session.Do("dump " + Tavern + "General1"));
+			// A refresh (the common one not yet free) takes the diamonds that its button shows.
+			foreach (string refresh in new[] { "Common", "Extreme" })
+			{
+				int diamonds = Number(Screens + "Panel_WealthInfo/Diamond/Label_Value"), price = Number(Tavern + "Sprite_" + refresh + "/Label_DiamondNum");
+				Session.Do("click " + Tavern + "Button_" + refresh);
+				Session.Do("wait 1");
+				Xunit.Assert.Equal(diamonds - price, Number(Screens + "Panel_WealthInfo/Diamond/Label_Value"));
+			}
+			Xunit.Assert.Contains("趙雲", Session.Do("dump " + Tavern + "General1"));
 
 			Session.Do("click " + Tavern + "Button_Close");
 			Session.Do("wait 0.2");
@@ -197,7 +263,7 @@ namespace Game.Tests
 		}
 
 		// The law (陣法) from the city's menu: its nine places with their levels, which can still be upgraded, the
-		// formation's break-through waiting for all places at level 10; a place upgraded for its coins.
+		// formation's break-through waiting for all places at level 10; a place upgraded for its coins up to level 10.
 		[Fact]
 		public void LawShowsItsPlacesAndUpgradesOneForCoins()
 		{
@@ -219,6 +285,17 @@ namespace Game.Tests
 			Session.Do("wait 0.5");
 			Xunit.Assert.Contains("Lv [label \"Lv 2\"]", Session.Do("dump " + Law + "FormationPoss/Pos2"));
 			Xunit.Assert.Equal(coins - 500, Number(Screens + "Panel_WealthInfo/Gold/Label_Value"));
+			// Up to the table's top (level 10, the break-through's), each level for its coins; there the upgrade goes.
+			for (int lv = 2; lv < 10; lv++)
+			{
+				Session.Do("click " + Law + "Upgrade/Btn_Upgrade");
+				Session.Do("wait 0.5");
+			}
+			place = Session.Do("dump " + Law + "Upgrade");
+			Xunit.Assert.Contains("Label_NameAndLv [label \"陣位2 Lv10\"]", place);
+			Xunit.Assert.DoesNotContain("Btn_Upgrade", place);
+			Xunit.Assert.Contains("Lv [label \"Lv 10\"]", Session.Do("dump " + Law + "FormationPoss/Pos2"));
+			Xunit.Assert.Equal(coins - 500 * 45, Number(Screens + "Panel_WealthInfo/Gold/Label_Value"));
 
 			Session.Do("click " + Law + "Btn_Close");
 			Session.Do("wait 0.2");
@@ -229,18 +306,30 @@ namespace Game.Tests
 		// The barracks' soldiers: the barracks' level and how many kinds it advances at once, each kind of soldier (the
 		// towers are the city defence's): those the player has (the login's) with their skill, the one not had with its
 		// chips; the cost of a study. A study (free once a day) gives chips of the one not had; a chat that the server
-		// pushes while the study waits goes to the chat, not to the study.
+		// pushes while the study waits goes to the chat, not to the study. First the barracks is upgraded at once for diamonds.
 		[Fact]
 		public void BarracksListTheKindsOfSoldiers()
 		{
 			string city = City();
+			// The barracks (level 2) upgraded at once for diamonds.
+			int gems = Number(city + "TopPanel/Gems/NumLabel");
+			Session.Do("click " + city + "Barracks");
+			Session.Do("click " + city + "Barracks/Handle/BarracksUpgradeBtn");
+			Xunit.Assert.Contains("Lv [label \"2\"]", Session.Do("dump " + city + "BarracksUpgradeUI(Clone)"));
+			int price = Number(city + "BarracksUpgradeUI(Clone)/GemUpgradeBtn/PriceText");
+			Session.Do("click " + city + "BarracksUpgradeUI(Clone)/GemUpgradeBtn");
+			Session.Do("click UI Root/Camera/MessageBox/btnRight");
+			Session.Do("wait 1");
+			Xunit.Assert.Contains("Lv [label \"3\"]", Session.Do("dump " + city + "Barracks"));
+			Xunit.Assert.Equal(gems - price, Number(city + "TopPanel/Gems/NumLabel"));
+
 			Session.Do("click " + city + "Barracks");
 			Session.Do("click " + city + "Barracks/Handle/BarracksViewBtn");
 			Session.WaitFor(Screens + "Panel_BZList/Label_BarracksLV");
 			Session.Do("wait 0.2");
 			string barracks = Session.Do("dump " + Screens + "Panel_BZList");
-			Xunit.Assert.Contains("Label_BarracksLV [label \"2級\"]", barracks);
-			Xunit.Assert.Contains("Label_AdvanceCount [label \"2\"]", barracks);
+			Xunit.Assert.Contains("Label_BarracksLV [label \"3級\"]", barracks);
+			Xunit.Assert.Contains("Label_AdvanceCount [label \"3\"]", barracks);
 			Xunit.Assert.Matches("Sprite_BZIcon \\[sprite 151001\\](.*\n)*.*Sprite_BZIcon \\[sprite 151011\\](.*\n)*.*Sprite_BZIcon \\[sprite 151021\\]", barracks);
 			Xunit.Assert.DoesNotContain("151031", barracks);
 			Xunit.Assert.Contains("Label_MultipleConsume [label \"90\"]", barracks);
@@ -261,7 +350,7 @@ namespace Game.Tests
 		}
 
 		// The deity animal that the player found (the world's player record) shows on the city; it opens with its
-		// blood left, the player's attacks left and its rewards, and asks the others for help.
+		// blood left, the player's attacks left and its rewards, asks the others for help and is attacked.
 		[Fact]
 		public void DeityAnimalShowsItsBloodAndAsksForHelp()
 		{
@@ -276,9 +365,16 @@ namespace Game.Tests
 			Session.WaitFor(Screens + "Panel_QuickPrompt");
 			Xunit.Assert.Contains("分享成功...", Session.Do("dump " + Screens + "Panel_QuickPrompt"));
 
-			Session.Do("click " + Screens + "Panel_DeityAnimal/Btn_Close");
-			Session.Do("wait 0.2");
-			Xunit.Assert.NotNull(Player.Program.Find(city + "HolyBeastIcon"));
+			// Attacked: a battle with the deity animal (its blood left), won, drives it away.
+			Session.Do("click " + Screens + "Panel_DeityAnimal/Btn_Att");
+			Session.WaitFor("UI Root/Camera/UIBattleView/totalProgress/TotalEnemy");
+			Xunit.Assert.Contains("TotalEnemy [slider 0.75]", Session.Do("dump UI Root/Camera/UIBattleView/totalProgress"));
+			Session.WaitFor(Screens + "BattleWinPanel/btnOK", 60f);
+			Session.Do("click " + Screens + "BattleWinPanel/btnOK");
+			Session.WaitFor(city + "TopPanel");
+			Session.Do("wait 0.5");
+			Xunit.Assert.Contains("Content [label \"神獸已被擊退\"]", Session.Do("dump UI Root/Camera/MessageBox"));
+			City();
 		}
 	}
 }
