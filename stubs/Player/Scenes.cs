@@ -36,12 +36,13 @@ namespace Player
                     // on the local settings (Resources/Config: cfg_debug, localserver).
                     Script(new GameObject("HotUpdataManager"), "HotUpdata.HotUpdataManager", "openHotUpdata", false, "enableDebugLog", true);
                     Script(new GameObject("ResourcesManager"), "ResourcesManager");
-                    Script(new GameObject("GameManager"), "GameManager");
                     Script(new GameObject("ChannelManager"), "ChannelManager", "channelID", "MyCompany", "networkIP", "Debug",
                         "channelType", "Internal", "platform", 1, "versionBigCode", 1, "versionSmallCode", 0, "versionModifyCode", 0, "localVersion", 1);
                     Script(new GameObject("LaunchManager"), "LaunchManager");
                     break;
                 case "Login":
+                    // The game's manager comes with the login (and anew with it after a switch of account, which destroys the last).
+                    Script(new GameObject("GameManager"), "GameManager");
                     Script(Child(UIRoot(), "LogInPanelMgr"), "LogInPanelMgr");
                     break;
                 case "Loading":
@@ -572,6 +573,10 @@ namespace Player
                         prefab.transform.Find("Logic/Scroll View/RewardProps").gameObject.AddComponent<UIGrid>();
                     }
                     break;
+                case "Prefabs/MainCityUI/AllServiceAwardUI":
+                    // The emperor's awards: each award's button reads which award it is (1 to 3) from a label beside it.
+                    for (int award = 1; award <= 3; award++) prefab.transform.Find("Content/AwardItem" + award + "/Id").GetComponent<UILabel>().text = award.ToString();
+                    break;
                 case "Prefabs/ThroneManager/TitlePrivilegeUI":
                     // The titles' privileges: a page a title, turned by two buttons.
                     Buttons(prefab, "OnClickButton", "SelectLeftBtn", "SelectRightBtn");
@@ -624,7 +629,18 @@ namespace Player
                     prefab.transform.Find("ChangeNickname/NewNameInput").gameObject.AddComponent<UIInput>().label =
                         prefab.transform.Find("ChangeNickname/NewNameInput/NewName").GetComponent<UILabel>();
                     Buttons(prefab, "OnClickButton", "OptionsInfo/Top/ChangeNameBtn", "OptionsInfo/Top/ChangeIconBtn", "OptionsInfo/Down/BackGroundMusicBtn",
-                        "OptionsInfo/Down/BackGroundSoundBtn", "ChangeNickname/OkNicknameBtn", "ChangeNickname/CloseBtn", "ChangeHeadIcon/OkHeadBtn", "ChangeHeadIcon/CloseBtn");
+                        "OptionsInfo/Down/BackGroundSoundBtn", "ChangeNickname/OkNicknameBtn", "ChangeNickname/CloseBtn", "ChangeHeadIcon/OkHeadBtn", "ChangeHeadIcon/CloseBtn",
+                        "OptionsInfo/Down/ResourceNoticeBtn", "OptionsInfo/Down/ActivityNoticeBtn", "OptionsInfo/Down/DefenseNoticeBtn", "OptionsInfo/Down/VoiceChatNoticeBtn",
+                        "OptionsInfo/Down/SwitchAccountBtn");
+                    // The heads to choose from (the generals' portraits), each a button.
+                    foreach (string head in new[] { "110001", "110002", "110003" })
+                    {
+                        GameObject icon = Blank(prefab.transform.Find("ChangeHeadIcon/Heads"), "HeadIcon");
+                        icon.AddComponent<UISprite>().spriteName = head;
+                        UIButtonMessage tap = icon.AddComponent<UIButtonMessage>();
+                        tap.target = prefab;
+                        tap.functionName = "OnClickButton";
+                    }
                     break;
                 case "Prefabs/MainCityUI/MainCityUpgradeUI":
                 case "Prefabs/MainCityUI/CityDefenceUpgradeUI":
@@ -802,6 +818,8 @@ namespace Player
                     Fields(prefab.GetComponent(game.GetType("MainCityManarge")), "Handle", handles);
                     foreach (GameObject hidden in handles) hidden.SetActive(false);
                     foreach (string b in buildings) prefab.transform.Find(b + "/" + b + "UpgradeBar").gameObject.SetActive(false);
+                    // An upgrade's bar holds its speed-up and cancel buttons.
+                    foreach (string b in buildings) Buttons(prefab, "ClickButton", b + "/" + b + "UpgradeBar/Immediately" + b + "UpgradeBtn", b + "/" + b + "UpgradeBar/Cancel" + b + "UpgradeBtn");
                     prefab.transform.Find("GoldOre/CollectGoldIcon").gameObject.SetActive(false);
                     prefab.transform.Find("Granary/CollectFootIcon").gameObject.SetActive(false);
                     Buttons(prefab, "ClickButton", "MainCity", "MainCity/Handle/MainViewBtn", "MainCity/Handle/MainCityUpgradeBtn",
@@ -810,8 +828,8 @@ namespace Player
                         "Granary", "Granary/Handle/GranaryUpgradeBtn", "Granary/Handle/GranaryHarvestBtn", "TopPanel/UserInfo/UserHead",
                         "BottomGroup/MenuBtnGroup/TravelBtn", "BottomGroup/leftBtn/MeleePlayBtn", "BottomGroup/MeleePlayGroup/CopyTeamBtn", "TurnBack",
                         "BottomGroup/leftBtn/InterestingAnswerBtn");
-                    // A subject's button of the throne's menu: the titles' privileges.
-                    Buttons(prefab, "ClickButton", "ThroneBeastIcon/Handle/LookPrivilegeBtn");
+                    // A subject's buttons of the throne's menu: the titles' privileges and the kowtow; the emperor's: the awards.
+                    Buttons(prefab, "ClickButton", "ThroneBeastIcon/Handle/LookPrivilegeBtn", "ThroneBeastIcon/Handle/SubjectsKowtowBtn", "ThroneBeastIcon/Handle/EmperorAwardBtn");
                     // The box quiz's boxes on the map (as many as a day's boxes, GameManager.AnswerInfoCount).
                     for (int box = 0; box < 3; box++)
                     {

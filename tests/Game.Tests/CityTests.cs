@@ -21,6 +21,7 @@ namespace Game.Tests
 			return int.Parse(Regex.Match(Session.Do("dump " + City() + "TopPanel/Coins/NumLabel"), "\"(\\d+)\"").Groups[1].Value);
 		}
 
+		// The city defence's upgrade, then sped up with diamonds; the barracks' upgrade cancelled, its coins given back.
 		[Fact]
 		public void TheMainCityAtItsTopShowsItsInfoAndTheCityDefenceUpgradesWithCoins()
 		{
@@ -44,6 +45,25 @@ namespace Game.Tests
 			Xunit.Assert.Null(Player.Program.Find(city + "CityDefenceUpgradeUI(Clone)"));
 			Xunit.Assert.Matches("value \\[label \"[12]分\\d+秒\"\\]", Session.Do("dump " + city + "CityDefence/CityDefenceUpgradeBar"));
 			Xunit.Assert.Equal(coins - 1600, Coins());
+			Session.Do("click " + city + "CityDefence/CityDefenceUpgradeBar/ImmediatelyCityDefenceUpgradeBtn");
+			Xunit.Assert.Contains("主公您將花費2鑽石進行升級", Session.Do("dump UI Root/Camera/MessageBox"));
+			Session.Do("click UI Root/Camera/MessageBox/btnRight");
+			Session.Do("wait 1");
+			Xunit.Assert.Contains("Lv [label \"3\"]", Session.Do("dump " + city + "CityDefence"));
+			Xunit.Assert.Null(Player.Program.Find(city + "CityDefence/CityDefenceUpgradeBar"));
+			Xunit.Assert.Contains("NumLabel [label \"858\"]", Session.Do("dump " + city + "TopPanel/Gems"));
+
+			Session.Do("click " + city + "Barracks");
+			Session.Do("click " + city + "Barracks/Handle/BarracksUpgradeBtn");
+			Session.Do("click " + city + "BarracksUpgradeUI(Clone)/CoinUpgradeBtn");
+			Session.WaitFor(city + "Barracks/BarracksUpgradeBar");
+			Xunit.Assert.Equal(coins - 3200, Coins());
+			Session.Do("click " + city + "Barracks/BarracksUpgradeBar/CancelBarracksUpgradeBtn");
+			Xunit.Assert.Contains("確定取消本次升級嗎?", Session.Do("dump UI Root/Camera/MessageBox"));
+			Session.Do("click UI Root/Camera/MessageBox/btnRight");
+			Xunit.Assert.Equal(coins - 1600, Coins());
+			Xunit.Assert.Null(Player.Program.Find(city + "Barracks/BarracksUpgradeBar"));
+			Xunit.Assert.Contains("Lv [label \"2\"]", Session.Do("dump " + city + "Barracks"));
 		}
 
 		[Fact]
@@ -59,11 +79,13 @@ namespace Game.Tests
 			Xunit.Assert.Equal(coins + 200, Coins());
 		}
 
+		// The options: the player, the music off and on, a notice turned off (the game keeps it), a head chosen from the list, a
+		// refused nickname, and the account switched: back to the login (which the next test's session goes through again).
 		[Fact]
 		public void TheOptionsShowThePlayerAndTurnTheMusicOff()
 		{
-			string options = City() + "OptionsUI(Clone)/";
-			Session.Do("click " + City() + "TopPanel/UserInfo/UserHead");
+			string city = City(), options = city + "OptionsUI(Clone)/";
+			Session.Do("click " + city + "TopPanel/UserInfo/UserHead");
 			string shown = Session.Do("dump " + options + "OptionsInfo/Top");
 			Xunit.Assert.Contains("LV [label \"LV.25\"]", shown);
 			Xunit.Assert.Contains("UIDText [label \"10001\"]", shown);
@@ -72,19 +94,36 @@ namespace Game.Tests
 			Xunit.Assert.Null(Player.Program.Find(options + "OptionsInfo/Down/BackGroundMusicBtn/Gou"));
 			Session.Do("click " + options + "OptionsInfo/Down/BackGroundMusicBtn");
 			Xunit.Assert.NotNull(Player.Program.Find(options + "OptionsInfo/Down/BackGroundMusicBtn/Gou"));
+			Session.Do("click " + options + "OptionsInfo/Down/ResourceNoticeBtn");
+			Xunit.Assert.Null(Player.Program.Find(options + "OptionsInfo/Down/ResourceNoticeBtn/Gou"));
+			Xunit.Assert.Equal(0, UnityEngine.PlayerPrefs.GetInt("ResourceNotice"));
+			// The heads: the player's own is ticked; another chosen becomes the player's.
+			Session.Do("click " + options + "OptionsInfo/Top/ChangeIconBtn");
+			Xunit.Assert.Contains("HeadIcon [sprite 110001]\n      Gou\n    HeadIcon [sprite 110002]\n", Session.Do("dump " + options + "ChangeHeadIcon"));
+			UICamera.Click(Player.Program.Find(options + "ChangeHeadIcon/Heads").transform.GetChild(1).gameObject);
+			Session.Do("click " + options + "ChangeHeadIcon/OkHeadBtn");
+			Session.Do("wait 1");
+			Xunit.Assert.Null(Player.Program.Find(options + "ChangeHeadIcon"));
+			Xunit.Assert.Contains("PlayerIcon [sprite 110002]", Session.Do("dump " + options + "OptionsInfo/Top"));
+			Xunit.Assert.Contains("UserHead [sprite 110002]", Session.Do("dump " + city + "TopPanel/UserInfo"));
 			// A nickname with a word of the shield table is refused before anything is sent.
 			Session.Do("click " + options + "OptionsInfo/Top/ChangeNameBtn");
 			Xunit.Assert.Contains("NewName [label \"Xuande\"]", Session.Do("dump " + options + "ChangeNickname"));
 			Session.Do("type " + options + "ChangeNickname/NewNameInput 系統主公");
 			Session.Do("click " + options + "ChangeNickname/OkNicknameBtn");
 			Xunit.Assert.Contains("暱稱包含敏感詞彙.", Session.Do("dump UI Root"));
-			Xunit.Assert.Contains("UserName [label \"Xuande\"]", Session.Do("dump " + City() + "TopPanel/UserInfo"));
+			Xunit.Assert.Contains("UserName [label \"Xuande\"]", Session.Do("dump " + city + "TopPanel/UserInfo"));
 			Session.Do("click " + options + "CloseBtn");
 			Session.Do("wait 2");
-			Xunit.Assert.Null(Player.Program.Find(City() + "OptionsUI(Clone)"));
+			Xunit.Assert.Null(Player.Program.Find(city + "OptionsUI(Clone)"));
+			Session.Do("click " + city + "TopPanel/UserInfo/UserHead");
+			Session.Do("click " + options + "OptionsInfo/Down/SwitchAccountBtn");
+			Session.WaitFor("UI Root/Camera/LogInPanelMgr/NoticePanel(Clone)");
+			Xunit.Assert.Null(Player.Program.Find(city.TrimEnd('/')));
 		}
 
-		// Travel: the finished event's reward, then the new event in its place dispatched with the generals.
+		// Travel: the second event refreshed in its place (the first's reward still waiting), the finished event's reward, then
+		// the new event in its place dispatched with the generals.
 		[Fact]
 		public void ATravelEventsRewardIsTakenAndTheNextEventStarted()
 		{
@@ -99,6 +138,13 @@ namespace Game.Tests
 			Xunit.Assert.Contains("Label_TaskType [label \"拜訪名士\"]", events);
 			Xunit.Assert.Contains("Label_UnEventName [label \"遊歷6級開啟\"]", events);
 			Xunit.Assert.Contains("Label_TravelLevel [label \"遊歷3級\"]", Session.Do("dump " + outer + "TravelBasicInfo"));
+			Xunit.Assert.Contains("尋訪古跡", Regex.Split(events, "\n  (?=EventItem)")[2]);
+			UICamera.Click(Player.Program.Find(outer + "Scroll View/Grid").transform.GetChild(1).Find("Btn_FlushTask").gameObject);
+			Session.Do("wait 1");
+			string[] refreshed = Regex.Split(Session.Do("dump " + outer + "Scroll View/Grid"), "\n  (?=EventItem)");
+			Xunit.Assert.Contains("Label_TaskType [label \"拜訪名士\"]", refreshed[2]);
+			Xunit.Assert.Contains("Label_FlushUseDiamond [label \"15\"]", refreshed[2]);
+			Xunit.Assert.Contains("Sprite_FlushTask", refreshed[1]);
 
 			Session.Do("click " + outer + "Scroll View/Grid/EventItem");
 			Session.WaitFor(Anchor + "Obtain/Reward");
@@ -247,14 +293,20 @@ namespace Game.Tests
 			Session.WaitFor(City() + "TopPanel");
 		}
 
-		// The throne's campaign, opened by the server while the city is up: from the throne, the march on the palace and the
-		// damage it did; the formation, where the campaign closes again as it came, and back to the city, whose throne gives
-		// the emperor's broadcast again (as after the login's closed campaign).
+		// The throne's campaign, opened by the server while the city is up (after the subject's kowtow to the emperor): from the
+		// throne, the march on the palace and the damage it did; the formation, where the campaign closes again with the player
+		// the emperor, and back to the city, whose throne gives the emperor's broadcast and awards.
 		[Fact]
 		public void TheThroneCampaignMarchesOnThePalaceAndShowsItsDamage()
 		{
 			string city = City();
-			Campaign(3600);
+			Session.Do("click " + city + "ThroneBeastIcon");
+			Session.Do("click " + city + "ThroneBeastIcon/Handle/SubjectsKowtowBtn");
+			Session.WaitFor(Anchor + "Obtain/Reward");
+			Xunit.Assert.Matches("Label_Num \\[label \"1000\"\\]\\s+Label_Name \\[label \"銅錢\"\\]", Session.Do("dump " + Anchor + "Obtain/Reward"));
+			Session.Do("click " + Anchor + "Obtain/Btn_Close");
+			Session.Do("click " + city + "ThroneBeastIcon");
+			Campaign(3600, 1);
 			Session.Do("click " + city + "ThroneBeastIcon");
 			string campaign = "UI Root/Camera/CampaignManager/FramePanel/";
 			Session.WaitFor(campaign + "PlunderCity/AttackBtn");
@@ -273,21 +325,30 @@ namespace Game.Tests
 			string formation = "UI Root/Camera/FormationManager/FramePanel/";
 			Session.WaitFor(formation + "RulesDescription/BattleWarriorText");
 			Xunit.Assert.Contains("BattleWarriorText [label \"4/60\"]", Session.Do("dump " + formation + "RulesDescription"));
-			Campaign(0);
+			Campaign(0, 0);
 			Session.Do("click " + formation + "ReturnBtn");
 			Session.WaitFor(city + "TopPanel");
 			Session.Do("click " + city + "ThroneBeastIcon");
 			Xunit.Assert.NotNull(Player.Program.Find(city + "ThroneBeastIcon/Handle/EmperorBroadcastBtn"));
+			Session.Do("click " + city + "ThroneBeastIcon/Handle/EmperorAwardBtn");
+			string awards = city + "AllServiceAwardUI(Clone)/";
+			Session.WaitFor(awards + "Top/AwardText");
+			Xunit.Assert.Contains("AwardText [label \"2\"]", Session.Do("dump " + awards + "Top"));
+			Session.Do("click " + awards + "Content/AwardItem1/AwardBtn");
+			Session.Do("wait 1");
+			Xunit.Assert.Contains("AwardText [label \"1\"]", Session.Do("dump " + awards + "Top"));
+			Session.Do("click " + awards + "CloseBtn");
 			Session.Do("click " + city + "ThroneBeastIcon");
 		}
 
 		// The server's next heartbeat (the game sends one each ten seconds) brings the player's info anew, with the time left
-		// of the throne's campaign; then the heartbeat is answered plainly again.
-		static void Campaign(int lefttime)
+		// of the throne's campaign and the player's rank (0 the emperor); then the heartbeat is answered plainly again.
+		static void Campaign(int lefttime, int rank)
 		{
 			var answers = Session.World.answers;
 			warprotocol.SCPlayerInfo player = ProtoBuf.Serializer.DeepClone(answers["CS_REQ_CMD_ACTORLIST"][0].body.actorList.baseInfo.playerinfo);
 			player.emperorinfo.lefttime = lefttime;
+			player.emperorinfo.rank = rank;
 			player.nowtime = GameManager.Instance.NowTime;
 			player.monsterinfo = null;
 			var heartbeat = answers["CS_REQ_CMD_HEATBEAT"];
@@ -310,10 +371,10 @@ namespace Game.Tests
 			string titles = City() + "TitlePrivilegeUI(Clone)/";
 			string page = Session.Do("dump " + titles.TrimEnd('/'));
 			Xunit.Assert.Contains("TitleText [label \"皇帝\"]", page);
-			Xunit.Assert.Contains("ContentText [label \"全軍攻擊+\\n全軍防禦+\\n銅錢產量+\\n每日賞賜次數\\n每日巡遊次數\\n\"]", page);
+			Xunit.Assert.Contains("ContentText [label \"全軍攻擊+5%\\n全軍防禦+5%\\n銅錢產量+10%\\n每日賞賜次數3\\n每日巡遊次數2\\n\"]", page);
 			Session.Do("click " + titles + "SelectLeftBtn");
 			Xunit.Assert.Contains("TitleText [label \"大將軍\"]", Session.Do("dump " + titles + "TitleText"));
-			Xunit.Assert.Contains("ContentText [label \"全軍防禦+\\n\"]", Session.Do("dump " + titles + "ContentText"));
+			Xunit.Assert.Contains("ContentText [label \"全軍防禦+5%\\n\"]", Session.Do("dump " + titles + "ContentText"));
 			Session.Do("click " + titles + "SelectRightBtn");
 			Session.Do("click " + titles + "SelectRightBtn");
 			Xunit.Assert.Contains("TitleText [label \"丞相\"]", Session.Do("dump " + titles + "TitleText"));

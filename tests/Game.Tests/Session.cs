@@ -78,9 +78,11 @@ namespace Game.Tests
 		// logged in, the server list, the server entered, the tables loaded behind the loading screen.
 		public static string MainCity()
 		{
-			if (!inCity)
+			// (again after a test's switch of account, which brings the login back)
+			if (!inCity || GameObject.Find("UI Root/Camera/LogInPanelMgr") != null)
 			{
 				inCity = true;
+				arrivalScreens.Clear();
 				if (server == null) Start();
 				const string login = "UI Root/Camera/LogInPanelMgr/";
 				WaitFor(login + "NoticePanel(Clone)");

@@ -1,13 +1,16 @@
 using System.IO;
+using System.Linq;
 using GameData;
 using ProtoBuf;
 using UnityEngine;
 
 /// <summary>
-/// 语言包管理：文本取自 GameManager 保存的 PBLanguage 表
+/// 语言包管理：文本取自启动时读入的 PBLanguage 表（GameManager 随登录场景才有）
 /// </summary>
 public class LanguageMgr : MonoBehaviour
 {
+    static System.Collections.Generic.Dictionary<string, string> texts;
+
     /// <summary>
     /// 加载语言包（启动时即要用到提示文字，先于其它配置表读取）
     /// </summary>
@@ -17,7 +20,7 @@ public class LanguageMgr : MonoBehaviour
         string path = JalbeRex.Common.Tool.getRealPath() + "/PBData/PBLanguage.pbd";
         using (FileStream stream = File.OpenRead(path))
         {
-            GameManager.Instance.VarPBLanguage = Serializer.Deserialize<PBLanguage>(stream);
+            texts = Serializer.Deserialize<PBLanguage>(stream).LanguageList.ToDictionary(p => p.ID, p => p.text);
         }
     }
 
@@ -26,6 +29,6 @@ public class LanguageMgr : MonoBehaviour
     /// </summary>
     public static string Get(string key)
     {
-        return GameManager.Instance.GetLanguageString(key);
+        return texts.TryGetValue(key, out string text) ? text : string.Empty;
     }
 }
