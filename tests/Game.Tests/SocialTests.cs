@@ -148,7 +148,7 @@ namespace Game.Tests
 		{
 			string city = Session.MainCity();
 			foreach (string broadcast in new[] { "曹操登基為帝，普天同慶", "丞相劉備奉旨巡遊四方" })
-				for (int frame = 0; !Session.Do("dump " + city + "/MarqueePanel").Contains("ContentText [label \"" + broadcast + "\"]"); frame += 8)
+				for (int frame = 0; !Session.Do("dump UI Root/Camera/MarqueePanel").Contains("ContentText [label \"" + broadcast + "\"]"); frame += 8)
 				{
 					Xunit.Assert.True(frame < 32 * 30, "not on the marquee: " + broadcast);
 					Session.Do("frames 8");
