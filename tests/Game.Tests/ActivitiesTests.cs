@@ -35,7 +35,7 @@ namespace Game.Tests
 		static string Group(string city, string group)
 		{
 			Session.Do("click " + city + (group == "MenuBtnGroup" ? "BottomGroup/MenuBtn" : "BottomGroup/leftBtn/ActivityBtn"));
-			Session.Do("wait 0.5");
+			Session.Do("wait 1"); // the group slides open; its button takes a tap again at the end
 			return city + "BottomGroup/" + group + "/";
 		}
 
@@ -128,6 +128,13 @@ namespace Game.Tests
 			Xunit.Assert.Contains("GetCount [label \"當前次數4/7\"]", next);
 			Xunit.Assert.Contains("HeroName [label \"張飛\"]", next);
 			Session.Do("click " + sign + "FramePanel/Reward/CloseBtn");
+			// Its fetch button is off until the 7th: a second tap gives nothing.
+			int coins = Number(sign + "FramePanel/Top/Coins/NumLabel");
+			Session.Do("click " + sign + "FramePanel/AddupReward/GetRewardBtn");
+			Session.Do("wait 1");
+			Xunit.Assert.Null(Player.Program.Find(sign + "FramePanel/Reward"));
+			Xunit.Assert.Contains("GetCount [label \"當前次數4/7\"]", Session.Do("dump " + sign + "FramePanel/AddupReward"));
+			Xunit.Assert.Equal(coins, Number(sign + "FramePanel/Top/Coins/NumLabel"));
 			Session.Do("click " + sign + "ReturnBtn");
 			Session.Do("wait 0.5");
 			Xunit.Assert.Null(Player.Program.Find("UI Root/Camera/SignInManager"));
@@ -153,6 +160,11 @@ namespace Game.Tests
 			Session.Do("click " + city + "Reward(Clone)/CloseBtn");
 			Session.Do("wait 0.5");
 			Xunit.Assert.Null(Player.Program.Find(city + "Reward(Clone)"));
+			// While it counts down, the button takes no tap.
+			Session.Do("click " + gift);
+			Session.Do("wait 1");
+			Xunit.Assert.Null(Player.Program.Find(city + "Reward(Clone)"));
+			Xunit.Assert.Equal(gems + 10, Gems());
 		}
 
 		[Fact]

@@ -274,7 +274,7 @@ namespace Game.Tests
 			Session.MainCity();
 			const string map = "UI Root/Camera/PlunderManager/FramePanel/MapScrollView/";
 			Session.Do("click " + City + "BottomGroup/leftBtn/MeleePlayBtn");
-			Session.Do("wait 0.5");
+			Session.Do("wait 1");
 			Session.Do("click " + City + "BottomGroup/MeleePlayGroup/PlunderBtn");
 			Session.WaitFor(map + "PlunderCity/Uid");
 			Session.Do("wait 0.5");
@@ -418,7 +418,7 @@ namespace Game.Tests
 			const string map = "UI Root/Camera/StrongholdManager/FramePanel/";
 			Session.MainCity();
 			Session.Do("click " + City + "BottomGroup/leftBtn/MeleePlayBtn");
-			Session.Do("wait 0.5");
+			Session.Do("wait 1");
 			Session.Do("click " + City + "BottomGroup/MeleePlayGroup/StrongholdBtn");
 			Session.WaitFor(City + "StrongholdBattleUI(Clone)/ScrollView/StrongholdItem");
 			string list = Session.Do("dump " + City + "StrongholdBattleUI(Clone)/ScrollView");

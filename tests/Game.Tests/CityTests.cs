@@ -128,7 +128,7 @@ namespace Game.Tests
 		{
 			string city = City();
 			if (Player.Program.Find(city + "BottomGroup/MeleePlayGroup") == null) Session.Do("click " + city + "BottomGroup/leftBtn/MeleePlayBtn");
-			Session.Do("wait 0.5");
+			Session.Do("wait 1");
 			Session.Do("click " + city + "BottomGroup/MeleePlayGroup/CopyTeamBtn");
 			string team = "UI Root/Camera/CopyTeamManager/FramePanel/";
 			Session.WaitFor(team + "RoomUI/ScrollView/CopyRoomItem");

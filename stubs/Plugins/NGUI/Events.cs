@@ -106,9 +106,18 @@ public class UICamera : MonoBehaviour
         if (go != null && go.activeInHierarchy) go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
     }
 
-    // A finger put down on (true) or lifted from (false) the object: OnPress.
+    // The touch meets only an object whose colliders are on and whose buttons are enabled (a switched-off one takes none).
+    static bool Touchable(GameObject go)
+    {
+        foreach (Collider c in go.GetComponents<Collider>()) if (!c.enabled) return false;
+        foreach (UIButton b in go.GetComponents<UIButton>()) if (!b.isEnabled) return false;
+        return true;
+    }
+
+    // A finger put down on (true) or lifted from (false) the object: OnPress; one that takes no touch is not pressed.
     public static void Press(GameObject go, bool pressed)
     {
+        if (pressed && !Touchable(go)) return;
         if (pressed) currentTouch = new MouseOrTouch();
         currentTouch.current = go;
         Notify(go, "OnPress", pressed);
@@ -117,6 +126,7 @@ public class UICamera : MonoBehaviour
     // A tap on the object: press, release, then OnSelect and OnClick (unless a handler turned the click off).
     public static void Click(GameObject go)
     {
+        if (!Touchable(go)) return;
         Press(go, true);
         Press(go, false);
         if (currentTouch.clickNotification == ClickNotification.None) return;
