@@ -165,7 +165,8 @@ namespace Game.Tests
 		}
 
 		// The guild store lists the goods of the server's slots from the store table, and the player's guild money (the
-		// login's); one bought is marked as had and paid for; a refresh (free at this VIP level) gives other goods.
+		// login's); one bought is marked as had and paid for; a refresh (the last free one of the VIP level's two, the login
+		// counting one used) gives other goods, and the next is paid.
 		[Fact]
 		public void GuildStoreBuyAndRefresh()
 		{
@@ -197,6 +198,7 @@ namespace Game.Tests
 			Xunit.Assert.Contains("Name [label \"趙雲魂魄\"]\n    scoreImg [sprite 2006064]\n      Num [label \"300\"]", goods);
 			Xunit.Assert.Contains("Name [label \"新手禮包\"]", goods);
 			Xunit.Assert.DoesNotContain("NoExistFlag", goods);
+			Xunit.Assert.Contains("btnRefresh [label \"刷新\"]", Session.Do("dump " + Shop + "FramePanel"));
 			Session.Do("click " + Shop + "FramePanel/btnReturn");
 			Session.Do("wait 0.2");
 			Xunit.Assert.Null(Player.Program.Find("UI Root/ShopPanel(Clone)"));
@@ -274,8 +276,9 @@ namespace Game.Tests
 		}
 
 		// The shop building opens the shop: the goods of the server's slots from the coin store table, priced in
-		// diamonds or gold; one bought costs its price and is marked as had; a refresh (free at this VIP level) gives
-		// other goods; the return goes back to the main city.
+		// diamonds or gold; one bought costs its price and is marked as had; a refresh (paid: the login counts the VIP
+		// level's free ones used) costs the consumption table's first price and gives other goods; the return goes back
+		// to the main city.
 		[Fact]
 		public void ShopBuyAndRefresh()
 		{
@@ -300,6 +303,7 @@ namespace Game.Tests
 			Xunit.Assert.Equal(diamond - 20, GameManager.Instance.UserInfo.diamond);
 			Xunit.Assert.Contains("Diamond\n    Label_Value [label \"" + (diamond - 20) + "\"]", Session.Do("dump " + Screens + "Panel_WealthInfo"));
 			Xunit.Assert.Contains("Num [label \"x10000\"]\n    NoExistFlag", Session.Do("dump " + Shop + "FramePanel/widget"));
+			Xunit.Assert.Contains("btnRefresh [label \"刷新\"]", Session.Do("dump " + Shop + "FramePanel"));
 
 			Session.Do("click " + Shop + "FramePanel/btnRefresh");
 			Session.Do("wait 0.5");
@@ -310,7 +314,7 @@ namespace Game.Tests
 			Session.WaitFor(city + "/TopPanel");
 			Session.Do("wait 0.6");
 			Xunit.Assert.Null(Player.Program.Find("UI Root/ShopPanel(Clone)"));
-			Xunit.Assert.Contains("NumLabel [label \"" + (diamond - 20) + "\"]", Session.Do("dump " + city + "/TopPanel/Gems/NumLabel"));
+			Xunit.Assert.Contains("NumLabel [label \"" + (diamond - 20 - 10) + "\"]", Session.Do("dump " + city + "/TopPanel/Gems/NumLabel"));
 		}
 
 		// Recharge: the pay button lists the recharge table's offers; paying goes to the channel, whose payment is a

@@ -1041,6 +1041,9 @@ public class GameManager : MonoBehaviour
 		UserInfo.bossshopfreeflushnum = scPlayerInfo.bossshopfreeflushnum;
 		UserInfo.arenashopfreeflushnum = scPlayerInfo.arenashopfreeflushnum;
 		UserInfo.armyshopfreeflushnum = scPlayerInfo.armyshopfreeflushnum;
+		StoreUIScene.goldFreeFlushNum = UserInfo.coinshopfreeflushnum;
+		StoreUIScene.bossFreeFlushNum = UserInfo.bossshopfreeflushnum;
+		ArmyStoreUIScene.freeFlushNum = UserInfo.armyshopfreeflushnum;
 		ArmyMainUIScene.listOneNum = scPlayerInfo.armyactivenum;
 		ArmyMainUIScene.armyMoney = scPlayerInfo.armymoney;
 		UserInfo.teamattnum = scPlayerInfo.teamattnum;
