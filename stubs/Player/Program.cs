@@ -9,8 +9,8 @@
 //   dump [PATH]       the active hierarchy (or below PATH): each object, its labels' text, sprite names, toggle and
 //                     slider values; to standard out
 //   quit              (also at the end of the commands)
-// A PATH is the objects' names from a root down, joined by '/', as dump shows them. The game's log goes to
-// standard error.
+// A PATH is the objects' names from a root down, joined by '/', as dump shows them; NAME#N names the N-th (from 1)
+// of several active children of that name. The game's log goes to standard error.
 using System;
 using System.Globalization;
 using System.IO;
@@ -147,14 +147,18 @@ namespace Player
             return null;
         }
 
+        // A name "NAME#N" is the N-th (from 1) of the active children named NAME, as dump lists them.
         static Transform Below(Transform t, string[] names, int i)
         {
             if (i == names.Length) return t;
-            for (int c = 0; c < t.childCount; c++)
+            int hash = names[i].LastIndexOf('#'), nth = hash < 0 ? 0 : int.Parse(names[i].Substring(hash + 1));
+            string name = hash < 0 ? names[i] : names[i].Substring(0, hash);
+            for (int c = 0, seen = 0; c < t.childCount; c++)
             {
                 Transform child = t.GetChild(c);
-                Transform found = child.name == names[i] && child.gameObject.activeSelf ? Below(child, names, i + 1) : null;
-                if (found != null) return found;
+                if (child.name != name || !child.gameObject.activeSelf || (nth > 0 && ++seen != nth)) continue;
+                Transform found = Below(child, names, i + 1);
+                if (found != null || nth > 0) return found;
             }
             return null;
         }

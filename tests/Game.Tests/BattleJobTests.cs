@@ -34,13 +34,12 @@ namespace Game.Tests
 			Session.CloseGroups();
 		}
 
-		// A stage of the map tapped (its attack button shows) and attacked: its card.
-		static string AttackStage(int passId)
+		// The n-th stage of the conquest's map tapped (its attack button shows) and attacked: its card.
+		static string AttackStage(int n)
 		{
-			GameObject stage = PassUIScene.dicPass[passId].gameObject;
-			UICamera.Click(stage.transform.Find("Button_CityIcon").gameObject);
+			Session.Do("click " + Map + "OneWorld/Pass#" + n + "/Button_CityIcon");
 			Session.Do("wait 0.5");
-			UICamera.Click(stage.transform.Find("Buttons/Button_Attack").gameObject);
+			Session.Do("click " + Map + "OneWorld/Pass#" + n + "/Buttons/Button_Attack");
 			Session.WaitFor(Anchor + "Panel_Battle/Label_PassName");
 			return Session.Do("dump " + Anchor + "Panel_Battle");
 		}
@@ -112,7 +111,7 @@ namespace Game.Tests
 		{
 			OpenCampaign();
 			int food = Number(Session.Do("dump " + Anchor + "Panel_WealthInfo/Food"), "Label_Value");
-			string card = AttackStage(101);
+			string card = AttackStage(1);
 			Xunit.Assert.Contains("Label_BelongTo [label \"黃巾軍\"]", card);
 			Xunit.Assert.Contains("Label_FoodUse [label \"6\"]", card);
 			Xunit.Assert.Contains("Label_Time [label \"每4小時\"]", card);
@@ -138,7 +137,7 @@ namespace Game.Tests
 		public void ALostBattleReturnsToTheCampaign()
 		{
 			OpenCampaign();
-			Xunit.Assert.Contains("Label_PassName [label \"討伐董卓\"]", AttackStage(102));
+			Xunit.Assert.Contains("Label_PassName [label \"討伐董卓\"]", AttackStage(2));
 			Fight("UI Root/BattleFailPanel(Clone)");
 			Xunit.Assert.Contains("TotalPlayer [slider 0.00]", Session.Do("dump UI Root/Camera/UIBattleView/totalProgress"));
 			Xunit.Assert.Contains("txtHeroLV [label \"Lv25\"]", Session.Do("dump UI Root/BattleFailPanel(Clone)"));
@@ -187,7 +186,7 @@ namespace Game.Tests
 		public void ASweptStageDealsTheLuckyPack()
 		{
 			OpenCampaign();
-			AttackStage(101);
+			AttackStage(1);
 			int coins = GameManager.Instance.UserInfo.gold;
 			Session.Do("click " + Anchor + "Panel_Battle/Button_Explore");
 			Session.WaitFor(Pack + "Grid/Card5");
