@@ -295,6 +295,47 @@ namespace Game.Tests
 			Session.Do("wait 1");
 		}
 
+		// A plunder battle: 袁紹's guard city (his hero from the server) is fought through the formation and won; the win
+		// screen shows the coins and food taken (the world's), which the player gets, and the map shows again.
+		[Fact]
+		public void PlunderBattleIsWonAndTakesCoinsAndFood()
+		{
+			const string map = "UI Root/Camera/PlunderManager/FramePanel/MapScrollView/";
+			const string win = "UI Root/Camera/Anchor_Center/BattleWinPanel/";
+			Session.MainCity();
+			int coins = GameManager.Instance.UserInfo.gold, food = GameManager.Instance.UserInfo.food;
+			Session.Do("click " + City + "BottomGroup/leftBtn/MeleePlayBtn");
+			Session.Do("wait 0.5");
+			Session.Do("click " + City + "BottomGroup/MeleePlayGroup/PlunderBtn");
+			Session.WaitFor(map + "PlunderCity#2/Uid");
+			Session.Do("wait 0.5");
+			Xunit.Assert.Contains("UserName [label \"袁紹\"]", Session.Do("dump " + map + "PlunderCity#2"));
+			Session.Do("click " + map + "PlunderCity#2/PlunderGuardCity1");
+			Session.Do("click " + map + "PlunderCity#2/PlunderBtn");
+			Session.WaitFor("UI Root/TeamPanel(Clone)/btnBattle");
+			Session.Do("wait 0.5");
+			Session.Do("click UI Root/TeamPanel(Clone)/FramePanel/Frame/Widget/Bottom/btnOneKey");
+			Session.Do("click UI Root/TeamPanel(Clone)/btnBattle");
+			Session.WaitFor("BattleSystem/EnemyPoints/0/EnemyHero0");
+			for (int frames = 0; Player.Program.Find(win + "btnOK") == null; frames += 160)
+			{
+				Xunit.Assert.True(frames < 6000, "the battle did not end");
+				Session.Do("frames 160");
+			}
+			Session.Do("wait 0.5");
+			Xunit.Assert.Contains("txtGold [label \"1500\"]\n  txtFood [label \"400\"]", Session.Do("dump " + win.TrimEnd('/')));
+			Xunit.Assert.Equal(coins + 1500, GameManager.Instance.UserInfo.gold);
+			Xunit.Assert.Equal(food + 400, GameManager.Instance.UserInfo.food);
+
+			Session.Do("click " + win + "btnOK");
+			const string again = "UI Root/Camera/Anchor_Center/PlunderManager/FramePanel/";
+			Session.WaitFor(again + "MapScrollView/PlunderCity#3/Uid");
+			Xunit.Assert.Contains("Coins\n    NumLabel [label \"" + (coins + 1500) + "\"]", Session.Do("dump " + again + "Top"));
+			Session.Do("click " + again + "ReturnBtn");
+			Session.WaitFor(City + "TopPanel/UserInfo/UserName");
+			Session.Do("wait 1");
+		}
+
 		// Plunder's war reports: the defences and, on their tab, the attacks, newest first, a robot named from the robot
 		// table, each with the coins and food taken.
 		[Fact]

@@ -121,7 +121,8 @@ namespace Game.Tests
 			Session.CloseGroups();
 		}
 
-		// The team copy: the rooms open to join (a full one can't be), a room of one's own with its invite's friends, and a free
+		// The team copy: the rooms open to join (a full one can't be), a room of one's own with its invite's friends, its fight
+		// (a hero chosen, ready: the server starts it) won with the drops the server deals from the copy's rewards, and a free
 		// match called off.
 		[Fact]
 		public void TheTeamCopyListsRoomsMakesOneAndMatches()
@@ -154,7 +155,21 @@ namespace Game.Tests
 			Xunit.Assert.Matches("PlayerName \\[label \"Guanyu\"\\]\\s+PlayerLevle \\[label \"24\"\\]", friends);
 			Xunit.Assert.Contains("PlayerName [label \"Zhangfei\"]", friends);
 			Session.Do("click " + team + "InviterFriend/CloseBtn");
-			Session.Do("click " + team + "FormationChooseUI/ReturnRoomUIBtn");
+			Session.Do("click " + team + "FormationChooseUI/HeroList/ScrollView/BattleHeroItem");
+			Session.Do("wait 0.5");
+			Session.Do("click " + team + "FormationChooseUI/PrepareBtn");
+			const string win = "UI Root/Camera/Anchor_Center/BattleWinPanel/";
+			Session.WaitFor("BattleSystem/EnemyPoints");
+			for (int frames = 0; Player.Program.Find(win + "btnOK") == null; frames += 160)
+			{
+				Xunit.Assert.True(frames < 6000, "the battle did not end");
+				Session.Do("frames 160");
+			}
+			Session.Do("wait 0.5");
+			Xunit.Assert.Matches("dropRoot\n +dropItem \\[sprite 121001\\]\n +Num \\[label \"2\"\\](.|\n)*dropItem \\[sprite 125001\\]\n +Num \\[label \"5\"\\]",
+				Session.Do("dump " + win.TrimEnd('/')));
+			Session.Do("click " + win + "btnOK");
+			team = "UI Root/Camera/Anchor_Center/CopyTeamManager/FramePanel/";
 			Session.WaitFor(team + "RoomUI/ScrollView/CopyRoomItem");
 
 			Session.Do("click " + team + "RoomUI/FreedomMatchingBtn");
