@@ -247,17 +247,18 @@ namespace Player
                         "FramePanel/MapScrollView/MyCity/MyGuardCity1", "FramePanel/MapScrollView/MyCity/MyGuardCity1/AwardIcon");
                     break;
                 case "Prefabs/PlunderManager/BattlefieldReportManager":
-                    // The war reports: the report (a prefab) that each report copies; the tabs and the return button call
-                    // OnClickButton.
-                    Fields(prefab.GetComponent(game.GetType("BattlefieldReportManager")), "BattlefieldReportItem", Resources.Load("Prefabs/PlunderManager/BattlefieldReportItem"));
-                    Buttons(prefab, "OnClickButton", "FramePanel/RightTab/DefendBtn", "FramePanel/RightTab/AttackBtn", "FramePanel/ReturnBtn");
+                    // The war reports: the report (a prefab) that each report copies, a stronghold's report likewise; the tabs
+                    // and the return button call OnClickButton.
+                    Fields(prefab.GetComponent(game.GetType("BattlefieldReportManager")), "BattlefieldReportItem", Resources.Load("Prefabs/PlunderManager/BattlefieldReportItem"),
+                        "StrongholdBattlefieldReportItem", Resources.Load("Prefabs/StrongholdManager/StrongholdBattlefieldReportItem"));
+                    Buttons(prefab, "OnClickButton", "FramePanel/RightTab/DefendBtn", "FramePanel/RightTab/AttackBtn", "FramePanel/RightTab/StrongholdBtn", "FramePanel/ReturnBtn");
                     break;
                 case "Prefabs/StrongholdManager/StrongholdManager":
-                    // The strongholds' map: one stronghold a row of the stronghold table; its reward chest and the return
-                    // button call OnClickButton.
+                    // The strongholds' map: one stronghold a row of the stronghold table; its reward chest, the return button and
+                    // the war reports' button call OnClickButton.
                     Transform points = prefab.transform.Find("FramePanel/Strongholds");
                     for (int i = 0; i < 2; i++) Blank(points, "Stronghold").transform.Find("RewardBtn").gameObject.AddComponent<BoxCollider>();
-                    Buttons(prefab, "OnClickButton", "FramePanel/Down/ReturnBtn", "FramePanel/Strongholds/Stronghold/RewardBtn");
+                    Buttons(prefab, "OnClickButton", "FramePanel/Down/ReturnBtn", "FramePanel/Strongholds/Stronghold/RewardBtn", "FramePanel/Down/BattlefieldReportBtn");
                     break;
                 case "Prefabs/RankSystem/RankingSystemPanel":
                     // The rankings: a scroll view whose loop lays the ranking items out from the top down.

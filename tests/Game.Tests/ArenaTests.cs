@@ -337,7 +337,7 @@ namespace Game.Tests
 		}
 
 		// Plunder's war reports: the defences and, on their tab, the attacks, newest first, a robot named from the robot
-		// table, each with the coins and food taken.
+		// table, each with the coins and food taken; on the strongholds' tab, the stronghold fights from the server.
 		[Fact]
 		public void PlunderWarReportsListTheDefencesAndTheAttacksNewestFirst()
 		{
@@ -350,8 +350,69 @@ namespace Game.Tests
 			Session.Do("click " + reports + "FramePanel/RightTab/AttackBtn");
 			Xunit.Assert.Matches("UId \\[label \"100318\"\\](.|\n)*UId \\[label \"2\"\\](.|\n)*CoinNumLable \\[label \"800\"\\](.|\n)*PlayerName \\[label \"黃巾餘黨\"\\]\n +Levle \\[label \"lv 8\"\\]",
 				Session.Do("dump " + reports + "ScrollView"));
+			Session.Do("click " + reports + "FramePanel/RightTab/StrongholdBtn");
+			Session.WaitFor(reports + "ScrollView/StrongholdBattlefieldReportItem/Id");
+			Xunit.Assert.Matches("Id \\[label \"9001\"\\](.|\n)*PlayerName \\[label \"呂布\"\\]\n +ArmyNameText \\[label \"涼州\"\\](.|\n)*PlayerName \\[label \"Xuande\"\\]",
+				Session.Do("dump " + reports + "ScrollView"));
 			Session.Do("click " + reports + "FramePanel/ReturnBtn");
 			Session.WaitFor(City + "TopPanel/UserInfo/UserName");
+		}
+
+		// A stronghold that no guild holds yet (the server's list of holders empty) is joined through the formation for the
+		// constant's food: its map shows the points from the server; its war reports' button lists the fights, one is
+		// replayed to its result, and the game comes back to the map with the reports.
+		[Fact]
+		public void StrongholdIsJoinedAndAReportReplayed()
+		{
+			const string map = "UI Root/Camera/StrongholdManager/";
+			const string reports = map + "BattlefieldReportManager(Clone)/";
+			Session.MainCity();
+			List<SCPackage> holders = Session.World.answers["CS_REQ_CMD_POINT_WIN_REQ"];
+			Session.World.answers["CS_REQ_CMD_POINT_WIN_REQ"] = new List<SCPackage> { new SCPackage() };
+			try
+			{
+				int food = GameManager.Instance.UserInfo.food;
+				Session.Do("click " + City + "BottomGroup/leftBtn/MeleePlayBtn");
+				Session.Do("wait 0.5");
+				Session.Do("click " + City + "BottomGroup/MeleePlayGroup/StrongholdBtn");
+				Session.WaitFor(City + "StrongholdBattleUI(Clone)/ScrollView/StrongholdItem");
+				Xunit.Assert.DoesNotContain("IsOccupied", Session.Do("dump " + City + "StrongholdBattleUI(Clone)/ScrollView"));
+				Session.Do("click " + City + "StrongholdBattleUI(Clone)/ScrollView/StrongholdItem");
+				Session.WaitFor("UI Root/TeamPanel(Clone)/btnBattle");
+				Session.Do("wait 0.5");
+				Session.Do("click UI Root/TeamPanel(Clone)/FramePanel/Frame/Widget/Bottom/btnOneKey");
+				Session.Do("click UI Root/TeamPanel(Clone)/btnBattle");
+				Session.WaitFor(map + "FramePanel/Top/CurrentParticipationText");
+				Session.Do("wait 0.5");
+				Xunit.Assert.Equal(food - 10, GameManager.Instance.UserInfo.food);
+				string points = Session.Do("dump " + map + "FramePanel");
+				Xunit.Assert.Contains("CurrentParticipationText [label \"當前參與人數: 12\"]", points);
+				Xunit.Assert.Matches("StrongholdName \\[label \"洛陽\"\\](.|\n)*DefendValue \\[label \"2/5\"\\](.|\n)*AttackValue \\[label \"1/5\"\\]", points);
+
+				Session.Do("click " + map + "FramePanel/Down/BattlefieldReportBtn");
+				Session.WaitFor(reports + "ScrollView/StrongholdBattlefieldReportItem/Right/PlaybackBtn");
+				Xunit.Assert.Contains("TiitelText [label \"據點戰報\"]", Session.Do("dump " + reports + "FramePanel"));
+				Session.Do("click " + reports + "ScrollView/StrongholdBattlefieldReportItem/Right/PlaybackBtn");
+				Session.WaitFor("BattleSystem/EnemyPoints/0/EnemyHero0");
+				for (int frames = 0; Player.Program.Find("UI Root/RecordWinPanel(Clone)/btnOK") == null; frames += 160)
+				{
+					Xunit.Assert.True(frames < 6000, "the replay did not end");
+					Session.Do("frames 160");
+				}
+				Session.Do("wait 0.5");
+				Xunit.Assert.Contains("txtHeroLv [label \"Lv:25\"]", Session.Do("dump UI Root/RecordWinPanel(Clone)"));
+				Session.Do("click UI Root/RecordWinPanel(Clone)/btnOK");
+				Session.WaitFor(reports + "ScrollView/StrongholdBattlefieldReportItem/Id");
+				Session.Do("click " + reports + "FramePanel/ReturnBtn");
+				Session.Do("wait 0.5");
+				Session.Do("click " + map + "FramePanel/Down/ReturnBtn");
+				Session.WaitFor(City + "TopPanel/UserInfo/UserName");
+				Session.Do("wait 1");
+			}
+			finally
+			{
+				Session.World.answers["CS_REQ_CMD_POINT_WIN_REQ"] = holders;
+			}
 		}
 
 		// The city's defence: the city defence level opens two of the four places; a tower built there costs its coins
