@@ -75,8 +75,9 @@ namespace Player
                     camera.AddComponent<Camera>();
                     camera.AddComponent<tk2dCamera>();
                     Script(camera, "TouchCamera");
-                    Script(EngineLoop.NewBlank("BattleSystem"), "BattleSystemControl");
+                    // The screens' root before the battle's control, whose waiting state may open a stage's bubble plot.
                     Transform ui = UIRoot();
+                    Script(EngineLoop.NewBlank("BattleSystem"), "BattleSystemControl");
                     Script(Child(ui, "BattleSystemManager"), "BattleSystemManager");
                     // The battle screen's skill buttons: the lord's four (slot = the skill id's last digit), the four luck skills.
                     GameObject battleView = Blank(ui, "UIBattleView");
@@ -139,6 +140,8 @@ namespace Player
             { "cyletor/NewPrefabs/Copy/Panel_BuyAttPromptBox", "PromptBoxUIScene" },
             { "cyletor/NewPrefabs/Copy/Panel_Defense", "DefenseUIScene" },
             { "cyletor/NewPrefabs/Copy/Panel_DefenseInfo", "DefenseInfoUIScene" },
+            { "cyletor/NewPrefabs/BubblePlot/Panel_BubblePlot", "BubblePlotUIScene" },
+            { "cyletor/NewPrefabs/Copy/Panel_BattleCartoon", "BattleCartoonUIScene" },
             { "Prefabs/MailPage/MailPanel", "MailSystem.MailUIControl" },
             { "cyletor/NewPrefabs/NewChat/Panel_NewContent", "ChatContentUIScene" },
             { "cyletor/NewPrefabs/NewChat/Panel_NewChat", "ChatUIScene" },

@@ -44,19 +44,22 @@ namespace Game.Tests
 			return Session.Do("dump " + Anchor + "Panel_Battle");
 		}
 
-		// From the card into the formation, then the battle started and fought (in game time) until the screen at the end.
-		static void Fight(string end)
+		// From the card into the formation, then the battle started and fought (in game time) until the screen at the end;
+		// the stage's bubble plot shown as the battle starts, if any.
+		static string Fight(string end)
 		{
 			Session.Do("click " + Anchor + "Panel_Battle/Button_Battle");
 			Session.WaitFor("UI Root/TeamPanel(Clone)/btnBattle");
 			Session.Do("wait 0.5");
 			Session.Do("click UI Root/TeamPanel(Clone)/btnBattle");
 			Session.WaitFor("UI Root/Camera/UIBattleView/FramePanel/Frame/SkillPanel/SkillType1/Skill4");
+			string plot = Player.Program.Find(Anchor + "Panel_BubblePlot") == null ? "" : Session.Do("dump " + Anchor + "Panel_BubblePlot");
 			for (int frames = 0; Player.Program.Find(end) == null; frames += 160)
 			{
 				Xunit.Assert.True(frames < 6000, "the battle did not end: " + end);
 				Session.Do("frames 160");
 			}
+			return plot;
 		}
 
 		const string Pack = Anchor + "Panel_GoodLuckPack/";
@@ -76,8 +79,9 @@ namespace Game.Tests
 			return int.Parse(Regex.Match(dump, name + " \\[label \"(\\d+)\"").Groups[1].Value);
 		}
 
-		// The bandits' chapter from the city's menu; the conquest's tab shows its three stages (the first with its three
-		// stars); the outer world's tab is closed until 虎牢關 is passed.
+		// The bandits' chapter from the city's menu, its stage won for the first time: its cartoon, then the win screen; the
+		// conquest's tab shows its three stages (the first with its three stars); the outer world's tab is closed until 虎牢關
+		// is passed.
 		[Fact]
 		public void TheCampaignOpensByChapterFromTheCity()
 		{
@@ -89,6 +93,15 @@ namespace Game.Tests
 			Session.Do("wait 0.5");
 			Xunit.Assert.Contains("Label_Name [label \"山賊寨\"]", Session.Do("dump " + Map + "Cateran"));
 			Xunit.Assert.Contains("WarpathCateran [sprite 200231]", Session.Do("dump " + Copy + "Anchor_Top/Panel_Section"));
+			Session.Do("click " + Map + "Cateran/Pass/Button_CityIcon");
+			Session.WaitFor(Anchor + "Panel_Battle/Label_PassName");
+			Fight(Anchor + "Panel_BattleCartoon/Frame/Texture/Label_Content");
+			Xunit.Assert.Contains("Label_Content [label \"山賊寨已破，百姓拍手稱快。\"]", Session.Do("dump " + Anchor + "Panel_BattleCartoon"));
+			Session.Do("wait 0.7");
+			Session.Do("click " + Anchor + "Panel_BattleCartoon/Bg_Btn_Close");
+			Session.WaitFor(Anchor + "Panel_Win/Button_Return");
+			Session.Do("click " + Anchor + "Panel_Win/Button_Return");
+			Session.WaitFor(Map + "Cateran/Pass");
 
 			Session.Do("click " + Copy + "Anchor_Top/Panel_Section/Button_OneWorld");
 			Session.Do("wait 0.5");
@@ -104,8 +117,8 @@ namespace Game.Tests
 			ReturnToCity();
 		}
 
-		// 黃巾起義's card, its battle won with the lord's four skills: the win screen's stars, drops and exp; back on the map
-		// the stage's food is paid.
+		// 黃巾起義's card, its battle won with the lord's four skills, its bubble plot shown as it starts: the win screen's
+		// stars, drops and exp; back on the map the stage's food is paid. Won again, the plot is not shown again.
 		[Fact]
 		public void AStageIsWonAndPaysItsDrops()
 		{
@@ -117,7 +130,7 @@ namespace Game.Tests
 			Xunit.Assert.Contains("Label_Time [label \"每4小時\"]", card);
 			Xunit.Assert.Matches("Grid_Reward\\s+Sprite_RewardIcon \\[sprite 121001\\]\\s+Sprite_RewardIcon \\[sprite 125001\\]", card);
 
-			Fight(Anchor + "Panel_Win/Grid_Prop/Sprite_PropIcon");
+			Xunit.Assert.Contains("Label_Content [label \"衝啊！\"]", Fight(Anchor + "Panel_Win/Grid_Prop/Sprite_PropIcon"));
 			Xunit.Assert.Contains("Icon [sprite Skill_143004]", Session.Do("dump UI Root/Camera/UIBattleView/FramePanel/Frame/SkillPanel"));
 			Session.Do("frames 160");
 			string win = Session.Do("dump " + Anchor + "Panel_Win");
@@ -129,6 +142,13 @@ namespace Game.Tests
 			Session.Do("click " + Anchor + "Panel_Win/Button_Return");
 			Session.WaitFor(Map + "OneWorld/Pass");
 			Xunit.Assert.Equal(food - 6, Number(Session.Do("dump " + Anchor + "Panel_WealthInfo/Food"), "Label_Value"));
+
+			AttackStage(1);
+			Xunit.Assert.Equal("", Fight(Anchor + "Panel_Win/Grid_Prop/Sprite_PropIcon"));
+			Session.Do("frames 160");
+			if (Player.Program.Find(Pack + "Bg") != null) CloseLuckyPack();
+			Session.Do("click " + Anchor + "Panel_Win/Button_Return");
+			Session.WaitFor(Map + "OneWorld/Pass");
 			ReturnToCity();
 		}
 

@@ -685,6 +685,10 @@ public class LoadingPageControl : GameBehaviour
                         GameManager.Instance.UserInfo.lv));
 
                     addSliderValue(0.02f);
+                    if (BubblePlotUIScene.CheckFirstLoading())
+                    {
+                        BubblePlotUIScene.FirstLoading();
+                    }
                     SceneManager.SceneLoadingManager.Instance.LoadingSceneManager(SceneManager.SceneLoadName.FirstLoadLoginEnd);
                 } break;
             default: break;
