@@ -130,6 +130,7 @@ namespace Player
             { "Prefabs/RankSystem/RankingSystemPanel", "RankingSystem.UIRankingSystem" },
             { "Prefabs/WorldBossManager/WorldBossPanel", "WorldBossUI" },
             { "Prefabs/WorldBossManager/WorldBossRankPanel", "WorldBossRankUI" },
+            { "Prefabs/WorldBossManager/WorldBossRulePanel", "WorldBossRuleUI" },
             { "cyletor/NewPrefabs/CityDefend/Panel_CityDefendMain", "CityDefendMainUIScene" },
             { "cyletor/NewPrefabs/CityDefend/Panel_TowerBuild", "TowerBuildUIScene" },
             { "cyletor/NewPrefabs/Copy/Panel_Battle", "BattleUIScene" },
@@ -706,6 +707,11 @@ namespace Player
                     Buttons(prefab, "OnClickHonorButton", "FramePanel/BgContainer/HonorBtn");
                     Buttons(prefab, "OnClickGroupButton", "FramePanel/BgContainer/GroupBtn");
                     Buttons(prefab, "OnClickCloseButton", "FramePanel/BgContainer/CloseBtn");
+                    break;
+                case "Prefabs/WorldBossManager/WorldBossRulePanel":
+                    // The world boss's rules: the item (a prefab) that each boss's killer copies; the close button calls OnClickClose.
+                    Fields(prefab.GetComponent(game.GetType("WorldBossRuleUI")), "killerItem", Resources.Load("Prefabs/WorldBossManager/WorldBossKillerItem"));
+                    Buttons(prefab, "OnClickClose", "FramePanel/BgContainer/CloseBtn");
                     break;
                 case "Prefabs/TeamPanel/TeamPanel":
                     // The formation before a stage's battle shows the enemy's soldier types: nine places and four towers.

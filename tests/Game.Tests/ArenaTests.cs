@@ -456,8 +456,9 @@ namespace Game.Tests
 		}
 
 		// The world boss in its hours: the menu's button opens its screen with the day's two bosses from the server (their
-		// names from the boss table, the life left, the attacks made) and its damage rankings, the players' and the
-		// guilds'; the small boss, attacked through the formation (one
+		// names from the boss table, the life left, the attacks made), its damage rankings, the players' and the guilds',
+		// its rules with the rank rewards of the reward table, its shop selling for boss coins; the small boss, attacked
+		// through the formation (one
 		// key places the heroes), is beaten: the win screen, then the boss screen again with an attack more, and the city.
 		[Fact]
 		public void WorldBossIsAttackedThroughTheFormationAndBeaten()
@@ -484,6 +485,36 @@ namespace Game.Tests
 			Session.Do("click " + rank + "GroupBtn");
 			Xunit.Assert.Contains("NameLabel [label \"<桃園>  LV 3\"]\n      GroupLabel [label \"團長 Xuande\"]", Session.Do("dump " + rank + "GroupRankList"));
 			Session.Do("click " + rank + "CloseBtn");
+
+			const string rule = "UI Root/WorldBossRulePanel(Clone)/FramePanel/BgContainer/";
+			Session.Do("click " + boss + "btnRule");
+			Session.WaitFor(rule + "RewardView/Grid/1/KillerLabel");
+			string rules = Session.Do("dump " + rule.TrimEnd('/'));
+			Xunit.Assert.Contains("NameLabel [label \"呂布\"]\n        KillerLabel [label \"擊殺者諸葛亮\"]", rules);
+			Xunit.Assert.Contains("PrivateRankLabel [label \"我的排名：2\"]\n        GroupRankLabel [label \"我的軍團排名：1\"]", rules);
+			Xunit.Assert.Matches("ItemGridP2\n +RankLabel \\[label \"第2-10名\"\\]\n +Grid\n +Item1\n +Icon \\[sprite 201058\\]\n +NumLabel \\[label \"200  \"\\]", rules);
+			Xunit.Assert.Contains("RankLabel [label \"第3001-5000名\"]", rules);
+			Session.Do("click " + rule + "CloseBtn");
+
+			// The boss coins (the rank rewards' item 19) that no message of the server's carries: the player's as the rewards left them.
+			const string shop = "UI Root/ShopPanel(Clone)/FramePanel/";
+			int coins = GameManager.Instance.worldBossBaseInfo.coin;
+			GameManager.Instance.worldBossBaseInfo.coin = 300;
+			Session.Do("click " + boss + "btnShop");
+			Session.WaitFor(shop + "FramePanel/widget/itemPrefab/Icon/Name");
+			Xunit.Assert.Contains("Label [label \"世界商店\"]", Session.Do("dump " + shop + "img"));
+			Xunit.Assert.Matches("Name \\[label \"經驗丹\"\\]\n +scoreImg \\[sprite 301058\\]\n +Num \\[label \"100\"\\]", Session.Do("dump " + shop + "FramePanel/widget"));
+			Session.Do("click " + shop + "FramePanel/widget/itemPrefab");
+			Session.WaitFor("UI Root/Camera/Anchor_Center/Panel_GoldStore/StoreBuyFrame/Button_Buy");
+			Session.Do("click UI Root/Camera/Anchor_Center/Panel_GoldStore/StoreBuyFrame/Button_Buy");
+			Session.WaitFor("UI Root/Camera/Anchor_Center/Obtain/Reward/RewardItem");
+			Session.Do("click UI Root/Camera/Anchor_Center/Obtain/Btn_Close");
+			Xunit.Assert.Equal(200, GameManager.Instance.worldBossBaseInfo.coin);
+			Xunit.Assert.Contains("score [sprite 301058]\n    Num [label \"200\"]", Session.Do("dump " + shop.TrimEnd('/')));
+			Session.Do("click " + shop + "FramePanel/btnReturn");
+			Session.WaitFor(boss + "SmallBoss/Name");
+			Session.Do("wait 0.5");
+			GameManager.Instance.worldBossBaseInfo.coin = coins;
 
 			Session.Do("click " + boss + "SmallBoss/btnAttack");
 			Session.WaitFor("UI Root/TeamPanel(Clone)/btnBattle");

@@ -4,7 +4,8 @@ using warprotocol;
 // The world boss's screen (Prefabs/WorldBossManager/WorldBossPanel, beside its rank and rule panels): the day's big and
 // small boss from the server with the life they have left and the attacks made on each, the hours from the boss table;
 // an attack opens the formation for that boss (the formation asks the boss's life again and starts the battle); the
-// rank button opens the damage rankings.
+// rank button opens the damage rankings, the rule button the rewards' rules, the shop button the boss shop (which comes
+// back to this screen).
 public class WorldBossUI : GameBehaviour
 {
     void Start()
@@ -12,6 +13,8 @@ public class WorldBossUI : GameBehaviour
         transform.Find("FramePanel/Describe").GetComponent<UILabel>().text = GameManager.Instance.LocalPBBossSystem[1].describe;
         UIEventListener.Get(transform.Find("FramePanel/btnReturn").gameObject).onClick = OnClickReturn;
         UIEventListener.Get(transform.Find("FramePanel/btnRank").gameObject).onClick = OnClickRank;
+        UIEventListener.Get(transform.Find("FramePanel/btnRule").gameObject).onClick = OnClickRule;
+        UIEventListener.Get(transform.Find("FramePanel/btnShop").gameObject).onClick = OnClickShop;
         LoadNetWork();
         GameManager.Instance.NetworkManager.SendWorldBossInfoReq();
     }
@@ -40,6 +43,17 @@ public class WorldBossUI : GameBehaviour
     void OnClickRank(GameObject go)
     {
         GameTool.Tool.LoadPrefab(ResourcesManager.instance.LocalResourcesPathDictionary[RESOURCES_LOAD_PREFABS.WorldBossRank], UIRoot.list[0].transform);
+    }
+
+    void OnClickRule(GameObject go)
+    {
+        GameTool.Tool.LoadPrefab(ResourcesManager.instance.LocalResourcesPathDictionary[RESOURCES_LOAD_PREFABS.WorldBossRule], UIRoot.list[0].transform);
+    }
+
+    void OnClickShop(GameObject go)
+    {
+        StoreUIScene.OpenBossStore(RESOURCES_LOAD_PREFABS.WorldBossManager);
+        Destroy(gameObject);
     }
 
     void OnClickReturn(GameObject go)
