@@ -86,8 +86,9 @@ namespace Player
                     camera.AddComponent<Camera>();
                     camera.AddComponent<tk2dCamera>();
                     Script(camera, "TouchCamera");
-                    Script(EngineLoop.NewBlank("BattleSystem"), "BattleSystemControl");
+                    // The screens' root before the battle's control, whose waiting state may open a stage's bubble plot.
                     Transform ui = UIRoot();
+                    Script(EngineLoop.NewBlank("BattleSystem"), "BattleSystemControl");
                     Script(Child(ui, "BattleSystemManager"), "BattleSystemManager");
                     // The battle screen's skill buttons: the lord's four (slot = the skill id's last digit), the four luck skills.
                     GameObject battleView = Blank(ui, "UIBattleView");
@@ -140,6 +141,7 @@ namespace Player
             { "Prefabs/RankSystem/RankingSystemPanel", "RankingSystem.UIRankingSystem" },
             { "Prefabs/WorldBossManager/WorldBossPanel", "WorldBossUI" },
             { "Prefabs/WorldBossManager/WorldBossRankPanel", "WorldBossRankUI" },
+            { "Prefabs/WorldBossManager/WorldBossRulePanel", "WorldBossRuleUI" },
             { "cyletor/NewPrefabs/CityDefend/Panel_CityDefendMain", "CityDefendMainUIScene" },
             { "cyletor/NewPrefabs/CityDefend/Panel_TowerBuild", "TowerBuildUIScene" },
             { "cyletor/NewPrefabs/Copy/Panel_Battle", "BattleUIScene" },
@@ -150,6 +152,8 @@ namespace Player
             { "cyletor/NewPrefabs/Copy/Panel_BuyAttPromptBox", "PromptBoxUIScene" },
             { "cyletor/NewPrefabs/Copy/Panel_Defense", "DefenseUIScene" },
             { "cyletor/NewPrefabs/Copy/Panel_DefenseInfo", "DefenseInfoUIScene" },
+            { "cyletor/NewPrefabs/BubblePlot/Panel_BubblePlot", "BubblePlotUIScene" },
+            { "cyletor/NewPrefabs/Copy/Panel_BattleCartoon", "BattleCartoonUIScene" },
             { "Prefabs/MailPage/MailPanel", "MailSystem.MailUIControl" },
             { "cyletor/NewPrefabs/NewChat/Panel_NewContent", "ChatContentUIScene" },
             { "cyletor/NewPrefabs/NewChat/Panel_NewChat", "ChatUIScene" },
@@ -260,17 +264,18 @@ namespace Player
                         "FramePanel/MapScrollView/MyCity/MyGuardCity1", "FramePanel/MapScrollView/MyCity/MyGuardCity1/AwardIcon");
                     break;
                 case "Prefabs/PlunderManager/BattlefieldReportManager":
-                    // The war reports: the report (a prefab) that each report copies; the tabs and the return button call
-                    // OnClickButton.
-                    Fields(prefab.GetComponent(game.GetType("BattlefieldReportManager")), "BattlefieldReportItem", Resources.Load("Prefabs/PlunderManager/BattlefieldReportItem"));
-                    Buttons(prefab, "OnClickButton", "FramePanel/RightTab/DefendBtn", "FramePanel/RightTab/AttackBtn", "FramePanel/ReturnBtn");
+                    // The war reports: the report (a prefab) that each report copies, a stronghold's report likewise; the tabs
+                    // and the return button call OnClickButton.
+                    Fields(prefab.GetComponent(game.GetType("BattlefieldReportManager")), "BattlefieldReportItem", Resources.Load("Prefabs/PlunderManager/BattlefieldReportItem"),
+                        "StrongholdBattlefieldReportItem", Resources.Load("Prefabs/StrongholdManager/StrongholdBattlefieldReportItem"));
+                    Buttons(prefab, "OnClickButton", "FramePanel/RightTab/DefendBtn", "FramePanel/RightTab/AttackBtn", "FramePanel/RightTab/StrongholdBtn", "FramePanel/ReturnBtn");
                     break;
                 case "Prefabs/StrongholdManager/StrongholdManager":
-                    // The strongholds' map: one stronghold a row of the stronghold table; its reward chest and the return
-                    // button call OnClickButton.
+                    // The strongholds' map: one stronghold a row of the stronghold table; its reward chest, the return button and
+                    // the war reports' button call OnClickButton.
                     Transform points = prefab.transform.Find("FramePanel/Strongholds");
                     for (int i = 0; i < 2; i++) Blank(points, "Stronghold").transform.Find("RewardBtn").gameObject.AddComponent<BoxCollider>();
-                    Buttons(prefab, "OnClickButton", "FramePanel/Down/ReturnBtn", "FramePanel/Strongholds/Stronghold/RewardBtn");
+                    Buttons(prefab, "OnClickButton", "FramePanel/Down/ReturnBtn", "FramePanel/Strongholds/Stronghold/RewardBtn", "FramePanel/Down/BattlefieldReportBtn");
                     break;
                 case "Prefabs/RankSystem/RankingSystemPanel":
                     // The rankings: a scroll view whose loop lays the ranking items out from the top down.
@@ -746,6 +751,11 @@ namespace Player
                     Buttons(prefab, "OnClickHonorButton", "FramePanel/BgContainer/HonorBtn");
                     Buttons(prefab, "OnClickGroupButton", "FramePanel/BgContainer/GroupBtn");
                     Buttons(prefab, "OnClickCloseButton", "FramePanel/BgContainer/CloseBtn");
+                    break;
+                case "Prefabs/WorldBossManager/WorldBossRulePanel":
+                    // The world boss's rules: the item (a prefab) that each boss's killer copies; the close button calls OnClickClose.
+                    Fields(prefab.GetComponent(game.GetType("WorldBossRuleUI")), "killerItem", Resources.Load("Prefabs/WorldBossManager/WorldBossKillerItem"));
+                    Buttons(prefab, "OnClickClose", "FramePanel/BgContainer/CloseBtn");
                     break;
                 case "Prefabs/TeamPanel/TeamPanel":
                     // The formation before a stage's battle shows the enemy's soldier types: nine places and four towers.

@@ -295,8 +295,49 @@ namespace Game.Tests
 			Session.Do("wait 1");
 		}
 
+		// A plunder battle: 袁紹's guard city (his hero from the server) is fought through the formation and won; the win
+		// screen shows the coins and food taken (the world's), which the player gets, and the map shows again.
+		[Fact]
+		public void PlunderBattleIsWonAndTakesCoinsAndFood()
+		{
+			const string map = "UI Root/Camera/PlunderManager/FramePanel/MapScrollView/";
+			const string win = "UI Root/Camera/Anchor_Center/BattleWinPanel/";
+			Session.MainCity();
+			int coins = GameManager.Instance.UserInfo.gold, food = GameManager.Instance.UserInfo.food;
+			Session.Do("click " + City + "BottomGroup/leftBtn/MeleePlayBtn");
+			Session.Do("wait 0.5");
+			Session.Do("click " + City + "BottomGroup/MeleePlayGroup/PlunderBtn");
+			Session.WaitFor(map + "PlunderCity#2/Uid");
+			Session.Do("wait 0.5");
+			Xunit.Assert.Contains("UserName [label \"袁紹\"]", Session.Do("dump " + map + "PlunderCity#2"));
+			Session.Do("click " + map + "PlunderCity#2/PlunderGuardCity1");
+			Session.Do("click " + map + "PlunderCity#2/PlunderBtn");
+			Session.WaitFor("UI Root/TeamPanel(Clone)/btnBattle");
+			Session.Do("wait 0.5");
+			Session.Do("click UI Root/TeamPanel(Clone)/FramePanel/Frame/Widget/Bottom/btnOneKey");
+			Session.Do("click UI Root/TeamPanel(Clone)/btnBattle");
+			Session.WaitFor("BattleSystem/EnemyPoints/0/EnemyHero0");
+			for (int frames = 0; Player.Program.Find(win + "btnOK") == null; frames += 160)
+			{
+				Xunit.Assert.True(frames < 6000, "the battle did not end");
+				Session.Do("frames 160");
+			}
+			Session.Do("wait 0.5");
+			Xunit.Assert.Contains("txtGold [label \"1500\"]\n  txtFood [label \"400\"]", Session.Do("dump " + win.TrimEnd('/')));
+			Xunit.Assert.Equal(coins + 1500, GameManager.Instance.UserInfo.gold);
+			Xunit.Assert.Equal(food + 400, GameManager.Instance.UserInfo.food);
+
+			Session.Do("click " + win + "btnOK");
+			const string again = "UI Root/Camera/Anchor_Center/PlunderManager/FramePanel/";
+			Session.WaitFor(again + "MapScrollView/PlunderCity#3/Uid");
+			Xunit.Assert.Contains("Coins\n    NumLabel [label \"" + (coins + 1500) + "\"]", Session.Do("dump " + again + "Top"));
+			Session.Do("click " + again + "ReturnBtn");
+			Session.WaitFor(City + "TopPanel/UserInfo/UserName");
+			Session.Do("wait 1");
+		}
+
 		// Plunder's war reports: the defences and, on their tab, the attacks, newest first, a robot named from the robot
-		// table, each with the coins and food taken.
+		// table, each with the coins and food taken; on the strongholds' tab, the stronghold fights from the server.
 		[Fact]
 		public void PlunderWarReportsListTheDefencesAndTheAttacksNewestFirst()
 		{
@@ -309,8 +350,69 @@ namespace Game.Tests
 			Session.Do("click " + reports + "FramePanel/RightTab/AttackBtn");
 			Xunit.Assert.Matches("UId \\[label \"100318\"\\](.|\n)*UId \\[label \"2\"\\](.|\n)*CoinNumLable \\[label \"800\"\\](.|\n)*PlayerName \\[label \"黃巾餘黨\"\\]\n +Levle \\[label \"lv 8\"\\]",
 				Session.Do("dump " + reports + "ScrollView"));
+			Session.Do("click " + reports + "FramePanel/RightTab/StrongholdBtn");
+			Session.WaitFor(reports + "ScrollView/StrongholdBattlefieldReportItem/Id");
+			Xunit.Assert.Matches("Id \\[label \"9001\"\\](.|\n)*PlayerName \\[label \"呂布\"\\]\n +ArmyNameText \\[label \"涼州\"\\](.|\n)*PlayerName \\[label \"Xuande\"\\]",
+				Session.Do("dump " + reports + "ScrollView"));
 			Session.Do("click " + reports + "FramePanel/ReturnBtn");
 			Session.WaitFor(City + "TopPanel/UserInfo/UserName");
+		}
+
+		// A stronghold that no guild holds yet (the server's list of holders empty) is joined through the formation for the
+		// constant's food: its map shows the points from the server; its war reports' button lists the fights, one is
+		// replayed to its result, and the game comes back to the map with the reports.
+		[Fact]
+		public void StrongholdIsJoinedAndAReportReplayed()
+		{
+			const string map = "UI Root/Camera/StrongholdManager/";
+			const string reports = map + "BattlefieldReportManager(Clone)/";
+			Session.MainCity();
+			List<SCPackage> holders = Session.World.answers["CS_REQ_CMD_POINT_WIN_REQ"];
+			Session.World.answers["CS_REQ_CMD_POINT_WIN_REQ"] = new List<SCPackage> { new SCPackage() };
+			try
+			{
+				int food = GameManager.Instance.UserInfo.food;
+				Session.Do("click " + City + "BottomGroup/leftBtn/MeleePlayBtn");
+				Session.Do("wait 0.5");
+				Session.Do("click " + City + "BottomGroup/MeleePlayGroup/StrongholdBtn");
+				Session.WaitFor(City + "StrongholdBattleUI(Clone)/ScrollView/StrongholdItem");
+				Xunit.Assert.DoesNotContain("IsOccupied", Session.Do("dump " + City + "StrongholdBattleUI(Clone)/ScrollView"));
+				Session.Do("click " + City + "StrongholdBattleUI(Clone)/ScrollView/StrongholdItem");
+				Session.WaitFor("UI Root/TeamPanel(Clone)/btnBattle");
+				Session.Do("wait 0.5");
+				Session.Do("click UI Root/TeamPanel(Clone)/FramePanel/Frame/Widget/Bottom/btnOneKey");
+				Session.Do("click UI Root/TeamPanel(Clone)/btnBattle");
+				Session.WaitFor(map + "FramePanel/Top/CurrentParticipationText");
+				Session.Do("wait 0.5");
+				Xunit.Assert.Equal(food - 10, GameManager.Instance.UserInfo.food);
+				string points = Session.Do("dump " + map + "FramePanel");
+				Xunit.Assert.Contains("CurrentParticipationText [label \"當前參與人數: 12\"]", points);
+				Xunit.Assert.Matches("StrongholdName \\[label \"洛陽\"\\](.|\n)*DefendValue \\[label \"2/5\"\\](.|\n)*AttackValue \\[label \"1/5\"\\]", points);
+
+				Session.Do("click " + map + "FramePanel/Down/BattlefieldReportBtn");
+				Session.WaitFor(reports + "ScrollView/StrongholdBattlefieldReportItem/Right/PlaybackBtn");
+				Xunit.Assert.Contains("TiitelText [label \"據點戰報\"]", Session.Do("dump " + reports + "FramePanel"));
+				Session.Do("click " + reports + "ScrollView/StrongholdBattlefieldReportItem/Right/PlaybackBtn");
+				Session.WaitFor("BattleSystem/EnemyPoints/0/EnemyHero0");
+				for (int frames = 0; Player.Program.Find("UI Root/RecordWinPanel(Clone)/btnOK") == null; frames += 160)
+				{
+					Xunit.Assert.True(frames < 6000, "the replay did not end");
+					Session.Do("frames 160");
+				}
+				Session.Do("wait 0.5");
+				Xunit.Assert.Contains("txtHeroLv [label \"Lv:25\"]", Session.Do("dump UI Root/RecordWinPanel(Clone)"));
+				Session.Do("click UI Root/RecordWinPanel(Clone)/btnOK");
+				Session.WaitFor(reports + "ScrollView/StrongholdBattlefieldReportItem/Id");
+				Session.Do("click " + reports + "FramePanel/ReturnBtn");
+				Session.Do("wait 0.5");
+				Session.Do("click " + map + "FramePanel/Down/ReturnBtn");
+				Session.WaitFor(City + "TopPanel/UserInfo/UserName");
+				Session.Do("wait 1");
+			}
+			finally
+			{
+				Session.World.answers["CS_REQ_CMD_POINT_WIN_REQ"] = holders;
+			}
 		}
 
 		// The city's defence: the city defence level opens two of the four places; a tower built there costs its coins
@@ -354,8 +456,9 @@ namespace Game.Tests
 		}
 
 		// The world boss in its hours: the menu's button opens its screen with the day's two bosses from the server (their
-		// names from the boss table, the life left, the attacks made) and its damage rankings, the players' and the
-		// guilds'; the small boss, attacked through the formation (one
+		// names from the boss table, the life left, the attacks made), its damage rankings, the players' and the guilds',
+		// its rules with the rank rewards of the reward table, its shop selling for boss coins; the small boss, attacked
+		// through the formation (one
 		// key places the heroes), is beaten: the win screen, then the boss screen again with an attack more, and the city.
 		[Fact]
 		public void WorldBossIsAttackedThroughTheFormationAndBeaten()
@@ -382,6 +485,36 @@ namespace Game.Tests
 			Session.Do("click " + rank + "GroupBtn");
 			Xunit.Assert.Contains("NameLabel [label \"<桃園>  LV 3\"]\n      GroupLabel [label \"團長 Xuande\"]", Session.Do("dump " + rank + "GroupRankList"));
 			Session.Do("click " + rank + "CloseBtn");
+
+			const string rule = "UI Root/WorldBossRulePanel(Clone)/FramePanel/BgContainer/";
+			Session.Do("click " + boss + "btnRule");
+			Session.WaitFor(rule + "RewardView/Grid/1/KillerLabel");
+			string rules = Session.Do("dump " + rule.TrimEnd('/'));
+			Xunit.Assert.Contains("NameLabel [label \"呂布\"]\n        KillerLabel [label \"擊殺者諸葛亮\"]", rules);
+			Xunit.Assert.Contains("PrivateRankLabel [label \"我的排名：2\"]\n        GroupRankLabel [label \"我的軍團排名：1\"]", rules);
+			Xunit.Assert.Matches("ItemGridP2\n +RankLabel \\[label \"第2-10名\"\\]\n +Grid\n +Item1\n +Icon \\[sprite 201058\\]\n +NumLabel \\[label \"200  \"\\]", rules);
+			Xunit.Assert.Contains("RankLabel [label \"第3001-5000名\"]", rules);
+			Session.Do("click " + rule + "CloseBtn");
+
+			// The boss coins (the rank rewards' item 19) that no message of the server's carries: the player's as the rewards left them.
+			const string shop = "UI Root/ShopPanel(Clone)/FramePanel/";
+			int coins = GameManager.Instance.worldBossBaseInfo.coin;
+			GameManager.Instance.worldBossBaseInfo.coin = 300;
+			Session.Do("click " + boss + "btnShop");
+			Session.WaitFor(shop + "FramePanel/widget/itemPrefab/Icon/Name");
+			Xunit.Assert.Contains("Label [label \"世界商店\"]", Session.Do("dump " + shop + "img"));
+			Xunit.Assert.Matches("Name \\[label \"經驗丹\"\\]\n +scoreImg \\[sprite 301058\\]\n +Num \\[label \"100\"\\]", Session.Do("dump " + shop + "FramePanel/widget"));
+			Session.Do("click " + shop + "FramePanel/widget/itemPrefab");
+			Session.WaitFor("UI Root/Camera/Anchor_Center/Panel_GoldStore/StoreBuyFrame/Button_Buy");
+			Session.Do("click UI Root/Camera/Anchor_Center/Panel_GoldStore/StoreBuyFrame/Button_Buy");
+			Session.WaitFor("UI Root/Camera/Anchor_Center/Obtain/Reward/RewardItem");
+			Session.Do("click UI Root/Camera/Anchor_Center/Obtain/Btn_Close");
+			Xunit.Assert.Equal(200, GameManager.Instance.worldBossBaseInfo.coin);
+			Xunit.Assert.Contains("score [sprite 301058]\n    Num [label \"200\"]", Session.Do("dump " + shop.TrimEnd('/')));
+			Session.Do("click " + shop + "FramePanel/btnReturn");
+			Session.WaitFor(boss + "SmallBoss/Name");
+			Session.Do("wait 0.5");
+			GameManager.Instance.worldBossBaseInfo.coin = coins;
 
 			Session.Do("click " + boss + "SmallBoss/btnAttack");
 			Session.WaitFor("UI Root/TeamPanel(Clone)/btnBattle");
