@@ -148,7 +148,8 @@ namespace UnityEngine
             return any;
         }
 
-        // Find: a name anywhere among the active objects of the scene, or a path "a/b/c" from a root.
+        // Find: a name anywhere among the active objects of the scene, or a path "a/b/c" from any active object named
+        // as its first part ("/a/b/c": from a root).
         public static GameObject Find(string name)
         {
             if (name == null) return null;
@@ -163,7 +164,7 @@ namespace UnityEngine
             if (slash >= 0)
             {
                 string first = path.Substring(0, slash);
-                foreach (GameObject root in EngineLoop.roots.ToArray())
+                foreach (GameObject root in name.StartsWith("/") ? EngineLoop.roots.ToArray() : EngineLoop.SceneObjects(false))
                 {
                     if (!root.activeInHierarchy || root.destroyed || root.name != first) continue;
                     Transform t = root.tr.Find(path.Substring(slash + 1));

@@ -50,7 +50,7 @@ namespace UnityEngine
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? (target as Component)?.go;
-            if (go) go.transform.root.gameObject.keepOnLoad = true;
+            if (go && go.transform.parent == null) go.keepOnLoad = true; // as Unity: a root's hierarchy only
         }
 
         public static Object Instantiate(Object original) { return Cloner.Instantiate(original, null, false, null, default(Quaternion)); }
