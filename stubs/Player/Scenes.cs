@@ -56,10 +56,7 @@ namespace Player
                 case "UI":
                     // The main city: its control loads the main city's prefab under UI Root/Camera.
                     Script(UIRoot().parent.gameObject, "SummonerSystemControl");
-                    // The guides' voice (its clips are art: none).
-                    GameObject voice = new GameObject("PlayerOpenModelGuideSound");
-                    voice.AddComponent<AudioSource>();
-                    Script(voice, "NewerGuider.PlayerOpenModelGuideSound");
+                    GuideVoice();
                     break;
                 case "ArenaScene":
                     // The arena: its screen (UIPVPView) with the five opponents' cards (UIPVPUserItem) that it finds below it.
@@ -69,6 +66,7 @@ namespace Player
                     GameObject template = Blank(arena.transform, "addHeroItem");
                     template.SetActive(false);
                     Script(arena, "PVPSystem.UIPVPView", "addHeroItem", template);
+                    GuideVoice();
                     break;
                 case "BattleScene":
                     GameObject camera = new GameObject("Main Camera") { tag = "MainCamera" };
@@ -88,9 +86,11 @@ namespace Player
                     for (int i = 0; i < 4; i++)
                         sphereEffects[i] = battleView.transform.Find("FramePanel/Frame/SkillPanel/LuckSlider/LuckSphere" + (i + 1) + "/Effect").gameObject;
                     Script(battleView, "BattleSystemMachine.UIBattleView", "sprLuckSphereEffect", sphereEffects);
+                    GuideVoice();
                     break;
                 case "PlunderScene":
                     Prefab(UIRoot(), "Prefabs/PlunderManager/PlunderManager");
+                    GuideVoice();
                     break;
                 case "ThroneScene":
                     Prefab(UIRoot(), "Prefabs/ThroneManager/CampaignManager");
@@ -152,6 +152,7 @@ namespace Player
             { "cyletor/NewPrefabs/BoxAnswer/Panel_BoxAnswer", "BoxAnswerUIScene" },
             { "cyletor/NewPrefabs/Tavern/Panel_TavernUIScene", "TavernUIScene" },
             { "cyletor/NewPrefabs/Tavern/Panel_EnlistSucceed", "EnlistSucceedUIScene" },
+            { "cyletor/NewPrefabs/Panel_PlayerUpgrade", "PlayerUpgrade" },
             { "cyletor/NewPrefabs/DeityAnimal/Panel_DeityAnimal", "DeityAnimalUIScene" },
             { "cyletor/NewPrefabs/RedPacket/Panel_RedPacket", "RedPacketUIScene" },
             { "cyletor/NewPrefabs/PayActivity/Panel_PropConvert", "PropConvertUIScene" },
@@ -245,6 +246,9 @@ namespace Player
                     Fields(prefab.GetComponent(game.GetType("PlunderManager")), "MapScrollView", prefab.transform.Find("FramePanel/MapScrollView").gameObject, "PlunderCity", enemy);
                     Buttons(prefab, "OnClickButton", "FramePanel/ReturnBtn", "FramePanel/RefreshBtn", "FramePanel/LocationBtn",
                         "FramePanel/MapScrollView/MyCity/MyGuardCity1", "FramePanel/MapScrollView/MyCity/MyGuardCity1/AwardIcon");
+                    // The garrison button beside a guard city, hidden until one is tapped.
+                    Buttons(prefab, "OnClickButton", "FramePanel/MapScrollView/MyCity/GarrisonBtn");
+                    prefab.transform.Find("FramePanel/MapScrollView/MyCity/GarrisonBtn").gameObject.SetActive(false);
                     break;
                 case "Prefabs/PlunderManager/BattlefieldReportManager":
                     // The war reports: the report (a prefab) that each report copies; the tabs and the return button call
@@ -626,6 +630,15 @@ namespace Player
                     Buttons(prefab, "OnClickButton", "OptionsInfo/Top/ChangeNameBtn", "OptionsInfo/Top/ChangeIconBtn", "OptionsInfo/Down/BackGroundMusicBtn",
                         "OptionsInfo/Down/BackGroundSoundBtn", "ChangeNickname/OkNicknameBtn", "ChangeNickname/CloseBtn", "ChangeHeadIcon/OkHeadBtn", "ChangeHeadIcon/CloseBtn");
                     break;
+                case "Prefabs/MainCityUI/RandomNameUI":
+                    // The new character's naming: the name typed (or drawn) shows in the input's label.
+                    prefab.transform.Find("NewNameInput").gameObject.AddComponent<UIInput>().label =
+                        prefab.transform.Find("NewNameInput/NewName").GetComponent<UILabel>();
+                    break;
+                case "cyletor/NewPrefabs/Tavern/Panel_TavernUIScene":
+                    // The three heroes for hire: each one's enlist button beside its price.
+                    for (int i = 1; i <= 3; i++) prefab.transform.Find("General" + i + "/Label_GlodNum/Button_Enlist" + i);
+                    break;
                 case "Prefabs/MainCityUI/MainCityUpgradeUI":
                 case "Prefabs/MainCityUI/CityDefenceUpgradeUI":
                 case "Prefabs/MainCityUI/BarracksUpgradeUI":
@@ -711,16 +724,19 @@ namespace Player
                         enemies[i] = prefab.transform.Find("EnemySoldierObj/Soldier" + i).gameObject.AddComponent<UISprite>();
                         enemies[i].gameObject.SetActive(false);
                     }
-                    // The count of the heroes placed, on its own board (hidden for the world boss); the one-key button (the
-                    // guides find it by its name) at the bottom.
+                    // The count of the heroes placed, on its own board (hidden for the world boss); the one-key and battle buttons
+                    // (the guides find them by their names) at the bottom.
                     GameObject heroNum = prefab.transform.Find("AddHeroNum/txtAddHeroNum").gameObject;
                     heroNum.AddComponent<UILabel>();
                     Script(prefab, "UIHeroPartyView", "EnemySoldierArray", enemies, "txtAddHeroNum", heroNum,
-                        "btnQuick", prefab.transform.Find("FramePanel/Frame/Widget/Bottom/btnOneKey").gameObject);
+                        "btnQuick", prefab.transform.Find("FramePanel/Frame/Widget/Bottom/btnOneKey").gameObject,
+                        "btnBattle", prefab.transform.Find("FramePanel/Frame/Widget/Bottom/btnBattle").gameObject);
                     break;
                 case "cyletor/NewPrefabs/Copy/Panel_Battle":
-                    // A stage's card: the defenders' grid holds one portrait that the others copy; the rewards' grid scrolls.
+                    // A stage's card: the defenders' grid holds one portrait that the others copy; the rewards' grid scrolls; the
+                    // battle's button among the buttons of its frame.
                     prefab.transform.Find("Grid_General/Sprite_General").gameObject.AddComponent<UISprite>();
+                    Paths(prefab, "Frame/Buttons/Button_Battle");
                     ScrollGrid(prefab, "Rewards/Grid_Reward", 90f, 90f, 0, UIScrollView.Movement.Horizontal);
                     Script(prefab.transform.Find("Rewards/Grid_Reward").gameObject, "DragScrollLimit");
                     break;
@@ -759,7 +775,8 @@ namespace Player
                 case "cyletor/NewPrefabs/Copy/UICopy":
                     // The campaign: the map of the chapter's stages (with the clouds' places, "(pos)*(rotation)*sprite:"), the
                     // chapter tabs over it (two anchors below the map's root), the buttons at the bottom left; the root has
-                    // no script of its own.
+                    // no script of its own. The chapters' stages stand in the map's scroll view (the guides find them there).
+                    Paths(prefab, "Anchor_Center/Panel_Pass/ScrollView/OneWorld", "Anchor_Center/Panel_Pass/ScrollView/Cateran", "Anchor_Center/Panel_Pass/ScrollView/WorldOuter");
                     Script(prefab.transform.Find("Anchor_Center/Panel_Pass").gameObject, "PassUIScene",
                         "cloudPosAsset", new TextAsset("(-400,300,0)*(0,0,0)*cloud1:(500,-300,0)*(0,0,180)*cloud2:"));
                     Script(prefab.transform.Find("Anchor_Top/Panel_Section").gameObject, "SectionUIScene");
@@ -770,6 +787,11 @@ namespace Player
                     // The main city: the menu's and the activities' button groups are closed (the menu slides between two
                     // places, its tween's end calls MenuBtnGroupOpenFinishing); its buttons send their clicks to its ClickButton.
                     prefab.tag = "MainCityManarge";
+                    // The buildings stand on the map, the city's scroll view (the script's references to them; the guides and
+                    // the missions find them there).
+                    const string map = "CenterPanel/CenterScrollView/";
+                    foreach (string b in new[] { "MainCity", "CityDefence", "Barracks", "GoldOre", "Granary", "Pub", "Shop", "WillPlatform", "ArmyGroup" })
+                        Fields(prefab.GetComponent(game.GetType("MainCityManarge")), b, Blank(prefab.transform.Find("CenterPanel/CenterScrollView"), b));
                     Transform bottom = prefab.transform.Find("BottomGroup");
                     TweenTransform slide = bottom.Find("MenuBtnGroup").gameObject.AddComponent<TweenTransform>();
                     slide.from = bottom.Find("TransformA");
@@ -792,22 +814,22 @@ namespace Player
                         "BottomGroup/ActivityGroup/FreeActivityBtn", "BottomGroup/ActivityGroup/CarnivalBtn", "BottomGroup/TradeBtnGroup/FirstChargeBtn",
                         "BottomGroup/TradeBtnGroup/QuotaGiftBagBtn", "BottomGroup/FootGroup/rightBtn/ValentineDaylBtn", "BottomGroup/FootGroup/TimeGodWillBtn",
                         "BottomGroup/FootGroup/rightBtn/ExchangeBtn", "BottomGroup/leftBtn/RedEnvelopesBtn", "BottomGroup/ActivityGroup/GiftBagBtn",
-                        "Pub", "WillPlatform", "Barracks", "Barracks/Handle/BarracksViewBtn", "BottomGroup/MenuBtnGroup/LawUpgradeBtn",
+                        map + "Pub", map + "WillPlatform", map + "Barracks", map + "Barracks/Handle/BarracksViewBtn", "BottomGroup/MenuBtnGroup/LawUpgradeBtn",
                         "BottomGroup/MenuBtnGroup/EmbattleBtn", "HolyBeastIcon",
                         "BottomGroup/MenuBtnGroup/EMailBtn", "BottomGroup/FootGroup/FriendBtn", "ThroneBeastIcon/Handle/EmperorBroadcastBtn");
                     // The buildings: the menu over each (the script's Handle), its upgrade bar and the collect icons are hidden
                     // until used; their buttons, the player's head (options), travel, the team copy and the turn back.
                     string[] buildings = { "MainCity", "CityDefence", "Barracks", "GoldOre", "Granary" };
-                    GameObject[] handles = Array.ConvertAll(buildings, b => prefab.transform.Find(b + "/Handle").gameObject);
+                    GameObject[] handles = Array.ConvertAll(buildings, b => prefab.transform.Find(map + b + "/Handle").gameObject);
                     Fields(prefab.GetComponent(game.GetType("MainCityManarge")), "Handle", handles);
                     foreach (GameObject hidden in handles) hidden.SetActive(false);
-                    foreach (string b in buildings) prefab.transform.Find(b + "/" + b + "UpgradeBar").gameObject.SetActive(false);
-                    prefab.transform.Find("GoldOre/CollectGoldIcon").gameObject.SetActive(false);
-                    prefab.transform.Find("Granary/CollectFootIcon").gameObject.SetActive(false);
-                    Buttons(prefab, "ClickButton", "MainCity", "MainCity/Handle/MainViewBtn", "MainCity/Handle/MainCityUpgradeBtn",
-                        "CityDefence", "CityDefence/Handle/CityDefenceViewBtn", "CityDefence/Handle/CityDefenceUpgradeBtn",
-                        "Barracks/Handle/BarracksUpgradeBtn", "GoldOre", "GoldOre/Handle/GoldOreUpgradeBtn", "GoldOre/Handle/GoldOreHarvestBtn",
-                        "Granary", "Granary/Handle/GranaryUpgradeBtn", "Granary/Handle/GranaryHarvestBtn", "TopPanel/UserInfo/UserHead",
+                    foreach (string b in buildings) prefab.transform.Find(map + b + "/" + b + "UpgradeBar").gameObject.SetActive(false);
+                    prefab.transform.Find(map + "GoldOre/CollectGoldIcon").gameObject.SetActive(false);
+                    prefab.transform.Find(map + "Granary/CollectFootIcon").gameObject.SetActive(false);
+                    Buttons(prefab, "ClickButton", map + "MainCity", map + "MainCity/Handle/MainViewBtn", map + "MainCity/Handle/MainCityUpgradeBtn",
+                        map + "CityDefence", map + "CityDefence/Handle/CityDefenceViewBtn", map + "CityDefence/Handle/CityDefenceUpgradeBtn",
+                        map + "Barracks/Handle/BarracksUpgradeBtn", map + "GoldOre", map + "GoldOre/Handle/GoldOreUpgradeBtn", map + "GoldOre/Handle/GoldOreHarvestBtn",
+                        map + "Granary", map + "Granary/Handle/GranaryUpgradeBtn", map + "Granary/Handle/GranaryHarvestBtn", "TopPanel/UserInfo/UserHead",
                         "BottomGroup/MenuBtnGroup/TravelBtn", "BottomGroup/leftBtn/MeleePlayBtn", "BottomGroup/MeleePlayGroup/CopyTeamBtn", "TurnBack",
                         "BottomGroup/leftBtn/InterestingAnswerBtn");
                     // A subject's button of the throne's menu: the titles' privileges.
@@ -821,12 +843,12 @@ namespace Player
                     }
                     // The guild, the shop, the auction, recharge and VIP; the resources' buttons beside their numbers.
                     Paths(prefab, "TopPanel/Coins/NumLabel", "TopPanel/Gems/NumLabel", "TopPanel/Foods/NumLabel", "TopPanel/SafeTimes/NumLabel");
-                    Buttons(prefab, "ClickButton", "ArmyGroup", "Shop", "BottomGroup/FootGroup/rightBtn/BidBtn", "BottomGroup/TradeBtnGroup/PayBtn",
+                    Buttons(prefab, "ClickButton", map + "ArmyGroup", map + "Shop", "BottomGroup/FootGroup/rightBtn/BidBtn", "BottomGroup/TradeBtnGroup/PayBtn",
                         "TopPanel/Gems/PayBtn", "TopPanel/UserInfo/VipBtn", "TopPanel/Coins/AddCoins", "TopPanel/Foods/AddFoods", "TopPanel/SafeTimes/AddSafeTimes");
                     // The arena and its ranking, the world boss, the city's garrison, plunder with its war reports, the stronghold,
                     // the throne (its menu hidden until the icon is touched).
                     Buttons(prefab, "ClickButton", "BottomGroup/FootGroup/ArenaBtn", "BottomGroup/FootGroup/ArenaRankingBtn",
-                        "BottomGroup/MenuBtnGroup/WorldBossBtn", "CityDefence/Handle/CityDefenceGarrisonBtn", "BottomGroup/MeleePlayGroup/PlunderBtn",
+                        "BottomGroup/MenuBtnGroup/WorldBossBtn", map + "CityDefence/Handle/CityDefenceGarrisonBtn", "BottomGroup/MeleePlayGroup/PlunderBtn",
                         "BottomGroup/FootGroup/WarReportBtn", "BottomGroup/MeleePlayGroup/StrongholdBtn", "ThroneBeastIcon");
                     prefab.transform.Find("ThroneBeastIcon/Handle").gameObject.SetActive(false);
                     // The campaign: the conquest of the realm, the bandits' and the outer world's chapters.
@@ -880,6 +902,14 @@ namespace Player
             camera.AddComponent<Camera>();
             camera.AddComponent<UICamera>();
             return camera.transform;
+        }
+
+        // The guides' voice (its clips are art: none), in each scene that a guide runs in.
+        static void GuideVoice()
+        {
+            GameObject voice = new GameObject("PlayerOpenModelGuideSound");
+            voice.AddComponent<AudioSource>();
+            Script(voice, "NewerGuider.PlayerOpenModelGuideSound");
         }
 
         static GameObject Child(Transform parent, string name)

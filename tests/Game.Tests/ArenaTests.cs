@@ -320,8 +320,8 @@ namespace Game.Tests
 		{
 			const string anchor = "UI Root/Camera/Anchor_Center/";
 			Session.MainCity();
-			Session.Do("click " + City + "CityDefence");
-			Session.Do("click " + City + "CityDefence/Handle/CityDefenceGarrisonBtn");
+			Session.Do("click " + City + "CenterPanel/CenterScrollView/CityDefence");
+			Session.Do("click " + City + "CenterPanel/CenterScrollView/CityDefence/Handle/CityDefenceGarrisonBtn");
 			Session.WaitFor(anchor + "Panel_CityDefendMain/Tower1_State");
 			string places = Session.Do("dump " + anchor + "Panel_CityDefendMain");
 			Xunit.Assert.Contains("Tower1_State [sprite 200526]\n  Tower2_State [sprite 200526]\n  Tower3_State [sprite 200525]\n  Tower4_State [sprite 200525]", places);
@@ -384,12 +384,12 @@ namespace Game.Tests
 			Session.Do("click " + rank + "CloseBtn");
 
 			Session.Do("click " + boss + "SmallBoss/btnAttack");
-			Session.WaitFor("UI Root/TeamPanel(Clone)/btnBattle");
+			Session.WaitFor("UI Root/TeamPanel(Clone)/FramePanel/Frame/Widget/Bottom/btnBattle");
 			Session.Do("wait 0.5");
 			Session.Do("click UI Root/TeamPanel(Clone)/FramePanel/Frame/Widget/Bottom/btnOneKey");
 			Session.Do("wait 0.5");
 			Xunit.Assert.Contains("Slot1\n    Actor110005(Clone)", Session.Do("dump UI Root/TeamPanel(Clone)/FramePanel/Frame/HeroStorage/Grid"));
-			Session.Do("click UI Root/TeamPanel(Clone)/btnBattle");
+			Session.Do("click UI Root/TeamPanel(Clone)/FramePanel/Frame/Widget/Bottom/btnBattle");
 			Session.WaitFor("BattleSystem/EnemyPoints");
 			for (int frames = 0; Player.Program.Find(win + "btnOK") == null; frames += 160)
 			{

@@ -12,7 +12,7 @@ namespace Game.Tests
 	public class BattleJobTests
 	{
 		const string Copy = "UI Root/Camera/UICopy/";
-		const string Map = Copy + "Anchor_Center/Panel_Pass/";
+		const string Map = Copy + "Anchor_Center/Panel_Pass/ScrollView/";
 		const string Anchor = "UI Root/Camera/Anchor_Center/";
 		const string City = "UI Root/Camera/MainCityManarge/";
 
@@ -48,10 +48,10 @@ namespace Game.Tests
 		// From the card into the formation, then the battle started and fought (in game time) until the screen at the end.
 		static void Fight(string end)
 		{
-			Session.Do("click " + Anchor + "Panel_Battle/Button_Battle");
-			Session.WaitFor("UI Root/TeamPanel(Clone)/btnBattle");
+			Session.Do("click " + Anchor + "Panel_Battle/Frame/Buttons/Button_Battle");
+			Session.WaitFor("UI Root/TeamPanel(Clone)/FramePanel/Frame/Widget/Bottom/btnBattle");
 			Session.Do("wait 0.5");
-			Session.Do("click UI Root/TeamPanel(Clone)/btnBattle");
+			Session.Do("click UI Root/TeamPanel(Clone)/FramePanel/Frame/Widget/Bottom/btnBattle");
 			Session.WaitFor("UI Root/Camera/UIBattleView/FramePanel/Frame/SkillPanel/SkillType1/Skill4");
 			for (int frames = 0; Player.Program.Find(end) == null; frames += 160)
 			{

@@ -25,24 +25,24 @@ namespace Game.Tests
 		public void TheMainCityAtItsTopShowsItsInfoAndTheCityDefenceUpgradesWithCoins()
 		{
 			string city = City();
-			Session.Do("click " + city + "MainCity");
-			Xunit.Assert.Null(Player.Program.Find(city + "MainCity/Handle/MainCityUpgradeBtn"));
-			Session.Do("click " + city + "MainCity/Handle/MainViewBtn");
+			Session.Do("click " + city + "CenterPanel/CenterScrollView/MainCity");
+			Xunit.Assert.Null(Player.Program.Find(city + "CenterPanel/CenterScrollView/MainCity/Handle/MainCityUpgradeBtn"));
+			Session.Do("click " + city + "CenterPanel/CenterScrollView/MainCity/Handle/MainViewBtn");
 			Xunit.Assert.Contains("Lv [label \"3\"]", Session.Do("dump " + city + "MainCityInfoUI(Clone)"));
 			Session.Do("click " + city + "MainCityInfoUI(Clone)/CloseBtn");
 
 			int coins = Coins();
-			Session.Do("click " + city + "CityDefence");
-			Session.Do("click " + city + "CityDefence/Handle/CityDefenceUpgradeBtn");
+			Session.Do("click " + city + "CenterPanel/CenterScrollView/CityDefence");
+			Session.Do("click " + city + "CenterPanel/CenterScrollView/CityDefence/Handle/CityDefenceUpgradeBtn");
 			string window = Session.Do("dump " + city + "CityDefenceUpgradeUI(Clone)");
 			Xunit.Assert.Contains("Lv [label \"2\"]", window);
 			Xunit.Assert.Contains("UpgradeTime [label \"升級時間:2分\"]", window);
 			Xunit.Assert.Contains("PriceText [label \"1600\"]", window);
 			Session.Do("click " + city + "CityDefenceUpgradeUI(Clone)/CoinUpgradeBtn");
-			Session.WaitFor(city + "CityDefence/CityDefenceUpgradeBar");
+			Session.WaitFor(city + "CenterPanel/CenterScrollView/CityDefence/CityDefenceUpgradeBar");
 			Session.Do("wait 0.5");
 			Xunit.Assert.Null(Player.Program.Find(city + "CityDefenceUpgradeUI(Clone)"));
-			Xunit.Assert.Matches("value \\[label \"[12]分\\d+秒\"\\]", Session.Do("dump " + city + "CityDefence/CityDefenceUpgradeBar"));
+			Xunit.Assert.Matches("value \\[label \"[12]分\\d+秒\"\\]", Session.Do("dump " + city + "CenterPanel/CenterScrollView/CityDefence/CityDefenceUpgradeBar"));
 			Xunit.Assert.Equal(coins - 1600, Coins());
 		}
 
@@ -50,12 +50,12 @@ namespace Game.Tests
 		public void TheGoldMineGivesItsHourOfCoins()
 		{
 			string city = City();
-			Session.WaitFor(city + "GoldOre/CollectGoldIcon");
+			Session.WaitFor(city + "CenterPanel/CenterScrollView/GoldOre/CollectGoldIcon");
 			int coins = Coins();
-			Session.Do("click " + city + "GoldOre");
+			Session.Do("click " + city + "CenterPanel/CenterScrollView/GoldOre");
 			Session.Do("wait 1");
-			Xunit.Assert.Contains("Num [label \"200\"]", Session.Do("dump " + city + "GoldOre/BuildingTypeText"));
-			Xunit.Assert.Null(Player.Program.Find(city + "GoldOre/CollectGoldIcon"));
+			Xunit.Assert.Contains("Num [label \"200\"]", Session.Do("dump " + city + "CenterPanel/CenterScrollView/GoldOre/BuildingTypeText"));
+			Xunit.Assert.Null(Player.Program.Find(city + "CenterPanel/CenterScrollView/GoldOre/CollectGoldIcon"));
 			Xunit.Assert.Equal(coins + 200, Coins());
 		}
 
@@ -328,14 +328,132 @@ namespace Game.Tests
 		{
 			string city = City();
 			Xunit.Assert.DoesNotContain("FunctionGuidePanel", Session.Do("dump UI Root"));
-			Session.Do("click " + city + "Barracks");
-			Session.Do("click " + city + "Barracks/Handle/BarracksViewBtn");
+			Session.Do("click " + city + "CenterPanel/CenterScrollView/Barracks");
+			Session.Do("click " + city + "CenterPanel/CenterScrollView/Barracks/Handle/BarracksViewBtn");
 			Session.WaitFor(Anchor + "Panel_BZList/Grid/SoldierItem");
 			Session.Do("wait 0.5");
 			Xunit.Assert.DoesNotContain("FunctionGuidePanel", Session.Do("dump UI Root"));
 			Xunit.Assert.Equal(-1, NewerGuider.PlayerOpenModelGuideHelp.mInstance.GetGuideSetup());
 			Session.Do("click " + Anchor + "Panel_BZList/Btn_Close");
 			Session.WaitFor(city + "TopPanel");
+		}
+
+		const string Guide = "FunctionGuidePanel(Clone)/FramePanel/Parent/";
+
+		// A guide's step: its hint (the guide table's row of the step) beside the button it leads to, which is tapped.
+		static void Step(string guide, string button, int step)
+		{
+			Session.WaitFor(guide + button);
+			Xunit.Assert.Contains("Context [label \"" + GameManager.Instance.LocalPBguide.guideList.Find(row => row.ID == step).content + "\"]",
+				Session.Do("dump " + guide + "MovePoint/BG"));
+			Session.Do("click " + guide + button);
+		}
+
+		// The world's player changed for a test (its answer to the ask for the player); the change undone by the returned action.
+		static System.Action WorldPlayer(System.Action<warprotocol.SCBaseInfo> change)
+		{
+			var answers = Session.World.answers;
+			var world = answers["CS_REQ_CMD_ACTORLIST"];
+			warprotocol.SCPackage player = ProtoBuf.Serializer.DeepClone(world[0]);
+			change(player.body.actorList.baseInfo);
+			answers["CS_REQ_CMD_ACTORLIST"] = new System.Collections.Generic.List<warprotocol.SCPackage> { player };
+			return () => answers["CS_REQ_CMD_ACTORLIST"] = world;
+		}
+
+		// A new player's main guide (the world's newguide 0, the tavern's three heroes for hire) starts as the city is entered:
+		// to the tavern, its three enlistments, back to the city and on to the campaign's button. The guide is then broken off
+		// as the game breaks off one that a player left (its end sent to the server), and the city entered anew.
+		[Fact]
+		public void TheMainGuideLeadsANewPlayerThroughTheTavernToTheCampaign()
+		{
+			string city = City();
+			System.Action undo = WorldPlayer(info =>
+			{
+				info.playerinfo.newguide = 0;
+				foreach (warprotocol.SCHousePos house in info.houseinfo.pos) house.flag = 0;
+			});
+			System.Collections.Generic.List<warprotocol.SCHousePos> houses = DataManager.Instanta.housePos;
+			try
+			{
+				Session.Refresh();
+				TavernUIScene.ReceiveHouseFlush(Session.World.answers["CS_REQ_CMD_ACTORLIST"][0]); // the tavern's heroes as a login brings them
+				Session.EnterCityAnew();
+				Step(city + "CenterPanel/CenterScrollView/" + Guide, "Pub", 1);
+				const string tavern = Anchor + "Panel_TavernUIScene/";
+				for (int hero = 1; hero <= 3; hero++)
+				{
+					Step(tavern + "General" + hero + "/Label_GlodNum/" + Guide, "Button_Enlist" + hero, 2 * hero);
+					Session.Do("wait 1"); // the enlistment answered, the hero shown
+					Session.Do("click " + Anchor + "Panel_EnlistSucceed/Button_Continue");
+				}
+				Step(tavern + Guide, "Button_Close", 8);
+				string campaign = city + "BottomGroup/FootGroup/" + Guide;
+				Session.WaitFor(campaign + "DominationBtn");
+				Xunit.Assert.Contains("Context [label \"點擊征戰，出兵平亂\"]", Session.Do("dump " + campaign + "MovePoint/BG"));
+				Xunit.Assert.Equal(9, NewerGuider.PlayerOpenModelGuideHelp.mInstance.GetGuideSetup());
+			}
+			finally
+			{
+				undo();
+				DataManager.Instanta.housePos = houses;
+				NewerGuider.PlayerOpenModelGuideHelp.mInstance.baseModelGuider?.AssertRestartGuide();
+				Session.EnterCityAnew();
+			}
+			Xunit.Assert.Equal(-1, NewerGuider.PlayerOpenModelGuideHelp.mInstance.GetGuideSetup());
+		}
+
+		// A level-7 player (the world's exp 2790 of level 8's 2800, its guides done up to level 5) wins a stage of the campaign:
+		// the level-up shows plunder opened with its guide, which leads to the plunder map, a guard city's garrison, the
+		// formation's one-key placing and its confirmation; then the guide is over, done up to level 8.
+		[Fact]
+		public void ReachingLevelEightLeadsThroughThePlunderGuide()
+		{
+			string city = City();
+			System.Action undo = WorldPlayer(info =>
+			{
+				info.playerinfo.exp = 2790;
+				info.playerinfo.newguide = 5;
+			});
+			try
+			{
+				Session.Refresh();
+				Session.Do("click " + city + "BottomGroup/FootGroup/DominationBtn");
+				const string stage = "UI Root/Camera/UICopy/Anchor_Center/Panel_Pass/ScrollView/OneWorld/Pass/";
+				Session.WaitFor(stage + "Button_CityIcon");
+				Session.Do("wait 0.5");
+				Session.Do("click " + stage + "Button_CityIcon");
+				Session.Do("wait 0.5");
+				Session.Do("click " + stage + "Buttons/Button_Attack");
+				Session.WaitFor(Anchor + "Panel_Battle/Frame/Buttons/Button_Battle");
+				Session.Do("click " + Anchor + "Panel_Battle/Frame/Buttons/Button_Battle");
+				const string formation = "UI Root/TeamPanel(Clone)/FramePanel/Frame/Widget/Bottom/btnBattle";
+				Session.WaitFor(formation);
+				Session.Do("wait 0.5");
+				Session.Do("click " + formation);
+				string levelUp = Anchor + "Panel_PlayerUpgrade/" + Guide;
+				for (int frames = 0; Player.Program.Find(levelUp + "Grid/ItemUnlock/Btn_Into") == null; frames += 160)
+				{
+					Xunit.Assert.True(frames < 8000, "no level-up with its guide");
+					Session.Do("frames 160");
+				}
+				Xunit.Assert.Contains("Label_UnlockName [label \"掠奪系統開啟\"]", Session.Do("dump " + levelUp + "Grid"));
+				Step(levelUp, "Grid/ItemUnlock/Btn_Into", 700);
+				string map = Anchor + "PlunderManager/FramePanel/MapScrollView/MyCity/" + Guide;
+				Step(map, "MyGuardCity2", 701);
+				Step(map, "GarrisonBtn", 702);
+				string team = Anchor + "TeamPanel(Clone)/FramePanel/Frame/Widget/Bottom/" + Guide;
+				Step(team, "btnOneKey", 703);
+				Step(team, "btnBattle", 704);
+				Session.Do("wait 0.5");
+				Xunit.Assert.DoesNotContain("FunctionGuidePanel", Session.Do("dump UI Root"));
+				Xunit.Assert.Equal(8, GameManager.Instance.UserInfo.guiderLv);
+				Xunit.Assert.Equal(-1, NewerGuider.PlayerOpenModelGuideHelp.mInstance.GetGuideSetup());
+			}
+			finally
+			{
+				undo();
+				GameManager.Instance.LoadUserInfo(Session.World.answers["CS_REQ_CMD_ACTORLIST"][0].body.actorList.baseInfo.playerinfo); // as the next ask brings it
+			}
 		}
 
 		// The times that the city writes: building upgrades and resource boosts, the online gift's countdown, and the days of

@@ -17,7 +17,7 @@ namespace Game.Tests
 		static string OpenTheGuildHall()
 		{
 			string city = Session.MainCity();
-			Session.Do("click " + city + "/ArmyGroup");
+			Session.Do("click " + city + "/CenterPanel/CenterScrollView/ArmyGroup");
 			Session.WaitFor(Hall + "Label_ArmyName");
 			Session.Do("wait 0.2");
 			return city;
@@ -281,7 +281,7 @@ namespace Game.Tests
 		{
 			string city = Session.MainCity();
 			const string Shop = "UI Root/ShopPanel(Clone)/FramePanel/";
-			Session.Do("click " + city + "/Shop");
+			Session.Do("click " + city + "/CenterPanel/CenterScrollView/Shop");
 			Session.WaitFor(Shop + "FramePanel/widget/itemPrefab");
 			Xunit.Assert.Null(Player.Program.Find(city));
 			string goods = Session.Do("dump " + Shop + "FramePanel/widget");

@@ -42,7 +42,7 @@ namespace Game.Tests
 		public void HeroListAHerosInfoAndASkillUpgraded()
 		{
 			string city = City();
-			Session.Do("click " + city + "WillPlatform");
+			Session.Do("click " + city + "CenterPanel/CenterScrollView/WillPlatform");
 			Session.WaitFor(Heroes + "FramePanel/ScrollView/HeroItem1/Name");
 			Xunit.Assert.Contains("Levle [label \"Lv8\"]", Session.Do("dump " + Heroes + "FramePanel/ScrollView/HeroItem1"));
 			Session.Do("click " + Heroes + "FramePanel/ScrollView/HeroItem1");
@@ -80,7 +80,7 @@ namespace Game.Tests
 		public void HeroListSortsTheFormationFirstAndFiltersByQuality()
 		{
 			string city = City();
-			Session.Do("click " + city + "WillPlatform");
+			Session.Do("click " + city + "CenterPanel/CenterScrollView/WillPlatform");
 			Session.WaitFor(Heroes + "FramePanel/ScrollView/HeroItem3/Name");
 			string all = Session.Do("dump " + Heroes + "FramePanel/ScrollView");
 			string first = Session.Do("dump " + Heroes + "FramePanel/ScrollView/HeroItem1");
@@ -114,15 +114,15 @@ namespace Game.Tests
 		public void TavernOffersHeroesAndEnlistsOne()
 		{
 			string city = City();
-			Session.Do("click " + city + "Pub");
+			Session.Do("click " + city + "CenterPanel/CenterScrollView/Pub");
 			Session.WaitFor(Tavern + "General1/Label_GeneralName");
 			string pub = Session.Do("dump " + Tavern.TrimEnd('/'));
-			Xunit.Assert.Matches("General1\n.*\n +Label_Defend \\[label \"70\"\\]\n.*\n +Label_Att \\[label \"100\"\\]\n.*\n +Label_GlodNum \\[label \"2000\"\\]\n +Label_GeneralName \\[label \"黃忠\"\\]", pub);
+			Xunit.Assert.Matches("General1\n +Label_GlodNum \\[label \"2000\"\\]\n +Button_Enlist1\n.*\n +Label_Defend \\[label \"70\"\\]\n.*\n +Label_Att \\[label \"100\"\\]\n.*\n +Label_GeneralName \\[label \"黃忠\"\\]", pub);
 			Xunit.Assert.Matches("General2\n(.*\n){5} +Label_YetEnlist\n +Label_GeneralName \\[label \"張飛\"\\]", pub);
 			Xunit.Assert.Matches("Label_FreeRefreshTime \\[label \"0[01]:\\d\\d:\\d\\d後免費刷新\"\\]", pub);
 			int coins = Number(Screens + "Panel_WealthInfo/Gold/Label_Value");
 
-			Session.Do("click " + Tavern + "Button_Enlist1");
+			Session.Do("click " + Tavern + "General1/Label_GlodNum/Button_Enlist1");
 			Session.WaitFor(Screens + "Panel_EnlistSucceed/Label_Name");
 			Xunit.Assert.Contains("黃忠", Session.Do("dump " + Screens + "Panel_EnlistSucceed/Label_Name"));
 			Xunit.Assert.Equal(coins - 2000, Number(Screens + "Panel_WealthInfo/Gold/Label_Value"));
@@ -183,7 +183,7 @@ namespace Game.Tests
 			Xunit.Assert.DoesNotContain("桃園結義", Session.Do("dump " + Team + "heroLuckSkill"));
 			Session.Do("click " + list + Item(list, "張飛"));
 			Xunit.Assert.Contains("桃園結義", Session.Do("dump " + Team + "heroLuckSkill"));
-			Session.Do("click " + Team + "btnBattle");
+			Session.Do("click " + Team + "FramePanel/Frame/Widget/Bottom/btnBattle");
 			Session.WaitFor(city + "TopPanel");
 			Xunit.Assert.Null(Player.Program.Find(Team));
 			Xunit.Assert.Equal(2, GameManager.Instance.HeroPos.Count);
@@ -234,8 +234,8 @@ namespace Game.Tests
 		public void BarracksListTheKindsOfSoldiers()
 		{
 			string city = City();
-			Session.Do("click " + city + "Barracks");
-			Session.Do("click " + city + "Barracks/Handle/BarracksViewBtn");
+			Session.Do("click " + city + "CenterPanel/CenterScrollView/Barracks");
+			Session.Do("click " + city + "CenterPanel/CenterScrollView/Barracks/Handle/BarracksViewBtn");
 			Session.WaitFor(Screens + "Panel_BZList/Label_BarracksLV");
 			Session.Do("wait 0.2");
 			string barracks = Session.Do("dump " + Screens + "Panel_BZList");

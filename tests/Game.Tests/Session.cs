@@ -142,9 +142,9 @@ namespace Game.Tests
 
 		// The city asks the server for the player anew when it shows again or the app comes back to the front, once ten
 		// seconds have passed since the last answer (the static world answers its own values): every test starts just
-		// after such an answer, so that whether its job meets the next one does not hang on the tests before it. The
-		// time of the last answer set long past, the app comes back to the front.
-		static void Refresh()
+		// after such an answer, so that whether its job meets the next one does not hang on the tests before it (and a test
+		// that changed the world's player asks anew). The time of the last answer set long past, the app comes back to the front.
+		public static void Refresh()
 		{
 			GameManager.Instance.UserInfo.nowtime = 0;
 			EngineLoop.SendToAll("OnApplicationFocus", true);
@@ -154,6 +154,17 @@ namespace Game.Tests
 				Do("wait 0.1");
 			}
 			Do("wait 0.5"); // the answers to the asks sent while the time stood long past
+		}
+
+		// The city entered anew through the loading screen (as after a battle), so that what it does on its start (the naming,
+		// the guides) runs for the player last asked for.
+		public static void EnterCityAnew()
+		{
+			SceneManager.GlobalScene.NeedLoadScene = SceneManager.SceneLoadName.MainCity;
+			Application.LoadLevel("Loading");
+			Do("frames 1");
+			WaitFor("UI Root/Camera/MainCityManarge/TopPanel");
+			CloseGroups();
 		}
 
 		// An open button group of the city takes its next tap: closed as a user does, tapping its button again.

@@ -3,8 +3,8 @@
 /// </summary>
 public static class IconType
 {
-    public const int ResMoneyType = 1;
-    public const int ResSilverType = 2;
+    public const int ResMoneyType = 2;
+    public const int ResSilverType = 1;
     public const int ResFoodType = 3;
     public const int ResWoodType = 4;
 }
