@@ -312,10 +312,10 @@ namespace Game.Tests
 			Xunit.Assert.Contains("UserName [label \"袁紹\"]", Session.Do("dump " + map + "PlunderCity#2"));
 			Session.Do("click " + map + "PlunderCity#2/PlunderGuardCity1");
 			Session.Do("click " + map + "PlunderCity#2/PlunderBtn");
-			Session.WaitFor("UI Root/TeamPanel(Clone)/btnBattle");
+			Session.WaitFor("UI Root/TeamPanel(Clone)/FramePanel/Frame/Widget/Bottom/btnBattle");
 			Session.Do("wait 0.5");
 			Session.Do("click UI Root/TeamPanel(Clone)/FramePanel/Frame/Widget/Bottom/btnOneKey");
-			Session.Do("click UI Root/TeamPanel(Clone)/btnBattle");
+			Session.Do("click UI Root/TeamPanel(Clone)/FramePanel/Frame/Widget/Bottom/btnBattle");
 			Session.WaitFor("BattleSystem/EnemyPoints/0/EnemyHero0");
 			for (int frames = 0; Player.Program.Find(win + "btnOK") == null; frames += 160)
 			{
@@ -378,10 +378,10 @@ namespace Game.Tests
 				Session.WaitFor(City + "StrongholdBattleUI(Clone)/ScrollView/StrongholdItem");
 				Xunit.Assert.DoesNotContain("IsOccupied", Session.Do("dump " + City + "StrongholdBattleUI(Clone)/ScrollView"));
 				Session.Do("click " + City + "StrongholdBattleUI(Clone)/ScrollView/StrongholdItem");
-				Session.WaitFor("UI Root/TeamPanel(Clone)/btnBattle");
+				Session.WaitFor("UI Root/TeamPanel(Clone)/FramePanel/Frame/Widget/Bottom/btnBattle");
 				Session.Do("wait 0.5");
 				Session.Do("click UI Root/TeamPanel(Clone)/FramePanel/Frame/Widget/Bottom/btnOneKey");
-				Session.Do("click UI Root/TeamPanel(Clone)/btnBattle");
+				Session.Do("click UI Root/TeamPanel(Clone)/FramePanel/Frame/Widget/Bottom/btnBattle");
 				Session.WaitFor(map + "FramePanel/Top/CurrentParticipationText");
 				Session.Do("wait 0.5");
 				Xunit.Assert.Equal(food - 10, GameManager.Instance.UserInfo.food);
@@ -422,8 +422,8 @@ namespace Game.Tests
 		{
 			const string anchor = "UI Root/Camera/Anchor_Center/";
 			Session.MainCity();
-			Session.Do("click " + City + "CityDefence");
-			Session.Do("click " + City + "CityDefence/Handle/CityDefenceGarrisonBtn");
+			Session.Do("click " + City + "CenterPanel/CenterScrollView/CityDefence");
+			Session.Do("click " + City + "CenterPanel/CenterScrollView/CityDefence/Handle/CityDefenceGarrisonBtn");
 			Session.WaitFor(anchor + "Panel_CityDefendMain/Tower1_State");
 			string places = Session.Do("dump " + anchor + "Panel_CityDefendMain");
 			Xunit.Assert.Contains("Tower1_State [sprite 200526]\n  Tower2_State [sprite 200526]\n  Tower3_State [sprite 200525]\n  Tower4_State [sprite 200525]", places);
@@ -517,12 +517,12 @@ namespace Game.Tests
 			GameManager.Instance.worldBossBaseInfo.coin = coins;
 
 			Session.Do("click " + boss + "SmallBoss/btnAttack");
-			Session.WaitFor("UI Root/TeamPanel(Clone)/btnBattle");
+			Session.WaitFor("UI Root/TeamPanel(Clone)/FramePanel/Frame/Widget/Bottom/btnBattle");
 			Session.Do("wait 0.5");
 			Session.Do("click UI Root/TeamPanel(Clone)/FramePanel/Frame/Widget/Bottom/btnOneKey");
 			Session.Do("wait 0.5");
 			Xunit.Assert.Contains("Slot1\n    Actor110005(Clone)", Session.Do("dump UI Root/TeamPanel(Clone)/FramePanel/Frame/HeroStorage/Grid"));
-			Session.Do("click UI Root/TeamPanel(Clone)/btnBattle");
+			Session.Do("click UI Root/TeamPanel(Clone)/FramePanel/Frame/Widget/Bottom/btnBattle");
 			Session.WaitFor("BattleSystem/EnemyPoints");
 			for (int frames = 0; Player.Program.Find(win + "btnOK") == null; frames += 160)
 			{

@@ -42,7 +42,7 @@ namespace Game.Tests
 		public void HeroListAHerosInfoAndASkillUpgraded()
 		{
 			string city = City();
-			Session.Do("click " + city + "WillPlatform");
+			Session.Do("click " + city + "CenterPanel/CenterScrollView/WillPlatform");
 			Session.WaitFor(Heroes + "FramePanel/ScrollView/HeroItem1/Name");
 			Xunit.Assert.Contains("Levle [label \"Lv8\"]", Session.Do("dump " + Heroes + "FramePanel/ScrollView/HeroItem1"));
 			Session.Do("click " + Heroes + "FramePanel/ScrollView/HeroItem1");
@@ -81,7 +81,7 @@ namespace Game.Tests
 		public void AHeroLevelledWithAPotionAndTheNextRaisedAStarAndATitle()
 		{
 			string city = City();
-			Session.Do("click " + city + "WillPlatform");
+			Session.Do("click " + city + "CenterPanel/CenterScrollView/WillPlatform");
 			Session.WaitFor(Heroes + "FramePanel/ScrollView/HeroItem1/Name");
 			Session.Do("click " + Heroes + "FramePanel/ScrollView/HeroItem1");
 			const string left = Info + "FramePanel/HeroLeftAttribute/";
@@ -137,7 +137,7 @@ namespace Game.Tests
 		public void HeroListSortsTheFormationFirstAndFiltersByQuality()
 		{
 			string city = City();
-			Session.Do("click " + city + "WillPlatform");
+			Session.Do("click " + city + "CenterPanel/CenterScrollView/WillPlatform");
 			Session.WaitFor(Heroes + "FramePanel/ScrollView/HeroItem3/Name");
 			string all = Session.Do("dump " + Heroes + "FramePanel/ScrollView");
 			string first = Session.Do("dump " + Heroes + "FramePanel/ScrollView/HeroItem1");
@@ -171,15 +171,15 @@ namespace Game.Tests
 		public void TavernOffersHeroesAndEnlistsOne()
 		{
 			string city = City();
-			Session.Do("click " + city + "Pub");
+			Session.Do("click " + city + "CenterPanel/CenterScrollView/Pub");
 			Session.WaitFor(Tavern + "General1/Label_GeneralName");
 			string pub = Session.Do("dump " + Tavern.TrimEnd('/'));
-			Xunit.Assert.Matches("General1\n.*\n +Label_Defend \\[label \"70\"\\]\n.*\n +Label_Att \\[label \"100\"\\]\n.*\n +Label_GlodNum \\[label \"2000\"\\]\n +Label_GeneralName \\[label \"黃忠\"\\]", pub);
+			Xunit.Assert.Matches("General1\n +Label_GlodNum \\[label \"2000\"\\]\n +Button_Enlist1\n.*\n +Label_Defend \\[label \"70\"\\]\n.*\n +Label_Att \\[label \"100\"\\]\n.*\n +Label_GeneralName \\[label \"黃忠\"\\]", pub);
 			Xunit.Assert.Matches("General2\n(.*\n){5} +Label_YetEnlist\n +Label_GeneralName \\[label \"張飛\"\\]", pub);
 			Xunit.Assert.Matches("Label_FreeRefreshTime \\[label \"0[01]:\\d\\d:\\d\\d後免費刷新\"\\]", pub);
 			int coins = Number(Screens + "Panel_WealthInfo/Gold/Label_Value");
 
-			Session.Do("click " + Tavern + "Button_Enlist1");
+			Session.Do("click " + Tavern + "General1/Label_GlodNum/Button_Enlist1");
 			Session.WaitFor(Screens + "Panel_EnlistSucceed/Label_Name");
 			Xunit.Assert.Contains("黃忠", Session.Do("dump " + Screens + "Panel_EnlistSucceed/Label_Name"));
 			Xunit.Assert.Equal(coins - 2000, Number(Screens + "Panel_WealthInfo/Gold/Label_Value"));
@@ -249,7 +249,7 @@ namespace Game.Tests
 			Xunit.Assert.DoesNotContain("桃園結義", Session.Do("dump " + Team + "heroLuckSkill"));
 			Session.Do("click " + list + Item(list, "張飛"));
 			Xunit.Assert.Contains("桃園結義", Session.Do("dump " + Team + "heroLuckSkill"));
-			Session.Do("click " + Team + "btnBattle");
+			Session.Do("click " + Team + "FramePanel/Frame/Widget/Bottom/btnBattle");
 			Session.WaitFor(city + "TopPanel");
 			Xunit.Assert.Null(Player.Program.Find(Team));
 			Xunit.Assert.Equal(2, GameManager.Instance.HeroPos.Count);
@@ -313,18 +313,18 @@ namespace Game.Tests
 			string city = City();
 			// The barracks (level 2) upgraded at once for diamonds.
 			int gems = Number(city + "TopPanel/Gems/NumLabel");
-			Session.Do("click " + city + "Barracks");
-			Session.Do("click " + city + "Barracks/Handle/BarracksUpgradeBtn");
-			Xunit.Assert.Contains("Lv [label \"2\"]", Session.Do("dump " + city + "BarracksUpgradeUI(Clone)"));
-			int price = Number(city + "BarracksUpgradeUI(Clone)/GemUpgradeBtn/PriceText");
-			Session.Do("click " + city + "BarracksUpgradeUI(Clone)/GemUpgradeBtn");
+			Session.Do("click " + city + "CenterPanel/CenterScrollView/Barracks");
+			Session.Do("click " + city + "CenterPanel/CenterScrollView/Barracks/Handle/BarracksUpgradeBtn");
+			Xunit.Assert.Contains("Lv [label \"2\"]", Session.Do("dump " + city + "CenterPanel/CenterScrollView/BarracksUpgradeUI(Clone)"));
+			int price = Number(city + "CenterPanel/CenterScrollView/BarracksUpgradeUI(Clone)/GemUpgradeBtn/PriceText");
+			Session.Do("click " + city + "CenterPanel/CenterScrollView/BarracksUpgradeUI(Clone)/GemUpgradeBtn");
 			Session.Do("click UI Root/Camera/MessageBox/btnRight");
 			Session.Do("wait 1");
-			Xunit.Assert.Contains("Lv [label \"3\"]", Session.Do("dump " + city + "Barracks"));
+			Xunit.Assert.Contains("Lv [label \"3\"]", Session.Do("dump " + city + "CenterPanel/CenterScrollView/Barracks"));
 			Xunit.Assert.Equal(gems - price, Number(city + "TopPanel/Gems/NumLabel"));
 
-			Session.Do("click " + city + "Barracks");
-			Session.Do("click " + city + "Barracks/Handle/BarracksViewBtn");
+			Session.Do("click " + city + "CenterPanel/CenterScrollView/Barracks");
+			Session.Do("click " + city + "CenterPanel/CenterScrollView/Barracks/Handle/BarracksViewBtn");
 			Session.WaitFor(Screens + "Panel_BZList/Label_BarracksLV");
 			Session.Do("wait 0.2");
 			string barracks = Session.Do("dump " + Screens + "Panel_BZList");
