@@ -315,9 +315,9 @@ namespace Game.Tests
 			int gems = Number(city + "TopPanel/Gems/NumLabel");
 			Session.Do("click " + city + "CenterPanel/CenterScrollView/Barracks");
 			Session.Do("click " + city + "CenterPanel/CenterScrollView/Barracks/Handle/BarracksUpgradeBtn");
-			Xunit.Assert.Contains("Lv [label \"2\"]", Session.Do("dump " + city + "CenterPanel/CenterScrollView/BarracksUpgradeUI(Clone)"));
-			int price = Number(city + "CenterPanel/CenterScrollView/BarracksUpgradeUI(Clone)/GemUpgradeBtn/PriceText");
-			Session.Do("click " + city + "CenterPanel/CenterScrollView/BarracksUpgradeUI(Clone)/GemUpgradeBtn");
+			Xunit.Assert.Contains("Lv [label \"2\"]", Session.Do("dump " + city + "BarracksUpgradeUI(Clone)"));
+			int price = Number(city + "BarracksUpgradeUI(Clone)/GemUpgradeBtn/PriceText");
+			Session.Do("click " + city + "BarracksUpgradeUI(Clone)/GemUpgradeBtn");
 			Session.Do("click UI Root/Camera/MessageBox/btnRight");
 			Session.Do("wait 1");
 			Xunit.Assert.Contains("Lv [label \"3\"]", Session.Do("dump " + city + "CenterPanel/CenterScrollView/Barracks"));
