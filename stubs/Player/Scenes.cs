@@ -59,14 +59,7 @@ namespace Player
                     break;
                 case "UI":
                     // The main city: its control loads the main city's prefab under UI Root/Camera.
-                    Transform city = UIRoot();
-                    Script(city.parent.gameObject, "SummonerSystemControl");
-                    // The marquee, over the city and its screens: a broadcast runs across its text from the right edge, and the
-                    // tween's end asks for the next.
-                    GameObject marquee = Child(Child(city, "MarqueePanel").transform, "ContentText");
-                    marquee.AddComponent<UILabel>();
-                    marquee.AddComponent<TweenPosition>().from = new Vector3(230f, 0f, 0f);
-                    marquee.GetComponent<TweenPosition>().onFinished.Add(new EventDelegate((MonoBehaviour)Script(marquee.transform.parent.gameObject, "MarqueePanelControl"), "FinishMarqueePush"));
+                    Script(UIRoot().parent.gameObject, "SummonerSystemControl");
                     GuideVoice();
                     break;
                 case "ArenaScene":
@@ -907,6 +900,10 @@ namespace Player
                         "BottomGroup/MenuBtnGroup/WorldBossBtn", map + "CityDefence/Handle/CityDefenceGarrisonBtn", "BottomGroup/MeleePlayGroup/PlunderBtn",
                         "BottomGroup/FootGroup/WarReportBtn", "BottomGroup/MeleePlayGroup/StrongholdBtn", "ThroneBeastIcon");
                     prefab.transform.Find("ThroneBeastIcon/Handle").gameObject.SetActive(false);
+                    // The marquee: a broadcast runs across its text from the right edge, and the tween's end asks for the next.
+                    Transform marquee = prefab.transform.Find("MarqueePanel/ContentText");
+                    marquee.gameObject.AddComponent<TweenPosition>().from = new Vector3(230f, 0f, 0f);
+                    marquee.GetComponent<TweenPosition>().onFinished.Add(new EventDelegate((MonoBehaviour)Script(marquee.parent.gameObject, "MarqueePanelControl"), "FinishMarqueePush"));
                     // The campaign: the conquest of the realm, the bandits' and the outer world's chapters.
                     Buttons(prefab, "ClickButton", "BottomGroup/FootGroup/DominationBtn", "BottomGroup/MenuBtnGroup/SanguoBtn", "BottomGroup/MenuBtnGroup/ParadiseBtn");
                     // Only the buildings and the throne hold a menu (Handle): ClickButton closes the open menus unless the tapped

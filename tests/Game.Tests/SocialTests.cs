@@ -140,15 +140,17 @@ namespace Game.Tests
 			Xunit.Assert.DoesNotContain("RedPoint", Session.Do("dump " + city + "/BottomGroup/FootGroup/FriendBtn"));
 		}
 
-		// The login's broadcasts run in turn on the city's marquee. The throne's menu (the player is the chancellor) holds the
-		// broadcast: the text typed is sent to the server, and the window closes once it is sent; the broadcast that the server
-		// then sends to every player shows in the broadcast window for the broadcast's time.
+		// The login's broadcasts run in turn on the city's marquee (in the city's screen, wherever it is shown). The throne's
+		// menu (the player is the chancellor) holds the broadcast: the text typed is sent to the server, and the window closes
+		// once it is sent; the broadcast that the server then sends to every player shows in the broadcast window for the
+		// broadcast's time.
 		[Fact]
 		public void EmperorBroadcastIsTypedAndSentAndTheBroadcastsShow()
 		{
 			string city = Session.MainCity();
+			Session.EnterCityAnew(); // a city of its own (as after a login or a battle): a city hidden while its marquee waited stopped it
 			foreach (string broadcast in new[] { "曹操登基為帝，普天同慶", "丞相劉備奉旨巡遊四方" })
-				for (int frame = 0; !Session.Do("dump UI Root/Camera/MarqueePanel").Contains("ContentText [label \"" + broadcast + "\"]"); frame += 8)
+				for (int frame = 0; !Session.Do("dump " + city + "/MarqueePanel").Contains("ContentText [label \"" + broadcast + "\"]"); frame += 8)
 				{
 					Xunit.Assert.True(frame < 32 * 30, "not on the marquee: " + broadcast);
 					Session.Do("frames 8");
