@@ -176,6 +176,8 @@ namespace Player
             { "cyletor/NewPrefabs/Activity520/Panel_Activity520", "Activity520UIScene" },
             { "cyletor/NewPrefabs/NowGenerals/Panel_NowGenerals", "NowGeneralsUIScene" },
             { "cyletor/NewPrefabs/PayActivity/Panel_PayActivity", "PayActivityUIScene" },
+            // (the guides' panel: its script wakes as the copy is made, before the guide puts it below a hidden row of buttons)
+            { "Prefabs/ModelGuider/FunctionGuidePanel", "NewerGuider.PlayerOpenModelGuideUI" },
         };
 
         // The prefabs whose scripts or inspector values the game depends on beyond what a blank gives (by path).
@@ -511,8 +513,10 @@ namespace Player
                         "FramePanel/FramePanel/GoodsSell/Content/ReduceNum", "FramePanel/FramePanel/GoodsSell/Content/PlusNumBtn", "FramePanel/FramePanel/GoodsSell/Content/MaximumBtn");
                     break;
                 case "cyletor/NewPrefabs/Soldier/Panel_BZList":
-                    // The barracks' soldiers: the list's first soldier (its script, its rank's five stars), copied for the others.
-                    GameObject soldier = Blank(prefab.transform.Find("Grid"), "SoldierItem");
+                    // The barracks' soldiers in their scroll view: the list's first soldier (its script, its rank's five stars), copied
+                    // for the others; the study button in its row.
+                    GameObject soldier = Blank(prefab.transform.Find("Scroll View/Grid"), "SoldierItem");
+                    Paths(prefab, "Buttons_Study/Button_SingleStudy");
                     for (int star = 0; star < 5; star++) Blank(soldier.transform.Find("Sprite_Type"), "Star" + star).AddComponent<UISprite>();
                     Script(soldier, "SoldierItem", "Label_state", soldier.transform.Find("Label_State").gameObject, "Label_StateFinish", soldier.transform.Find("Label_StateFinish").gameObject,
                         "bar_Skilled", soldier.transform.Find("Bar_Skilled").gameObject, "bar_Chip", soldier.transform.Find("Bar_SkilledNoObtain").gameObject,
@@ -520,6 +524,10 @@ namespace Player
                         "label_NowStage", soldier.transform.Find("Label_NowStage").gameObject, "Label_MaxStage", soldier.transform.Find("Label_MaxStage").gameObject,
                         "label_Cur", soldier.transform.Find("Bar_Skilled/Label_Cur").gameObject, "Label_NoObtain", soldier.transform.Find("Bar_SkilledNoObtain/Label_NoObtain").gameObject,
                         "soldierTypeIcon", soldier.transform.Find("Sprite_Type").gameObject, "flagIcon", soldier.transform.Find("flagIcon").gameObject);
+                    break;
+                case "cyletor/NewPrefabs/Soldier/Panel_Advance":
+                    // A soldier's advance: the confirm button on its info.
+                    Paths(prefab, "Panel_AdvanceInfo/Button_Confirm");
                     break;
                 case "cyletor/NewPrefabs/Soldier/Panel_StudyObtain":
                     // A study's chips: the grid's first chip (the others are copies of the chip prefab), the two extra chips

@@ -406,7 +406,7 @@ namespace Game.Tests
 			Xunit.Assert.DoesNotContain("FunctionGuidePanel", Session.Do("dump UI Root"));
 			Session.Do("click " + city + "CenterPanel/CenterScrollView/Barracks");
 			Session.Do("click " + city + "CenterPanel/CenterScrollView/Barracks/Handle/BarracksViewBtn");
-			Session.WaitFor(Anchor + "Panel_BZList/Grid/SoldierItem");
+			Session.WaitFor(Anchor + "Panel_BZList/Scroll View/Grid/SoldierItem");
 			Session.Do("wait 0.5");
 			Xunit.Assert.DoesNotContain("FunctionGuidePanel", Session.Do("dump UI Root"));
 			Xunit.Assert.Equal(-1, NewerGuider.PlayerOpenModelGuideHelp.mInstance.GetGuideSetup());

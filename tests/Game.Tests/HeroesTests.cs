@@ -333,15 +333,15 @@ namespace Game.Tests
 			Xunit.Assert.Matches("Sprite_BZIcon \\[sprite 151001\\](.*\n)*.*Sprite_BZIcon \\[sprite 151011\\](.*\n)*.*Sprite_BZIcon \\[sprite 151021\\]", barracks);
 			Xunit.Assert.DoesNotContain("151031", barracks);
 			Xunit.Assert.Contains("Label_MultipleConsume [label \"90\"]", barracks);
-			Xunit.Assert.Matches("Label_Cur \\[label \"\\d+/1000\"\\]\n      Sprite_BZIcon \\[sprite 151001\\]", barracks);
-			Xunit.Assert.Contains("Label_NoObtain [label \"研究產出\"]\n        Label_MaxExp [label \"/10\"]\n        Label_CurrentExp [label \"0\"]\n      Sprite_BZIcon [sprite 151041]", barracks);
+			Xunit.Assert.Matches("Label_Cur \\[label \"\\d+/1000\"\\]\n        Sprite_BZIcon \\[sprite 151001\\]", barracks);
+			Xunit.Assert.Contains("Label_NoObtain [label \"研究產出\"]\n          Label_MaxExp [label \"/10\"]\n          Label_CurrentExp [label \"0\"]\n        Sprite_BZIcon [sprite 151041]", barracks);
 
-			Session.Do("click " + Screens + "Panel_BZList/Button_SingleStudy");
+			Session.Do("click " + Screens + "Panel_BZList/Buttons_Study/Button_SingleStudy");
 			Session.WaitFor(Screens + "Panel_StudyObtain/Buttons/Button_Confirm");
 			Xunit.Assert.Contains("PropIcon_Chip [sprite Item_151041]\n      Label_Num [label \"3\"]\n      Label_Name [label \"藤甲兵碎片\"]", Session.Do("dump " + Screens + "Panel_StudyObtain/Props"));
 			Session.Do("click " + Screens + "Panel_StudyObtain/Buttons/Button_Confirm");
 			Session.Do("wait 0.2");
-			Xunit.Assert.Contains("Bar_SkilledNoObtain [slider 0.30]\n      Label_NoObtain [label \"研究產出\"]\n      Label_MaxExp [label \"/10\"]\n      Label_CurrentExp [label \"3\"]", Session.Do("dump " + Screens + "Panel_BZList/Grid"));
+			Xunit.Assert.Contains("Bar_SkilledNoObtain [slider 0.30]\n      Label_NoObtain [label \"研究產出\"]\n      Label_MaxExp [label \"/10\"]\n      Label_CurrentExp [label \"3\"]", Session.Do("dump " + Screens + "Panel_BZList/Scroll View/Grid"));
 
 			Session.Do("click " + Screens + "Panel_BZList/Btn_Close");
 			Session.Do("wait 0.2");
