@@ -525,6 +525,10 @@ namespace Player
                         "label_Cur", soldier.transform.Find("Bar_Skilled/Label_Cur").gameObject, "Label_NoObtain", soldier.transform.Find("Bar_SkilledNoObtain/Label_NoObtain").gameObject,
                         "soldierTypeIcon", soldier.transform.Find("Sprite_Type").gameObject, "flagIcon", soldier.transform.Find("flagIcon").gameObject);
                     break;
+                case "cyletor/NewPrefabs/CityDefend/Panel_TowerBuild":
+                    // The towers to build, in their scroll view.
+                    Paths(prefab, "Scroll View/Grid_Tower");
+                    break;
                 case "cyletor/NewPrefabs/Soldier/Panel_Advance":
                     // A soldier's advance: the confirm button on its info.
                     Paths(prefab, "Panel_AdvanceInfo/Button_Confirm");

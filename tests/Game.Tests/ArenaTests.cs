@@ -430,9 +430,9 @@ namespace Game.Tests
 
 			int coins = GameManager.Instance.UserInfo.gold;
 			Session.Do("click " + anchor + "Panel_CityDefendMain/Tower1_State");
-			Session.WaitFor(anchor + "Panel_TowerBuild/Grid_Tower/TowerItem");
+			Session.WaitFor(anchor + "Panel_TowerBuild/Scroll View/Grid_Tower/TowerItem");
 			Xunit.Assert.Matches("Label_TowerName \\[label \"箭塔\"\\](.|\n)*Label_GoldNum \\[label \"3000\"\\](.|\n)*Label_TowerName \\[label \"弩塔\"\\]", Session.Do("dump " + anchor + "Panel_TowerBuild"));
-			Session.Do("click " + anchor + "Panel_TowerBuild/Grid_Tower/TowerItem");
+			Session.Do("click " + anchor + "Panel_TowerBuild/Scroll View/Grid_Tower/TowerItem");
 			Session.Do("wait 1");
 			Xunit.Assert.Null(Player.Program.Find(anchor + "Panel_TowerBuild"));
 			Xunit.Assert.Matches("Tower1 \\[sprite 151031\\](.|\n)*Sprite_Att\n +Label \\[label \"40\"\\]\n +Sprite_HP\n +Label \\[label \"960\"\\]", Session.Do("dump " + anchor + "Panel_CityDefendMain"));
