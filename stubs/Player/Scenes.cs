@@ -70,10 +70,11 @@ namespace Player
                     GuideVoice();
                     break;
                 case "ArenaScene":
-                    // The arena: its screen (UIPVPView) with the five opponents' cards (UIPVPUserItem) that it finds below it.
+                    // The arena: its screen (UIPVPView) with the five opponents' cards (UIPVPUserItem, Hero1-5, where the guide finds the fifth)
+                    // that it finds below it.
                     GameObject arena = Blank(UIRoot(), "ArenaPanel");
                     Transform opponents = arena.transform.Find("FramePanel/MainPanel/Right/PvPUser");
-                    for (int i = 1; i <= 5; i++) Script(Blank(opponents, "User" + i), "PVPSystem.UIPVPUserItem");
+                    for (int i = 1; i <= 5; i++) Script(Blank(opponents, "Hero" + i), "PVPSystem.UIPVPUserItem");
                     GameObject template = Blank(arena.transform, "addHeroItem");
                     template.SetActive(false);
                     Script(arena, "PVPSystem.UIPVPView", "addHeroItem", template);
@@ -791,12 +792,13 @@ namespace Player
                         enemies[i].gameObject.SetActive(false);
                     }
                     // The count of the heroes placed, on its own board (hidden for the world boss); the one-key and battle buttons
-                    // (the guides find them by their names) at the bottom.
+                    // (the guides find them by their names) at the bottom, the return button (its click is known by that name) at the top.
                     GameObject heroNum = prefab.transform.Find("AddHeroNum/txtAddHeroNum").gameObject;
                     heroNum.AddComponent<UILabel>();
                     Script(prefab, "UIHeroPartyView", "EnemySoldierArray", enemies, "txtAddHeroNum", heroNum,
                         "btnQuick", prefab.transform.Find("FramePanel/Frame/Widget/Bottom/btnOneKey").gameObject,
-                        "btnBattle", prefab.transform.Find("FramePanel/Frame/Widget/Bottom/btnBattle").gameObject);
+                        "btnBattle", prefab.transform.Find("FramePanel/Frame/Widget/Bottom/btnBattle").gameObject,
+                        "btnClose", prefab.transform.Find("FramePanel/Frame/TopRight/btnReturn").gameObject);
                     break;
                 case "cyletor/NewPrefabs/Copy/Panel_Battle":
                     // A stage's card: the defenders' grid holds one portrait that the others copy; the rewards' grid scrolls; the

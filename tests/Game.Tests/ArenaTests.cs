@@ -19,7 +19,7 @@ namespace Game.Tests
 		static void OpenArena()
 		{
 			Session.Do("click " + City + "BottomGroup/FootGroup/ArenaBtn");
-			Session.WaitFor(Arena + "Right/PvPUser/User5/Name");
+			Session.WaitFor(Arena + "Right/PvPUser/Hero5/Name");
 			Session.Do("wait 0.5");
 		}
 
@@ -39,12 +39,12 @@ namespace Game.Tests
 			Session.MainCity();
 			OpenArena();
 			string opponents = Session.Do("dump " + Arena + "Right");
-			Xunit.Assert.Matches("User1\n +Lv \\[label \"29\"\\]\n +Icon \\[sprite 110001\\]\n +Name \\[label \"呂布\"\\]\n +Ranking \\[label \"25\"\\]", opponents);
-			Xunit.Assert.Matches("User5\n +Lv \\[label \"24\"\\]\n +Icon \\[sprite 110002\\]\n +Name \\[label \"袁紹\"\\]\n +Ranking \\[label \"34\"\\]", opponents);
+			Xunit.Assert.Matches("Hero1\n +Lv \\[label \"29\"\\]\n +Icon \\[sprite 110001\\]\n +Name \\[label \"呂布\"\\]\n +Ranking \\[label \"25\"\\]", opponents);
+			Xunit.Assert.Matches("Hero5\n +Lv \\[label \"24\"\\]\n +Icon \\[sprite 110002\\]\n +Name \\[label \"袁紹\"\\]\n +Ranking \\[label \"34\"\\]", opponents);
 			Xunit.Assert.Contains("Remaining\n    Num [label \"5\"]", opponents);
 			Xunit.Assert.Contains("Ranking\n    Num [label \"35\"]", Session.Do("dump " + Arena + "Up/UserHead"));
 
-			Session.Do("click " + Arena + "Right/PvPUser/User1/Icon");
+			Session.Do("click " + Arena + "Right/PvPUser/Hero1/Icon");
 			Session.WaitFor("UI Root/EnemyTeamPanel(Clone)/FramePanel/Content/Team/Pos3");
 			string team = Session.Do("dump UI Root/EnemyTeamPanel(Clone)/FramePanel/Content");
 			Xunit.Assert.Contains("Name [label \"呂布\"]", team);
@@ -110,7 +110,7 @@ namespace Game.Tests
 			UIPVPBaseData data = GameManager.Instance.PVPBaseData;
 			int left = data.PvpBattleNum, fought = data.PvpBattleEndNum, honors = data.PvpHonors, scores = data.PvpScores;
 			OpenArena();
-			Session.Do("click " + Arena + "Right/PvPUser/User1/btnBattle");
+			Session.Do("click " + Arena + "Right/PvPUser/Hero1/btnBattle");
 			Session.WaitFor("BattleSystem/EnemyPoints/3/EnemyHero3");
 			Xunit.Assert.NotNull(Player.Program.Find("BattleSystem/EnemyPoints/0/EnemyHero0"));
 			Xunit.Assert.Null(Player.Program.Find("BattleSystem/EnemyPoints/1"));
@@ -124,7 +124,7 @@ namespace Game.Tests
 			Xunit.Assert.Contains("sprItem1 [sprite 200500] [label \"5\"]\n  sprItem2 [sprite ] [label \"積分：2\"]", result);
 
 			Session.Do("click " + fail + "FramePanel/btnOK");
-			Session.WaitFor(Arena + "Right/PvPUser/User5/Name");
+			Session.WaitFor(Arena + "Right/PvPUser/Hero5/Name");
 			Session.Do("wait 0.5");
 			Xunit.Assert.Contains("Remaining\n    Num [label \"" + (left - 1) + "\"]", Session.Do("dump " + Arena + "Right"));
 			Xunit.Assert.Equal(honors + 5, data.PvpHonors);
@@ -148,7 +148,7 @@ namespace Game.Tests
 			int diamonds = GameManager.Instance.UserInfo.diamond;
 			OpenArena();
 			Xunit.Assert.Contains("Remaining\n    Num [label \"0\"]", Session.Do("dump " + Arena + "Right"));
-			Session.Do("click " + Arena + "Right/PvPUser/User1/btnBattle");
+			Session.Do("click " + Arena + "Right/PvPUser/Hero1/btnBattle");
 			Xunit.Assert.Contains("ErrorPrompt(Clone) [label \"競技次數不足\"]", Session.Do("dump UI Root/Camera/ArenaPanel"));
 
 			Session.Do("click " + Arena + "Right/btnBuy");
