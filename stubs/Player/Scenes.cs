@@ -526,6 +526,24 @@ namespace Player
                         "label_Cur", soldier.transform.Find("Bar_Skilled/Label_Cur").gameObject, "Label_NoObtain", soldier.transform.Find("Bar_SkilledNoObtain/Label_NoObtain").gameObject,
                         "soldierTypeIcon", soldier.transform.Find("Sprite_Type").gameObject, "flagIcon", soldier.transform.Find("flagIcon").gameObject);
                     break;
+                case "Prefabs/TherionSkillManager/TherionSkillManager":
+                    // The deity animal's four skills in their list (the guide finds the first by its name), each with its index and its
+                    // rising star and icon buttons, which call OnClickButton as the return button does.
+                    Transform therions = prefab.transform.Find("FramePanel/TherionSkills/TherionList");
+                    for (int i = 0; i < 4; i++)
+                    {
+                        GameObject therion = Blank(therions, "TherionItme");
+                        therion.transform.Find("Index").gameObject.AddComponent<UILabel>().text = i.ToString();
+                        foreach (string button in new[] { "RisingStarBtn", "SkillIcon" })
+                        {
+                            UIButtonMessage message = therion.transform.Find(button).gameObject.AddComponent<UIButtonMessage>();
+                            message.target = prefab;
+                            message.functionName = "OnClickButton";
+                        }
+                    }
+                    Buttons(prefab, "OnClickButton", "FramePanel/Top/ReturnBtn");
+                    Fields(prefab.GetComponent(game.GetType("TherionSkillManager")), "TherionList", therions.gameObject);
+                    break;
                 case "cyletor/NewPrefabs/CityDefend/Panel_TowerBuild":
                     // The towers to build, in their scroll view.
                     Paths(prefab, "Scroll View/Grid_Tower");
