@@ -573,9 +573,10 @@ namespace Player
                         "label_toDaySurpNum", prefab.transform.Find("TravelBasicInfo/Label_SurpNum").gameObject);
                     break;
                 case "cyletor/NewPrefabs/Travel/Panel_TravelInter":
-                    // A travel event's dispatch: the reward icon that the screen copies, four places for generals (buttons), the
-                    // rules closed.
+                    // A travel event's dispatch: the reward icon that the screen copies, four places for generals (buttons) with the
+                    // one-key and start buttons beside them, the rules closed.
                     Blank(prefab.transform.Find("Grid_ObtainReward"), "Reward").AddComponent<UISprite>();
+                    Paths(prefab, "DisPatchGenerals/Btn_OneKey", "DisPatchGenerals/Btn_Start");
                     for (int place = 1; place <= 4; place++)
                     {
                         GameObject general = Blank(prefab.transform.Find("DisPatchGenerals/GeneralSelects"), "General" + place);

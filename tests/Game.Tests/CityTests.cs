@@ -155,10 +155,10 @@ namespace Game.Tests
 
 			Session.Do("click " + outer + "Scroll View/Grid/EventItem");
 			string inter = Anchor + "Panel_TravelInter/";
-			Session.WaitFor(inter + "Btn_OneKey");
-			Session.Do("click " + inter + "Btn_OneKey");
+			Session.WaitFor(inter + "DisPatchGenerals/Btn_OneKey");
+			Session.Do("click " + inter + "DisPatchGenerals/Btn_OneKey");
 			Xunit.Assert.Contains("Label_VipOpen [label \"等級 30\"]", Session.Do("dump " + inter + "DisPatchGenerals"));
-			Session.Do("click " + inter + "Btn_Start");
+			Session.Do("click " + inter + "DisPatchGenerals/Btn_Start");
 			Session.WaitFor(outer + "Scroll View/Grid/EventItem/Label_SuprTaskTime2");
 			Xunit.Assert.Contains("執行中00:", Session.Do("dump " + outer + "Scroll View/Grid/EventItem"));
 			Xunit.Assert.Contains("今日剩餘次數 9", Session.Do("dump " + outer + "TravelBasicInfo"));
