@@ -63,10 +63,11 @@ namespace Player
                     GuideVoice();
                     break;
                 case "ArenaScene":
-                    // The arena: its screen (UIPVPView) with the five opponents' cards (UIPVPUserItem) that it finds below it.
+                    // The arena: its screen (UIPVPView) with the five opponents' cards (UIPVPUserItem, Hero1-5, where the guide finds the fifth)
+                    // that it finds below it.
                     GameObject arena = Blank(UIRoot(), "ArenaPanel");
                     Transform opponents = arena.transform.Find("FramePanel/MainPanel/Right/PvPUser");
-                    for (int i = 1; i <= 5; i++) Script(Blank(opponents, "User" + i), "PVPSystem.UIPVPUserItem");
+                    for (int i = 1; i <= 5; i++) Script(Blank(opponents, "Hero" + i), "PVPSystem.UIPVPUserItem");
                     GameObject template = Blank(arena.transform, "addHeroItem");
                     template.SetActive(false);
                     Script(arena, "PVPSystem.UIPVPView", "addHeroItem", template);
@@ -169,6 +170,8 @@ namespace Player
             { "cyletor/NewPrefabs/Activity520/Panel_Activity520", "Activity520UIScene" },
             { "cyletor/NewPrefabs/NowGenerals/Panel_NowGenerals", "NowGeneralsUIScene" },
             { "cyletor/NewPrefabs/PayActivity/Panel_PayActivity", "PayActivityUIScene" },
+            // (the guides' panel: its script wakes as the copy is made, before the guide puts it below a hidden row of buttons)
+            { "Prefabs/ModelGuider/FunctionGuidePanel", "NewerGuider.PlayerOpenModelGuideUI" },
         };
 
         // The prefabs whose scripts or inspector values the game depends on beyond what a blank gives (by path).
@@ -504,8 +507,10 @@ namespace Player
                         "FramePanel/FramePanel/GoodsSell/Content/ReduceNum", "FramePanel/FramePanel/GoodsSell/Content/PlusNumBtn", "FramePanel/FramePanel/GoodsSell/Content/MaximumBtn");
                     break;
                 case "cyletor/NewPrefabs/Soldier/Panel_BZList":
-                    // The barracks' soldiers: the list's first soldier (its script, its rank's five stars), copied for the others.
-                    GameObject soldier = Blank(prefab.transform.Find("Grid"), "SoldierItem");
+                    // The barracks' soldiers in their scroll view: the list's first soldier (its script, its rank's five stars), copied
+                    // for the others; the study button in its row.
+                    GameObject soldier = Blank(prefab.transform.Find("Scroll View/Grid"), "SoldierItem");
+                    Paths(prefab, "Buttons_Study/Button_SingleStudy");
                     for (int star = 0; star < 5; star++) Blank(soldier.transform.Find("Sprite_Type"), "Star" + star).AddComponent<UISprite>();
                     Script(soldier, "SoldierItem", "Label_state", soldier.transform.Find("Label_State").gameObject, "Label_StateFinish", soldier.transform.Find("Label_StateFinish").gameObject,
                         "bar_Skilled", soldier.transform.Find("Bar_Skilled").gameObject, "bar_Chip", soldier.transform.Find("Bar_SkilledNoObtain").gameObject,
@@ -513,6 +518,32 @@ namespace Player
                         "label_NowStage", soldier.transform.Find("Label_NowStage").gameObject, "Label_MaxStage", soldier.transform.Find("Label_MaxStage").gameObject,
                         "label_Cur", soldier.transform.Find("Bar_Skilled/Label_Cur").gameObject, "Label_NoObtain", soldier.transform.Find("Bar_SkilledNoObtain/Label_NoObtain").gameObject,
                         "soldierTypeIcon", soldier.transform.Find("Sprite_Type").gameObject, "flagIcon", soldier.transform.Find("flagIcon").gameObject);
+                    break;
+                case "Prefabs/TherionSkillManager/TherionSkillManager":
+                    // The deity animal's four skills in their list (the guide finds the first by its name), each with its index and its
+                    // rising star and icon buttons, which call OnClickButton as the return button does.
+                    Transform therions = prefab.transform.Find("FramePanel/TherionSkills/TherionList");
+                    for (int i = 0; i < 4; i++)
+                    {
+                        GameObject therion = Blank(therions, "TherionItme");
+                        therion.transform.Find("Index").gameObject.AddComponent<UILabel>().text = i.ToString();
+                        foreach (string button in new[] { "RisingStarBtn", "SkillIcon" })
+                        {
+                            UIButtonMessage message = therion.transform.Find(button).gameObject.AddComponent<UIButtonMessage>();
+                            message.target = prefab;
+                            message.functionName = "OnClickButton";
+                        }
+                    }
+                    Buttons(prefab, "OnClickButton", "FramePanel/Top/ReturnBtn");
+                    Fields(prefab.GetComponent(game.GetType("TherionSkillManager")), "TherionList", therions.gameObject);
+                    break;
+                case "cyletor/NewPrefabs/CityDefend/Panel_TowerBuild":
+                    // The towers to build, in their scroll view.
+                    Paths(prefab, "Scroll View/Grid_Tower");
+                    break;
+                case "cyletor/NewPrefabs/Soldier/Panel_Advance":
+                    // A soldier's advance: the confirm button on its info.
+                    Paths(prefab, "Panel_AdvanceInfo/Button_Confirm");
                     break;
                 case "cyletor/NewPrefabs/Soldier/Panel_StudyObtain":
                     // A study's chips: the grid's first chip (the others are copies of the chip prefab), the two extra chips
@@ -535,9 +566,10 @@ namespace Player
                         "label_toDaySurpNum", prefab.transform.Find("TravelBasicInfo/Label_SurpNum").gameObject);
                     break;
                 case "cyletor/NewPrefabs/Travel/Panel_TravelInter":
-                    // A travel event's dispatch: the reward icon that the screen copies, four places for generals (buttons), the
-                    // rules closed.
+                    // A travel event's dispatch: the reward icon that the screen copies, four places for generals (buttons) with the
+                    // one-key and start buttons beside them, the rules closed.
                     Blank(prefab.transform.Find("Grid_ObtainReward"), "Reward").AddComponent<UISprite>();
+                    Paths(prefab, "DisPatchGenerals/Btn_OneKey", "DisPatchGenerals/Btn_Start");
                     for (int place = 1; place <= 4; place++)
                     {
                         GameObject general = Blank(prefab.transform.Find("DisPatchGenerals/GeneralSelects"), "General" + place);
@@ -772,12 +804,13 @@ namespace Player
                         enemies[i].gameObject.SetActive(false);
                     }
                     // The count of the heroes placed, on its own board (hidden for the world boss); the one-key and battle buttons
-                    // (the guides find them by their names) at the bottom.
+                    // (the guides find them by their names) at the bottom, the return button (its click is known by that name) at the top.
                     GameObject heroNum = prefab.transform.Find("AddHeroNum/txtAddHeroNum").gameObject;
                     heroNum.AddComponent<UILabel>();
                     Script(prefab, "UIHeroPartyView", "EnemySoldierArray", enemies, "txtAddHeroNum", heroNum,
                         "btnQuick", prefab.transform.Find("FramePanel/Frame/Widget/Bottom/btnOneKey").gameObject,
-                        "btnBattle", prefab.transform.Find("FramePanel/Frame/Widget/Bottom/btnBattle").gameObject);
+                        "btnBattle", prefab.transform.Find("FramePanel/Frame/Widget/Bottom/btnBattle").gameObject,
+                        "btnClose", prefab.transform.Find("FramePanel/Frame/TopRight/btnReturn").gameObject);
                     break;
                 case "cyletor/NewPrefabs/Copy/Panel_Battle":
                     // A stage's card: the defenders' grid holds one portrait that the others copy; the rewards' grid scrolls; the
