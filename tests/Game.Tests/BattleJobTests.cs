@@ -129,6 +129,7 @@ namespace Game.Tests
 			Xunit.Assert.Contains("Label_FoodUse [label \"6\"]", card);
 			Xunit.Assert.Contains("Label_Time [label \"每4小時\"]", card);
 			Xunit.Assert.Matches("Grid_Reward\\s+Sprite_RewardIcon \\[sprite 121001\\]\\s+Sprite_RewardIcon \\[sprite 125001\\]", card);
+			UnityEngine.PlayerPrefs.SetString(GameManager.Instance.UserInfo.uid + "1", "0,0"); // its plot not seen yet, as the first login leaves it
 
 			Xunit.Assert.Contains("Label_Content [label \"衝啊！\"]", Fight(Anchor + "Panel_Win/Grid_Prop/Sprite_PropIcon"));
 			Xunit.Assert.Contains("Icon [sprite Skill_143004]", Session.Do("dump UI Root/Camera/UIBattleView/FramePanel/Frame/SkillPanel"));
@@ -238,7 +239,7 @@ namespace Game.Tests
 		public void AStageIsGarrisonedAndGivenUp()
 		{
 			OpenCampaign();
-			GameObject stage = PassUIScene.dicPass[101].gameObject;
+			GameObject stage = PassUIScene.dicPass[1].gameObject;
 			UICamera.Click(stage.transform.Find("Button_CityIcon").gameObject);
 			Session.Do("wait 0.5");
 			UICamera.Click(stage.transform.Find("Buttons/Button_Defend").gameObject);
@@ -281,19 +282,19 @@ namespace Game.Tests
 		{
 			Session.MainCity();
 			DataManager data = DataManager.Instanta;
-			SCLogicCopyInfo first = data.listCopyInfo.Find(p => p.id == 101);
-			Xunit.Assert.Equal(2, BattleUIScene.IsCanBattle(101));
-			Xunit.Assert.Equal(2, BattleUIScene.IsCanBattle(102));
-			Xunit.Assert.Equal(0, BattleUIScene.IsCanBattle(103));
+			SCLogicCopyInfo first = data.listCopyInfo.Find(p => p.id == 1);
+			Xunit.Assert.Equal(2, BattleUIScene.IsCanBattle(1));
+			Xunit.Assert.Equal(2, BattleUIScene.IsCanBattle(2));
+			Xunit.Assert.Equal(0, BattleUIScene.IsCanBattle(3));
 			Xunit.Assert.Equal(0, BattleUIScene.IsCanBattle(999));
 			int attacks = first.attnum;
-			first.attnum = data.AnyListCopyData.Find(p => p.id == 101).everyAttNum;
-			Xunit.Assert.Equal(1, BattleUIScene.IsCanBattle(101));
+			first.attnum = data.AnyListCopyData.Find(p => p.id == 1).everyAttNum;
+			Xunit.Assert.Equal(1, BattleUIScene.IsCanBattle(1));
 			first.attnum = attacks;
 
 			int lv = GameManager.Instance.UserInfo.lv;
 			GameManager.Instance.UserInfo.lv = 2;
-			Xunit.Assert.Equal(0, BattleUIScene.IsCanBattle(102));
+			Xunit.Assert.Equal(0, BattleUIScene.IsCanBattle(2));
 			GameManager.Instance.UserInfo.lv = lv;
 
 			Xunit.Assert.True(SectionUIScene.isOpenStoryCopy);
