@@ -88,10 +88,11 @@ namespace Player
                     Transform ui = UIRoot();
                     Script(EngineLoop.NewBlank("BattleSystem"), "BattleSystemControl");
                     Script(Child(ui, "BattleSystemManager"), "BattleSystemManager");
-                    // The battle screen's skill buttons: the lord's four (slot = the skill id's last digit), the four luck skills.
-                    GameObject battleView = Blank(ui, "UIBattleView");
+                    // The battle screen (the prefab BattleUIPanel, its script UIBattleView) with its skill buttons: the lord's four
+                    // (Skill0-Skill3, by the skill id's last digit), the four luck skills.
+                    GameObject battleView = Blank(ui, "BattleUIPanel");
                     for (int type = 1; type <= 2; type++)
-                        for (int slot = 1; slot <= 4; slot++)
+                        for (int slot = 0; slot <= 3; slot++)
                             Script(battleView.transform.Find("FramePanel/Frame/SkillPanel/SkillType" + type + "/Skill" + slot).gameObject, "HeroSkillManager");
                     // The luck spheres' effects (the inspector's array).
                     GameObject[] sphereEffects = new GameObject[4];

@@ -52,7 +52,7 @@ namespace Game.Tests
 			Session.WaitFor("UI Root/TeamPanel(Clone)/FramePanel/Frame/Widget/Bottom/btnBattle");
 			Session.Do("wait 0.5");
 			Session.Do("click UI Root/TeamPanel(Clone)/FramePanel/Frame/Widget/Bottom/btnBattle");
-			Session.WaitFor("UI Root/Camera/UIBattleView/FramePanel/Frame/SkillPanel/SkillType1/Skill4");
+			Session.WaitFor("UI Root/Camera/BattleUIPanel/FramePanel/Frame/SkillPanel/SkillType1/Skill3");
 			string plot = Player.Program.Find(Anchor + "Panel_BubblePlot") == null ? "" : Session.Do("dump " + Anchor + "Panel_BubblePlot");
 			for (int frames = 0; Player.Program.Find(end) == null; frames += 160)
 			{
@@ -60,6 +60,12 @@ namespace Game.Tests
 				Session.Do("frames 160");
 			}
 			return plot;
+		}
+
+		// The battle screen, which the battle's end hides.
+		static Transform Battle()
+		{
+			return UIRoot.list[0].transform.Find("Camera/BattleUIPanel");
 		}
 
 		const string Pack = Anchor + "Panel_GoodLuckPack/";
@@ -132,7 +138,7 @@ namespace Game.Tests
 			UnityEngine.PlayerPrefs.SetString(GameManager.Instance.UserInfo.uid + "1", "0,0"); // its plot not seen yet, as the first login leaves it
 
 			Xunit.Assert.Contains("Label_Content [label \"衝啊！\"]", Fight(Anchor + "Panel_Win/Grid_Prop/Sprite_PropIcon"));
-			Xunit.Assert.Contains("Icon [sprite Skill_143004]", Session.Do("dump UI Root/Camera/UIBattleView/FramePanel/Frame/SkillPanel"));
+			Xunit.Assert.Equal("Skill_143004", Battle().Find("FramePanel/Frame/SkillPanel/SkillType1/Skill3/Icon").GetComponent<UISprite>().spriteName);
 			Session.Do("frames 160");
 			string win = Session.Do("dump " + Anchor + "Panel_Win");
 			Xunit.Assert.Contains("Sprite_Star3", win);
@@ -160,7 +166,7 @@ namespace Game.Tests
 			OpenCampaign();
 			Xunit.Assert.Contains("Label_PassName [label \"討伐董卓\"]", AttackStage(2));
 			Fight("UI Root/BattleFailPanel(Clone)");
-			Xunit.Assert.Contains("TotalPlayer [slider 0.00]", Session.Do("dump UI Root/Camera/UIBattleView/totalProgress"));
+			Xunit.Assert.Equal(0f, Battle().Find("totalProgress/TotalPlayer").GetComponent<UISlider>().value);
 			Xunit.Assert.Contains("txtHeroLV [label \"Lv25\"]", Session.Do("dump UI Root/BattleFailPanel(Clone)"));
 			Session.Do("click UI Root/BattleFailPanel(Clone)/FramePanel/btnOK");
 			Session.WaitFor(Map + "OneWorld/Pass");

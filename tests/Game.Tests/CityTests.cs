@@ -420,6 +420,7 @@ namespace Game.Tests
 		static void Step(string guide, string button, int step)
 		{
 			Session.WaitFor(guide + button);
+			Session.Do("wait 0.3"); // a user's tap comes after the screen has started
 			Xunit.Assert.Contains("Context [label \"" + GameManager.Instance.LocalPBguide.guideList.Find(row => row.ID == step).content + "\"]",
 				Session.Do("dump " + guide + "MovePoint/BG"));
 			Session.Do("click " + guide + button);
@@ -466,7 +467,15 @@ namespace Game.Tests
 				string campaign = city + "BottomGroup/FootGroup/" + Guide;
 				Session.WaitFor(campaign + "DominationBtn");
 				Xunit.Assert.Contains("Context [label \"點擊征戰，出兵平亂\"]", Session.Do("dump " + campaign + "MovePoint/BG"));
-				Xunit.Assert.Equal(9, NewerGuider.PlayerOpenModelGuideHelp.mInstance.GetGuideSetup());
+				Step(campaign, "DominationBtn", 9);
+				const string stages = "UI Root/Camera/UICopy/Anchor_Center/Panel_Pass/ScrollView/OneWorld/";
+				Step(stages + "Pass/" + Guide, "Button_CityIcon", 10);
+				Step(stages + "Pass/Buttons/" + Guide, "Button_Attack", 11);
+				Step(Anchor + "Panel_Battle/Frame/Buttons/" + Guide, "Button_Battle", 12);
+				const string team = "UI Root/TeamPanel(Clone)/FramePanel/Frame/Widget/Bottom/" + Guide;
+				Step(team, "btnOneKey", 13);
+				Step(team, "btnBattle", 14);
+				Step("UI Root/Camera/BattleUIPanel/FramePanel/Frame/SkillPanel/SkillType1/" + Guide, "Skill0/Icon", 15);
 			}
 			finally
 			{

@@ -367,8 +367,8 @@ namespace Game.Tests
 
 			// Attacked: a battle with the deity animal (its blood left), won, drives it away.
 			Session.Do("click " + Screens + "Panel_DeityAnimal/Btn_Att");
-			Session.WaitFor("UI Root/Camera/UIBattleView/totalProgress/TotalEnemy");
-			Xunit.Assert.Contains("TotalEnemy [slider 0.75]", Session.Do("dump UI Root/Camera/UIBattleView/totalProgress"));
+			Session.WaitFor("UI Root/Camera/BattleUIPanel/totalProgress/TotalEnemy");
+			Xunit.Assert.Contains("TotalEnemy [slider 0.75]", Session.Do("dump UI Root/Camera/BattleUIPanel/totalProgress"));
 			Session.WaitFor(Screens + "BattleWinPanel/btnOK", 60f);
 			Session.Do("click " + Screens + "BattleWinPanel/btnOK");
 			Session.WaitFor(city + "TopPanel");

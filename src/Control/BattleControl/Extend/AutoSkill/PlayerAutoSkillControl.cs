@@ -35,6 +35,8 @@ public class PlayerAutoSkillControl : BattleAutoSkillControl
     public override void ActiveHeroSkill()
     {
         UIBattleModel.Instance.NoticeHeroSkillActiveObserver();
+        // 新手指引:主角技能已激活,进入点击主角技能的步骤
+        NewerGuider.PlayerOpenModelGuideHelp.mInstance.BattleModelGuiderSetup(15);
     }
 
     public override void UpdateAutoSkillEvent(bool isActive)
