@@ -808,13 +808,17 @@ namespace Player
                     // A stage on the map: its attack and garrison buttons show when the stage is tapped.
                     Paths(prefab, "Buttons/Button_Attack", "Buttons/Button_Defend");
                     break;
+                case "cyletor/NewPrefabs/Copy/Panel_Win":
+                    // The win screen: its return, restart and next buttons in one group (whose colliders the screen turns on).
+                    Paths(prefab, "Buttons/Button_Return", "Buttons/Button_Restart", "Buttons/Button_Next");
+                    break;
                 case "cyletor/NewPrefabs/Copy/Panel_GoodLuckPack":
                     // The lucky pack of a stage's three stars: five cards face down (each with its price, its free mark and the
                     // prize under it), turned by a tap.
                     for (int i = 1; i <= 5; i++)
                     {
-                        Paths(prefab, "Grid/Card" + i + "/Label", "Grid/Card" + i + "/Label_free", "Grid/Card" + i + "/Button_Playing/Sprite_PropIcon/Label_Name");
-                        prefab.transform.Find("Grid/Card" + i + "/Button_Playing").gameObject.AddComponent<BoxCollider>();
+                        Paths(prefab, "Grid/Playing" + i + "/Label", "Grid/Playing" + i + "/Label_free", "Grid/Playing" + i + "/Button_Playing/Sprite_PropIcon/Label_Name");
+                        prefab.transform.Find("Grid/Playing" + i + "/Button_Playing").gameObject.AddComponent<BoxCollider>();
                     }
                     break;
                 case "cyletor/NewPrefabs/Copy/Panel_Defense":

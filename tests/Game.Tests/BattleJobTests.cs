@@ -105,8 +105,8 @@ namespace Game.Tests
 			Xunit.Assert.Contains("Label_Content [label \"山賊寨已破，百姓拍手稱快。\"]", Session.Do("dump " + Anchor + "Panel_BattleCartoon"));
 			Session.Do("wait 0.7");
 			Session.Do("click " + Anchor + "Panel_BattleCartoon/Bg_Btn_Close");
-			Session.WaitFor(Anchor + "Panel_Win/Button_Return");
-			Session.Do("click " + Anchor + "Panel_Win/Button_Return");
+			Session.WaitFor(Anchor + "Panel_Win/Buttons/Button_Return");
+			Session.Do("click " + Anchor + "Panel_Win/Buttons/Button_Return");
 			Session.WaitFor(Map + "Cateran/Pass");
 
 			Session.Do("click " + Copy + "Anchor_Top/Panel_Section/Button_OneWorld");
@@ -146,7 +146,7 @@ namespace Game.Tests
 			Xunit.Assert.Contains("Label_Exp [label \"經驗 +50\"]", win);
 			if (Player.Program.Find(Pack + "Bg") != null) CloseLuckyPack();
 
-			Session.Do("click " + Anchor + "Panel_Win/Button_Return");
+			Session.Do("click " + Anchor + "Panel_Win/Buttons/Button_Return");
 			Session.WaitFor(Map + "OneWorld/Pass");
 			Xunit.Assert.Equal(food - 6, Number(Session.Do("dump " + Anchor + "Panel_WealthInfo/Food"), "Label_Value"));
 
@@ -154,7 +154,7 @@ namespace Game.Tests
 			Xunit.Assert.Equal("", Fight(Anchor + "Panel_Win/Grid_Prop/Sprite_PropIcon"));
 			Session.Do("frames 160");
 			if (Player.Program.Find(Pack + "Bg") != null) CloseLuckyPack();
-			Session.Do("click " + Anchor + "Panel_Win/Button_Return");
+			Session.Do("click " + Anchor + "Panel_Win/Buttons/Button_Return");
 			Session.WaitFor(Map + "OneWorld/Pass");
 			ReturnToCity();
 		}
@@ -216,21 +216,21 @@ namespace Game.Tests
 			AttackStage(1);
 			int coins = GameManager.Instance.UserInfo.gold;
 			Session.Do("click " + Anchor + "Panel_Battle/Button_Explore");
-			Session.WaitFor(Pack + "Grid/Card5");
+			Session.WaitFor(Pack + "Grid/Playing5");
 			Xunit.Assert.Contains("Sprite_Star3", Session.Do("dump " + Anchor + "Panel_Win"));
-			Xunit.Assert.Matches("Card1\\s+Button_Playing[^\\n]*\\s+Sprite_PropIcon \\[sprite 200102\\]\\s+Label_Name \\[label \"鑽石\"\\]",
+			Xunit.Assert.Matches("Playing1\\s+Button_Playing[^\\n]*\\s+Sprite_PropIcon \\[sprite 200102\\]\\s+Label_Name \\[label \"鑽石\"\\]",
 				Session.Do("dump " + Pack + "Grid"));
 			Session.Do("wait 1.6");
 			Session.Do("click " + Pack + "Bg");
 			Session.WaitFor(Pack + "Button_Close");
-			Xunit.Assert.Contains("Label_free", Session.Do("dump " + Pack + "Grid/Card3"));
-			Session.Do("click " + Pack + "Grid/Card3/Button_Playing");
+			Xunit.Assert.Contains("Label_free", Session.Do("dump " + Pack + "Grid/Playing3"));
+			Session.Do("click " + Pack + "Grid/Playing3/Button_Playing");
 			Session.Do("wait 1");
-			Xunit.Assert.Matches("Label_Name \\[label \"銅錢\"\\]\\s+Label \\[label \"1000\"\\]", Session.Do("dump " + Pack + "Grid/Card3"));
-			Xunit.Assert.Contains("Label [label \"10\"]", Session.Do("dump " + Pack + "Grid/Card4"));
+			Xunit.Assert.Matches("Label_Name \\[label \"銅錢\"\\]\\s+Label \\[label \"1000\"\\]", Session.Do("dump " + Pack + "Grid/Playing3"));
+			Xunit.Assert.Contains("Label [label \"10\"]", Session.Do("dump " + Pack + "Grid/Playing4"));
 			Session.Do("click " + Pack + "Button_Close");
 			Session.Do("wait 0.3");
-			Session.Do("click " + Anchor + "Panel_Win/Button_Return");
+			Session.Do("click " + Anchor + "Panel_Win/Buttons/Button_Return");
 			Session.WaitFor(Map + "OneWorld/Pass");
 			Xunit.Assert.Equal(coins + 1000, GameManager.Instance.UserInfo.gold);
 			Session.Do("click " + Anchor + "Panel_Battle/Button_Close");

@@ -437,19 +437,27 @@ namespace Game.Tests
 			return () => answers["CS_REQ_CMD_ACTORLIST"] = world;
 		}
 
-		// A new player's main guide (the world's newguide 0, the tavern's three heroes for hire) starts as the city is entered:
-		// to the tavern, its three enlistments, back to the city and on to the campaign's button. The guide is then broken off
-		// as the game breaks off one that a player left (its end sent to the server), and the city entered anew.
+		// A new player's main guide (the world's newguide 0, a level-4 player, the tavern's three heroes for hire) starts as the
+		// city is entered: to the tavern, its three enlistments, back to the city, the campaign's first stage attacked with the
+		// one-key formation, the lord's skill in the battle, the lucky pack's two cards (the second a hero, as the server deals
+		// it), the level-up, back to the map and to the city (steps 1-22). The guide is then broken off as the game breaks off
+		// one that a player left (its end sent to the server), and the city entered anew.
 		[Fact]
-		public void TheMainGuideLeadsANewPlayerThroughTheTavernToTheCampaign()
+		public void TheMainGuideLeadsANewPlayerThroughTheTavernAndTheFirstBattleBackToTheCity()
 		{
 			string city = City();
 			System.Action undo = WorldPlayer(info =>
 			{
 				info.playerinfo.newguide = 0;
+				info.playerinfo.exp = 990; // a level-4 player whom the first stage's win brings to level 5
 				foreach (warprotocol.SCHousePos house in info.houseinfo.pos) house.flag = 0;
 			});
 			System.Collections.Generic.List<warprotocol.SCHousePos> houses = DataManager.Instanta.housePos;
+			var answers = Session.World.answers;
+			System.Collections.Generic.List<warprotocol.SCPackage> pack = answers["CS_REQ_CMD_COPY_OPEN_PACK"];
+			warprotocol.SCPackage dealt = ProtoBuf.Serializer.DeepClone(pack[0]);
+			dealt.body.copyop.copyopenpack.pos = 4; // the fifth prize, a hero, as a new player's server deals it
+			answers["CS_REQ_CMD_COPY_OPEN_PACK"] = new System.Collections.Generic.List<warprotocol.SCPackage> { dealt };
 			try
 			{
 				Session.Refresh();
@@ -476,12 +484,29 @@ namespace Game.Tests
 				Step(team, "btnOneKey", 13);
 				Step(team, "btnBattle", 14);
 				Step("UI Root/Camera/BattleUIPanel/FramePanel/Frame/SkillPanel/SkillType1/" + Guide, "Skill0/Icon", 15);
+				const string lucky = Anchor + "Panel_GoodLuckPack/";
+				Session.WaitFor(lucky + "Grid/" + Guide + "Playing1/Button_Playing", 90f); // the battle won, its lucky pack dealt
+				Session.Do("wait 1.6"); // the cards turned face down
+				Step(lucky + "Grid/" + Guide, "Playing1/Button_Playing", 16);
+				Step(lucky + "Grid/" + Guide, "Playing1/Button_Playing1", 17);
+				Step(Anchor + "Panel_EnlistSucceed/" + Guide, "Button_GetHero", 18);
+				Step(lucky + Guide, "Button_GetClose", 19);
+				Session.WaitFor(Anchor + "Panel_PlayerUpgrade/Btn_Close"); // the level-up, its guide (20) with no hint
+				Session.Do("wait 0.5");
+				Session.Do("click " + Anchor + "Panel_PlayerUpgrade/Btn_Close");
+				Step(Anchor + "Panel_Win/Buttons/" + Guide, "Button_Return", 21);
+				Step("UI Root/Camera/UICopy/Anchor_LeftBottom/Panel_InterfaceButton/" + Guide, "Button_ReturnCity", 22);
+				Session.WaitFor(city + "TopPanel");
+				Session.Do("wait 0.5");
+				Xunit.Assert.Equal(23, NewerGuider.PlayerOpenModelGuideHelp.mInstance.GetGuideSetup()); // next: the hero platform
 			}
 			finally
 			{
 				undo();
+				answers["CS_REQ_CMD_COPY_OPEN_PACK"] = pack;
 				DataManager.Instanta.housePos = houses;
 				NewerGuider.PlayerOpenModelGuideHelp.mInstance.baseModelGuider?.AssertRestartGuide();
+				GameManager.Instance.LoadUserInfo(Session.World.answers["CS_REQ_CMD_ACTORLIST"][0].body.actorList.baseInfo.playerinfo); // as the next ask brings it
 				Session.EnterCityAnew();
 			}
 			Xunit.Assert.Equal(-1, NewerGuider.PlayerOpenModelGuideHelp.mInstance.GetGuideSetup());
