@@ -52,7 +52,7 @@ namespace Game.Tests
 			Session.WaitFor("UI Root/TeamPanel(Clone)/FramePanel/Frame/Widget/Bottom/btnBattle");
 			Session.Do("wait 0.5");
 			Session.Do("click UI Root/TeamPanel(Clone)/FramePanel/Frame/Widget/Bottom/btnBattle");
-			Session.WaitFor("UI Root/Camera/UIBattleView/FramePanel/Frame/SkillPanel/SkillType1/Skill4");
+			Session.WaitFor("UI Root/Camera/BattleUIPanel/FramePanel/Frame/SkillPanel/SkillType1/Skill3");
 			string plot = Player.Program.Find(Anchor + "Panel_BubblePlot") == null ? "" : Session.Do("dump " + Anchor + "Panel_BubblePlot");
 			for (int frames = 0; Player.Program.Find(end) == null; frames += 160)
 			{
@@ -60,6 +60,12 @@ namespace Game.Tests
 				Session.Do("frames 160");
 			}
 			return plot;
+		}
+
+		// The battle screen, which the battle's end hides.
+		static Transform Battle()
+		{
+			return UIRoot.list[0].transform.Find("Camera/BattleUIPanel");
 		}
 
 		const string Pack = Anchor + "Panel_GoodLuckPack/";
@@ -99,8 +105,8 @@ namespace Game.Tests
 			Xunit.Assert.Contains("Label_Content [label \"山賊寨已破，百姓拍手稱快。\"]", Session.Do("dump " + Anchor + "Panel_BattleCartoon"));
 			Session.Do("wait 0.7");
 			Session.Do("click " + Anchor + "Panel_BattleCartoon/Bg_Btn_Close");
-			Session.WaitFor(Anchor + "Panel_Win/Button_Return");
-			Session.Do("click " + Anchor + "Panel_Win/Button_Return");
+			Session.WaitFor(Anchor + "Panel_Win/Buttons/Button_Return");
+			Session.Do("click " + Anchor + "Panel_Win/Buttons/Button_Return");
 			Session.WaitFor(Map + "Cateran/Pass");
 
 			Session.Do("click " + Copy + "Anchor_Top/Panel_Section/Button_OneWorld");
@@ -129,9 +135,10 @@ namespace Game.Tests
 			Xunit.Assert.Contains("Label_FoodUse [label \"6\"]", card);
 			Xunit.Assert.Contains("Label_Time [label \"每4小時\"]", card);
 			Xunit.Assert.Matches("Grid_Reward\\s+Sprite_RewardIcon \\[sprite 121001\\]\\s+Sprite_RewardIcon \\[sprite 125001\\]", card);
+			UnityEngine.PlayerPrefs.SetString(GameManager.Instance.UserInfo.uid + "1", "0,0"); // its plot not seen yet, as the first login leaves it
 
 			Xunit.Assert.Contains("Label_Content [label \"衝啊！\"]", Fight(Anchor + "Panel_Win/Grid_Prop/Sprite_PropIcon"));
-			Xunit.Assert.Contains("Icon [sprite Skill_143004]", Session.Do("dump UI Root/Camera/UIBattleView/FramePanel/Frame/SkillPanel"));
+			Xunit.Assert.Equal("Skill_143004", Battle().Find("FramePanel/Frame/SkillPanel/SkillType1/Skill3/Icon").GetComponent<UISprite>().spriteName);
 			Session.Do("frames 160");
 			string win = Session.Do("dump " + Anchor + "Panel_Win");
 			Xunit.Assert.Contains("Sprite_Star3", win);
@@ -139,7 +146,7 @@ namespace Game.Tests
 			Xunit.Assert.Contains("Label_Exp [label \"經驗 +50\"]", win);
 			if (Player.Program.Find(Pack + "Bg") != null) CloseLuckyPack();
 
-			Session.Do("click " + Anchor + "Panel_Win/Button_Return");
+			Session.Do("click " + Anchor + "Panel_Win/Buttons/Button_Return");
 			Session.WaitFor(Map + "OneWorld/Pass");
 			Xunit.Assert.Equal(food - 6, Number(Session.Do("dump " + Anchor + "Panel_WealthInfo/Food"), "Label_Value"));
 
@@ -147,7 +154,7 @@ namespace Game.Tests
 			Xunit.Assert.Equal("", Fight(Anchor + "Panel_Win/Grid_Prop/Sprite_PropIcon"));
 			Session.Do("frames 160");
 			if (Player.Program.Find(Pack + "Bg") != null) CloseLuckyPack();
-			Session.Do("click " + Anchor + "Panel_Win/Button_Return");
+			Session.Do("click " + Anchor + "Panel_Win/Buttons/Button_Return");
 			Session.WaitFor(Map + "OneWorld/Pass");
 			ReturnToCity();
 		}
@@ -159,7 +166,7 @@ namespace Game.Tests
 			OpenCampaign();
 			Xunit.Assert.Contains("Label_PassName [label \"討伐董卓\"]", AttackStage(2));
 			Fight("UI Root/BattleFailPanel(Clone)");
-			Xunit.Assert.Contains("TotalPlayer [slider 0.00]", Session.Do("dump UI Root/Camera/UIBattleView/totalProgress"));
+			Xunit.Assert.Equal(0f, Battle().Find("totalProgress/TotalPlayer").GetComponent<UISlider>().value);
 			Xunit.Assert.Contains("txtHeroLV [label \"Lv25\"]", Session.Do("dump UI Root/BattleFailPanel(Clone)"));
 			Session.Do("click UI Root/BattleFailPanel(Clone)/FramePanel/btnOK");
 			Session.WaitFor(Map + "OneWorld/Pass");
@@ -209,21 +216,21 @@ namespace Game.Tests
 			AttackStage(1);
 			int coins = GameManager.Instance.UserInfo.gold;
 			Session.Do("click " + Anchor + "Panel_Battle/Button_Explore");
-			Session.WaitFor(Pack + "Grid/Card5");
+			Session.WaitFor(Pack + "Grid/Playing5");
 			Xunit.Assert.Contains("Sprite_Star3", Session.Do("dump " + Anchor + "Panel_Win"));
-			Xunit.Assert.Matches("Card1\\s+Button_Playing[^\\n]*\\s+Sprite_PropIcon \\[sprite 200102\\]\\s+Label_Name \\[label \"鑽石\"\\]",
+			Xunit.Assert.Matches("Playing1\\s+Button_Playing[^\\n]*\\s+Sprite_PropIcon \\[sprite 200102\\]\\s+Label_Name \\[label \"鑽石\"\\]",
 				Session.Do("dump " + Pack + "Grid"));
 			Session.Do("wait 1.6");
 			Session.Do("click " + Pack + "Bg");
 			Session.WaitFor(Pack + "Button_Close");
-			Xunit.Assert.Contains("Label_free", Session.Do("dump " + Pack + "Grid/Card3"));
-			Session.Do("click " + Pack + "Grid/Card3/Button_Playing");
+			Xunit.Assert.Contains("Label_free", Session.Do("dump " + Pack + "Grid/Playing3"));
+			Session.Do("click " + Pack + "Grid/Playing3/Button_Playing");
 			Session.Do("wait 1");
-			Xunit.Assert.Matches("Label_Name \\[label \"銅錢\"\\]\\s+Label \\[label \"1000\"\\]", Session.Do("dump " + Pack + "Grid/Card3"));
-			Xunit.Assert.Contains("Label [label \"10\"]", Session.Do("dump " + Pack + "Grid/Card4"));
+			Xunit.Assert.Matches("Label_Name \\[label \"銅錢\"\\]\\s+Label \\[label \"1000\"\\]", Session.Do("dump " + Pack + "Grid/Playing3"));
+			Xunit.Assert.Contains("Label [label \"10\"]", Session.Do("dump " + Pack + "Grid/Playing4"));
 			Session.Do("click " + Pack + "Button_Close");
 			Session.Do("wait 0.3");
-			Session.Do("click " + Anchor + "Panel_Win/Button_Return");
+			Session.Do("click " + Anchor + "Panel_Win/Buttons/Button_Return");
 			Session.WaitFor(Map + "OneWorld/Pass");
 			Xunit.Assert.Equal(coins + 1000, GameManager.Instance.UserInfo.gold);
 			Session.Do("click " + Anchor + "Panel_Battle/Button_Close");
@@ -238,7 +245,7 @@ namespace Game.Tests
 		public void AStageIsGarrisonedAndGivenUp()
 		{
 			OpenCampaign();
-			GameObject stage = PassUIScene.dicPass[101].gameObject;
+			GameObject stage = PassUIScene.dicPass[1].gameObject;
 			UICamera.Click(stage.transform.Find("Button_CityIcon").gameObject);
 			Session.Do("wait 0.5");
 			UICamera.Click(stage.transform.Find("Buttons/Button_Defend").gameObject);
@@ -281,19 +288,19 @@ namespace Game.Tests
 		{
 			Session.MainCity();
 			DataManager data = DataManager.Instanta;
-			SCLogicCopyInfo first = data.listCopyInfo.Find(p => p.id == 101);
-			Xunit.Assert.Equal(2, BattleUIScene.IsCanBattle(101));
-			Xunit.Assert.Equal(2, BattleUIScene.IsCanBattle(102));
-			Xunit.Assert.Equal(0, BattleUIScene.IsCanBattle(103));
+			SCLogicCopyInfo first = data.listCopyInfo.Find(p => p.id == 1);
+			Xunit.Assert.Equal(2, BattleUIScene.IsCanBattle(1));
+			Xunit.Assert.Equal(2, BattleUIScene.IsCanBattle(2));
+			Xunit.Assert.Equal(0, BattleUIScene.IsCanBattle(3));
 			Xunit.Assert.Equal(0, BattleUIScene.IsCanBattle(999));
 			int attacks = first.attnum;
-			first.attnum = data.AnyListCopyData.Find(p => p.id == 101).everyAttNum;
-			Xunit.Assert.Equal(1, BattleUIScene.IsCanBattle(101));
+			first.attnum = data.AnyListCopyData.Find(p => p.id == 1).everyAttNum;
+			Xunit.Assert.Equal(1, BattleUIScene.IsCanBattle(1));
 			first.attnum = attacks;
 
 			int lv = GameManager.Instance.UserInfo.lv;
 			GameManager.Instance.UserInfo.lv = 2;
-			Xunit.Assert.Equal(0, BattleUIScene.IsCanBattle(102));
+			Xunit.Assert.Equal(0, BattleUIScene.IsCanBattle(2));
 			GameManager.Instance.UserInfo.lv = lv;
 
 			Xunit.Assert.True(SectionUIScene.isOpenStoryCopy);
