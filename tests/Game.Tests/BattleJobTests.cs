@@ -106,6 +106,7 @@ namespace Game.Tests
 			Session.Do("wait 0.7");
 			Session.Do("click " + Anchor + "Panel_BattleCartoon/Bg_Btn_Close");
 			Session.WaitFor(Anchor + "Panel_Win/Buttons/Button_Return");
+			Session.Do("wait 3.7"); // the win screen's buttons take taps once its stars and rewards have shown
 			Session.Do("click " + Anchor + "Panel_Win/Buttons/Button_Return");
 			Session.WaitFor(Map + "Cateran/Pass");
 
