@@ -181,8 +181,14 @@ namespace Player
             switch (path)
             {
                 case "cyletor/NewPrefabs/NewArmyGroup/Panel_ArmyList":
-                    // The guild list: the guilds in a scroll view.
-                    ScrollGrid(prefab, "ListInfo/ScrollView/Grid_Army", 600f, 100f);
+                    // The guild list: the guilds in a scroll view, with the search's button and result and the list's frame, the new
+                    // guild's name, icon and prices, and the tabs to join a guild or make one (toggles), in the screen's logic.
+                    ScrollGrid(prefab, "Logic/ListInfo/ScrollView/Grid_Army", 600f, 100f);
+                    Paths(prefab, "Logic/ListInfo/Btn_Check", "Logic/ListInfo/Sprite_23052", "Logic/ListInfo/Panel_SearchSingle/SearchSingle",
+                        "Logic/CreateArmyName/Sprite_Input", "Logic/CreateArmyName/Sprite_Icon", "Logic/CreateArmyName/Label_GoldNum",
+                        "Logic/CreateArmyName/Label_DiamondNum");
+                    foreach (string tab in new[] { "Logic/Toggle_AddArmy", "Logic/Toggle_CreateArmy" })
+                        prefab.transform.Find(tab).gameObject.AddComponent<UIToggle>();
                     break;
                 case "cyletor/NewPrefabs/NewArmyGroup/Panel_ArmyMain":
                     // The guild's hall: the welfare buttons on their board, the member button with its red point.

@@ -77,19 +77,19 @@ namespace Game.Tests
 			Session.WaitFor(Box + "Button_ToRecharge");
 			Xunit.Assert.Contains("Content [label \"您將退出軍團!\"]", Session.Do("dump " + Box.TrimEnd('/')));
 			Session.Do("click " + Box + "Button_ToRecharge");
-			Session.WaitFor(Guilds + "ListInfo/ScrollView/Grid_Army/ArmyItem");
+			Session.WaitFor(Guilds + "Logic/ListInfo/ScrollView/Grid_Army/ArmyItem");
 			Xunit.Assert.Null(Player.Program.Find(Hall));
-			string list = Session.Do("dump " + Guilds + "ListInfo/ScrollView/Grid_Army");
+			string list = Session.Do("dump " + Guilds + "Logic/ListInfo/ScrollView/Grid_Army");
 			Xunit.Assert.Contains("Label_ArmyName [label \"桃園\"]\n    Label_ArmyInitiate [label \"Guanyu\"]\n    Label_ArmyLv [label \"LV 3\"]\n    Label_ArmyPersonSum [label \"3\"]", list);
 			Xunit.Assert.Contains("Label_ArmyName [label \"虎牢\"]\n    Label_ArmyInitiate [label \"Lvbu\"]\n    Label_ArmyLv [label \"LV 1\"]", list);
-			Xunit.Assert.Contains("Label_GoldNum [label \"10000\"]\n  Label_DiamondNum [label \"200\"]", Session.Do("dump " + Guilds + "CreateArmyName"));
+			Xunit.Assert.Contains("Label_GoldNum [label \"10000\"]\n  Label_DiamondNum [label \"200\"]", Session.Do("dump " + Guilds + "Logic/CreateArmyName"));
 
-			Session.Do("click " + Guilds + "ListInfo/ScrollView/Grid_Army/ArmyItem/JoinBtn");
+			Session.Do("click " + Guilds + "Logic/ListInfo/ScrollView/Grid_Army/ArmyItem/JoinBtn");
 			Session.Do("wait 0.5");
-			Xunit.Assert.Contains("JoinBtn\n      Label_F [label \"已申請\"]", Session.Do("dump " + Guilds + "ListInfo/ScrollView/Grid_Army"));
+			Xunit.Assert.Contains("JoinBtn\n      Label_F [label \"已申請\"]", Session.Do("dump " + Guilds + "Logic/ListInfo/ScrollView/Grid_Army"));
 
 			int gold = GameManager.Instance.UserInfo.gold;
-			Session.Do("type " + Guilds + "CreateArmyName/Sprite_Input 蜀漢");
+			Session.Do("type " + Guilds + "Logic/CreateArmyName/Sprite_Input 蜀漢");
 			Session.Do("click " + Guilds + "Btn_ArmsGoldCreate");
 			Session.WaitFor(Box + "Button_ToRecharge");
 			Xunit.Assert.Contains("Content [label \"即將創建軍團\"]", Session.Do("dump " + Box.TrimEnd('/')));
@@ -128,7 +128,7 @@ namespace Game.Tests
 			};
 			foreach (KeyValuePair<string, string> name in refusals)
 			{
-				if (name.Key != "") Session.Do("type " + Guilds + "CreateArmyName/Sprite_Input " + name.Key);
+				if (name.Key != "") Session.Do("type " + Guilds + "Logic/CreateArmyName/Sprite_Input " + name.Key);
 				Session.Do("click " + Guilds + "Btn_ArmsDiamondCreate");
 				Session.Do("wait 0.2");
 				if (name.Value == null)
