@@ -711,11 +711,11 @@ namespace Player
                 case "Prefabs/HeroPrefabs/HeroMainUI/HeroManager":
                     // The heroes: the list (a scroll view) with the item (a prefab) each hero copies; the quality tabs and the
                     // return button send their clicks to ClickButton.
-                    Script(prefab, "HeroManage", "ScrollView", prefab.transform.Find("FramePanel/FramePanel/ScrollView").gameObject,
+                    Script(prefab, "HeroManage", "ScrollView", prefab.transform.Find("FramePanel/FramePanel/Heros/Scroll View").gameObject,
                         "HeroPrefab", Resources.Load("Prefabs/HeroPrefabs/HeroMainUI/HeroItem"));
                     Buttons(prefab, "ClickButton", "FramePanel/FramePanel/RightTab/AllGeneralBtn", "FramePanel/FramePanel/RightTab/OrangeGeneralBtn",
                         "FramePanel/FramePanel/RightTab/VioletGeneralBtn", "FramePanel/FramePanel/RightTab/BuleGeneralBtn",
-                        "FramePanel/FramePanel/RightTab/GreenGeneralBtn", "FramePanel/ReturnBtn");
+                        "FramePanel/FramePanel/RightTab/GreenGeneralBtn", "FramePanel/FramePanel/Top/ReturnBtn");
                     break;
                 case "Prefabs/HeroPrefabs/HeroInfoManarge":
                     // A hero's info: the left side (picture, stars, equipment, level, title) and the right panels (soldier,
@@ -723,7 +723,7 @@ namespace Player
                     // four counters, the four skills (each knows its place), the two fate skills, the equipment buttons (each
                     // knows its place), the level-up window's three potions. The tabs, the equipment, the skills' upgrade, the
                     // level, star and title buttons, the potions' use, the fate, turn back, previous and next hero and the
-                    // return buttons call ClickButton.
+                    // return buttons call ClickButton (their UIButtons).
                     Transform heroFrame = prefab.transform.Find("FramePanel/FramePanel");
                     Fields(prefab.GetComponent(game.GetType("HeroInfoManarge")), "RightSoldierInfo", heroFrame.Find("RightSoldierInfo").gameObject,
                         "RightChoiceSoldier", heroFrame.Find("RightChoiceSoldier").gameObject, "RightSkill", heroFrame.Find("RightSkill").gameObject,
@@ -733,18 +733,18 @@ namespace Player
                     for (int i = 0; i < 4; i++)
                     {
                         Blank(heroFrame.Find("RightSoldierInfo/SoldierInfo/Down/RestraintType"), "Type" + i).AddComponent<UISprite>();
-                        Blank(Blank(heroFrame.Find("RightSkill/Skills"), "Skill" + i).transform, "SkillIndex").AddComponent<UILabel>().text = i.ToString();
+                        Blank(Blank(heroFrame.Find("RightSkill/Skills"), "SkillItem" + i).transform, "SkillIndex").AddComponent<UILabel>().text = i.ToString();
                         Blank(heroFrame.Find("HeroLeftAttribute/HeroEquip/EquipBtn" + (i + 1)), "Index").AddComponent<UILabel>().text = i.ToString();
-                        Buttons(prefab, "ClickButton", "FramePanel/FramePanel/HeroLeftAttribute/HeroEquip/EquipBtn" + (i + 1),
-                            "FramePanel/FramePanel/RightSkill/Skills/Skill" + i + "/UpgradeSkillBtn");
+                        ButtonClicks(prefab, "HeroInfoManarge", "ClickButton", "FramePanel/FramePanel/HeroLeftAttribute/HeroEquip/EquipBtn" + (i + 1),
+                            "FramePanel/FramePanel/RightSkill/Skills/SkillItem" + i + "/UpgradeSkillBtn");
                     }
                     for (int i = 0; i < 2; i++) Blank(heroFrame.Find("RightSkill/FateSkills"), "FateSkill" + i).AddComponent<UISprite>();
                     for (int i = 0; i < 3; i++)
                     {
                         Blank(heroFrame.Find("HeroUpgrade/Right"), "Medicine" + i);
-                        Buttons(prefab, "ClickButton", "FramePanel/FramePanel/HeroUpgrade/Right/Medicine" + i + "/UseMedicineBtn");
+                        ButtonClicks(prefab, "HeroInfoManarge", "ClickButton", "FramePanel/FramePanel/HeroUpgrade/Right/Medicine" + i + "/UseMedicineBtn");
                     }
-                    Buttons(prefab, "ClickButton", "FramePanel/ReturnBtn", "FramePanel/FramePanel/RightTab/AttributeBtn", "FramePanel/FramePanel/RightTab/SkillBtn",
+                    ButtonClicks(prefab, "HeroInfoManarge", "ClickButton", "FramePanel/FramePanel/Top/ReturnBtn", "FramePanel/FramePanel/RightTab/AttributeBtn", "FramePanel/FramePanel/RightTab/SkillBtn",
                         "FramePanel/FramePanel/RightTab/ChangeButton", "FramePanel/FramePanel/RightTab/SoulSourceBtn",
                         "FramePanel/FramePanel/HeroLeftAttribute/HeroGoUp/PlusWuJiangLevleBtn", "FramePanel/FramePanel/HeroLeftAttribute/HeroGoUp/ShengXingBtu",
                         "FramePanel/FramePanel/HeroLeftAttribute/HeroGoUp/JingJueBtu", "FramePanel/FramePanel/HeroLeftAttribute/HeroFateBtn",
@@ -971,6 +971,18 @@ namespace Player
         static void Paths(GameObject prefab, params string[] paths)
         {
             foreach (string path in paths) prefab.transform.Find(path);
+        }
+
+        // Buttons of a prefab whose UIButton's On Click calls a method of the prefab's script with the button: a guide's copy
+        // of one, its UIButton removed, calls nothing.
+        static void ButtonClicks(GameObject prefab, string script, string method, params string[] paths)
+        {
+            MonoBehaviour target = (MonoBehaviour)prefab.GetComponent(game.GetType(script));
+            foreach (string path in paths)
+            {
+                GameObject button = prefab.transform.Find(path).gameObject;
+                button.AddComponent<UIButton>().onClick.Add(new EventDelegate(target, method, new EventDelegate.Parameter(button)));
+            }
         }
 
         // Buttons of a prefab (paths below it) whose clicks go to a method of the prefab's script (NGUI's UIButtonMessage).

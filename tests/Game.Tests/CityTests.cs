@@ -497,8 +497,22 @@ namespace Game.Tests
 				Step(Anchor + "Panel_Win/Buttons/" + Guide, "Button_Return", 21);
 				Step("UI Root/Camera/UICopy/Anchor_LeftBottom/Panel_InterfaceButton/" + Guide, "Button_ReturnCity", 22);
 				Session.WaitFor(city + "TopPanel");
+				Step(city + "CenterPanel/CenterScrollView/" + Guide, "WillPlatform", 23);
+				const string heroes = "UI Root/Camera/HeroManager/FramePanel/FramePanel/";
+				Step(heroes + "Heros/Scroll View/" + Guide, "HeroItem1", 24);
+				const string info = "UI Root/Camera/HeroInfoManarge/FramePanel/FramePanel/";
+				Step(info + "HeroLeftAttribute/HeroEquip/" + Guide, "EquipBtn1", 25);
+				Step(info + "HeroEquip(Clone)/Content/Down/" + Guide, "RefiningBtn", 26);
+				Step(info + "HeroEquip(Clone)/" + Guide, "btnEquieUpClose", 27);
+				Step(info + "RightTab/" + Guide, "SkillBtn", 28);
+				Step(info + "RightSkill/Skills/SkillItem0/" + Guide, "UpgradeSkillBtn", 29);
+				Step(info + "RightTab/" + Guide, "ChangeButton", 30);
+				Step(info + "RightChoiceSoldier/ChoiceSoldier/Scroll View/" + Guide, "ChooseSoldierItem3", 31);
+				Step(info + "Top/" + Guide, "ReturnBtn", 32);
+				Step(heroes + "Top/" + Guide, "ReturnBtn", 33);
+				Session.WaitFor(city + "TopPanel");
 				Session.Do("wait 0.5");
-				Xunit.Assert.Equal(23, NewerGuider.PlayerOpenModelGuideHelp.mInstance.GetGuideSetup()); // next: the hero platform
+				Xunit.Assert.Equal(34, NewerGuider.PlayerOpenModelGuideHelp.mInstance.GetGuideSetup()); // next: the second stage
 			}
 			finally
 			{

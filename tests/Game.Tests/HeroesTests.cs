@@ -43,9 +43,9 @@ namespace Game.Tests
 		{
 			string city = City();
 			Session.Do("click " + city + "CenterPanel/CenterScrollView/WillPlatform");
-			Session.WaitFor(Heroes + "FramePanel/ScrollView/HeroItem1/Name");
-			Xunit.Assert.Contains("Levle [label \"Lv8\"]", Session.Do("dump " + Heroes + "FramePanel/ScrollView/HeroItem1"));
-			Session.Do("click " + Heroes + "FramePanel/ScrollView/HeroItem1");
+			Session.WaitFor(Heroes + "FramePanel/Heros/Scroll View/HeroItem1/Name");
+			Xunit.Assert.Contains("Levle [label \"Lv8\"]", Session.Do("dump " + Heroes + "FramePanel/Heros/Scroll View/HeroItem1"));
+			Session.Do("click " + Heroes + "FramePanel/Heros/Scroll View/HeroItem1");
 			Session.WaitFor(Info + "FramePanel/HeroLeftAttribute/HeroName");
 			string hero = Session.Do("dump " + Info + "FramePanel/HeroLeftAttribute").Replace("\n", " ");
 			Xunit.Assert.Matches("HeroName \\[label \"關羽\"\\]", hero);
@@ -57,19 +57,19 @@ namespace Game.Tests
 			Session.Do("click " + Info + "FramePanel/RightTab/SkillBtn");
 			const string skills = Info + "FramePanel/RightSkill/";
 			Xunit.Assert.Matches("SkillName \\[label \"青龍斬\"\\] +Lv \\[label \"3\"\\] +SkillIcon \\[sprite Skill_140001\\] +CoinText \\[label \"3000\"\\]",
-				Session.Do("dump " + skills + "Skills/Skill0").Replace("\n", " "));
+				Session.Do("dump " + skills + "Skills/SkillItem0").Replace("\n", " "));
 			Xunit.Assert.Contains("\"1\"", Session.Do("dump " + skills + "UsableCountText"));
-			Session.Do("click " + skills + "Skills/Skill0/UpgradeSkillBtn");
-			Session.WaitFor(skills + "Skills/Skill0/OccupiedLevelIcon");
-			Xunit.Assert.Contains("Lv [label \"4\"]", Session.Do("dump " + skills + "Skills/Skill0"));
+			Session.Do("click " + skills + "Skills/SkillItem0/UpgradeSkillBtn");
+			Session.WaitFor(skills + "Skills/SkillItem0/OccupiedLevelIcon");
+			Xunit.Assert.Contains("Lv [label \"4\"]", Session.Do("dump " + skills + "Skills/SkillItem0"));
 			Xunit.Assert.Contains("\"0\"", Session.Do("dump " + skills + "UsableCountText"));
-			Session.Do("click " + skills + "Skills/Skill1/UpgradeSkillBtn");
+			Session.Do("click " + skills + "Skills/SkillItem1/UpgradeSkillBtn");
 			Xunit.Assert.Contains("技能點數不夠", Session.Do("dump UI Root/Camera/ErrorPrompt(Clone)"));
 			Session.Do("click UI Root/Camera/ErrorPrompt(Clone)");
 
-			Session.Do("click " + Info + "ReturnBtn");
-			Session.WaitFor(Heroes + "ReturnBtn");
-			Session.Do("click " + Heroes + "ReturnBtn");
+			Session.Do("click " + Info + "FramePanel/Top/ReturnBtn");
+			Session.WaitFor(Heroes + "FramePanel/Top/ReturnBtn");
+			Session.Do("click " + Heroes + "FramePanel/Top/ReturnBtn");
 			Session.Do("wait 0.2");
 			Xunit.Assert.NotNull(Player.Program.Find(city + "TopPanel"));
 		}
@@ -82,8 +82,8 @@ namespace Game.Tests
 		{
 			string city = City();
 			Session.Do("click " + city + "CenterPanel/CenterScrollView/WillPlatform");
-			Session.WaitFor(Heroes + "FramePanel/ScrollView/HeroItem1/Name");
-			Session.Do("click " + Heroes + "FramePanel/ScrollView/HeroItem1");
+			Session.WaitFor(Heroes + "FramePanel/Heros/Scroll View/HeroItem1/Name");
+			Session.Do("click " + Heroes + "FramePanel/Heros/Scroll View/HeroItem1");
 			const string left = Info + "FramePanel/HeroLeftAttribute/";
 			Session.WaitFor(left + "HeroName");
 			Session.Do("click " + left + "HeroGoUp/PlusWuJiangLevleBtn");
@@ -124,9 +124,9 @@ namespace Game.Tests
 			Session.Do("click " + Info + "FramePanel/SelectLeftBtn");
 			Xunit.Assert.Matches("HeroName \\[label \"關羽\"\\]", Session.Do("dump " + left + "HeroName"));
 			Xunit.Assert.Contains("LV.9", Session.Do("dump " + left + "HeroGoUp/LevleText"));
-			Session.Do("click " + Info + "ReturnBtn");
-			Session.WaitFor(Heroes + "ReturnBtn");
-			Session.Do("click " + Heroes + "ReturnBtn");
+			Session.Do("click " + Info + "FramePanel/Top/ReturnBtn");
+			Session.WaitFor(Heroes + "FramePanel/Top/ReturnBtn");
+			Session.Do("click " + Heroes + "FramePanel/Top/ReturnBtn");
 			Session.Do("wait 0.2");
 			Xunit.Assert.NotNull(Player.Program.Find(city + "TopPanel"));
 		}
@@ -138,9 +138,9 @@ namespace Game.Tests
 		{
 			string city = City();
 			Session.Do("click " + city + "CenterPanel/CenterScrollView/WillPlatform");
-			Session.WaitFor(Heroes + "FramePanel/ScrollView/HeroItem3/Name");
-			string all = Session.Do("dump " + Heroes + "FramePanel/ScrollView");
-			string first = Session.Do("dump " + Heroes + "FramePanel/ScrollView/HeroItem1");
+			Session.WaitFor(Heroes + "FramePanel/Heros/Scroll View/HeroItem3/Name");
+			string all = Session.Do("dump " + Heroes + "FramePanel/Heros/Scroll View");
+			string first = Session.Do("dump " + Heroes + "FramePanel/Heros/Scroll View/HeroItem1");
 			Xunit.Assert.Contains("Name [label \"關羽\"]", first);
 			Xunit.Assert.Contains("HeroState", first);
 			Xunit.Assert.True(all.IndexOf("關羽") < all.IndexOf("張飛") && all.IndexOf("張飛") < all.IndexOf("趙雲"), all);
@@ -149,18 +149,18 @@ namespace Game.Tests
 
 			Session.Do("click " + Heroes + "FramePanel/RightTab/OrangeGeneralBtn");
 			Session.Do("wait 0.2");
-			string orange = Session.Do("dump " + Heroes + "FramePanel/ScrollView");
+			string orange = Session.Do("dump " + Heroes + "FramePanel/Heros/Scroll View");
 			Xunit.Assert.Contains("關羽", orange);
 			Xunit.Assert.DoesNotContain("HeroItem2", orange);
 			Session.Do("click " + Heroes + "FramePanel/RightTab/VioletGeneralBtn");
 			Session.Do("wait 0.2");
-			string violet = Session.Do("dump " + Heroes + "FramePanel/ScrollView");
+			string violet = Session.Do("dump " + Heroes + "FramePanel/Heros/Scroll View");
 			Xunit.Assert.DoesNotContain("關羽", violet);
 			Xunit.Assert.Contains("張飛", violet);
 			Xunit.Assert.Contains("趙雲", violet);
 			Xunit.Assert.Contains("TabYes", Session.Do("dump " + Heroes + "FramePanel/RightTab/VioletGeneralBtn"));
 
-			Session.Do("click " + Heroes + "ReturnBtn");
+			Session.Do("click " + Heroes + "FramePanel/Top/ReturnBtn");
 			Session.Do("wait 0.2");
 			Xunit.Assert.NotNull(Player.Program.Find(city + "TopPanel"));
 		}
