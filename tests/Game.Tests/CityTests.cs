@@ -440,10 +440,13 @@ namespace Game.Tests
 		// A new player's main guide (the world's newguide 0, a level-4 player, the tavern's three heroes for hire) starts as the
 		// city is entered: to the tavern, its three enlistments, back to the city, the campaign's first stage attacked with the
 		// one-key formation, the lord's skill in the battle, the lucky pack's two cards (the second a hero, as the server deals
-		// it), the level-up, back to the map and to the city (steps 1-22). The guide is then broken off as the game breaks off
-		// one that a player left (its end sent to the server), and the city entered anew.
+		// it), the level-up, back to the map and to the city (steps 1-22); the hero platform, the first hero's equipment refined,
+		// a skill raised, its soldier changed, back to the city (23-33); the second stage attacked, the lucky skill used in its
+		// battle (34-40). That battle is won in more than 40 seconds, two stars, so no lucky pack comes for step 41: back to the
+		// city by hand. The guide is then broken off as the game breaks off one that a player left (its end sent to the server),
+		// and the city entered anew.
 		[Fact]
-		public void TheMainGuideLeadsANewPlayerThroughTheTavernAndTheFirstBattleBackToTheCity()
+		public void TheMainGuideLeadsANewPlayerThroughTheFirstBattleAndTheHeroPlatformToTheSecondStagesLuckySkill()
 		{
 			string city = City();
 			System.Action undo = WorldPlayer(info =>
@@ -492,6 +495,7 @@ namespace Game.Tests
 				Step(Anchor + "Panel_EnlistSucceed/" + Guide, "Button_GetHero", 18);
 				Step(lucky + Guide, "Button_GetClose", 19);
 				Session.WaitFor(Anchor + "Panel_PlayerUpgrade/Btn_Close"); // the level-up, its guide (20) with no hint
+				answers["CS_REQ_CMD_ACTORLIST"][0].body.actorList.baseInfo.playerinfo.exp = GameManager.Instance.UserInfo.exp; // kept by the server
 				Session.Do("wait 0.5");
 				Session.Do("click " + Anchor + "Panel_PlayerUpgrade/Btn_Close");
 				Step(Anchor + "Panel_Win/Buttons/" + Guide, "Button_Return", 21);
@@ -510,9 +514,23 @@ namespace Game.Tests
 				Step(info + "RightChoiceSoldier/ChoiceSoldier/Scroll View/" + Guide, "ChooseSoldierItem3", 31);
 				Step(info + "Top/" + Guide, "ReturnBtn", 32);
 				Step(heroes + "Top/" + Guide, "ReturnBtn", 33);
+				Step(campaign, "DominationBtn", 34);
+				Step(stages + "Pass#2/" + Guide, "Button_CityIcon", 35);
+				Step(stages + "Pass#2/Buttons/" + Guide, "Button_Attack", 36);
+				Step(Anchor + "Panel_Battle/Frame/Buttons/" + Guide, "Button_Battle", 37);
+				Step(team, "btnOneKey", 38);
+				Step(team, "btnBattle", 39);
+				Step("UI Root/Camera/BattleUIPanel/FramePanel/Frame/SkillPanel/SkillType2/" + Guide, "Skill0/Icon", 40);
+				Session.WaitFor(Anchor + "Panel_Win/Buttons/Button_Return", 150f); // won in more than 40 seconds: two stars, no lucky pack
+				Xunit.Assert.Null(Player.Program.Find(lucky + "Grid"));
+				Xunit.Assert.Equal(41, NewerGuider.PlayerOpenModelGuideHelp.mInstance.GetGuideSetup()); // next: the lucky pack's card
+				Session.Do("wait 1");
+				Session.Do("click " + Anchor + "Panel_Win/Buttons/Button_Return");
+				Session.WaitFor("UI Root/Camera/UICopy/Anchor_LeftBottom/Panel_InterfaceButton/Button_ReturnCity");
+				Session.Do("wait 0.5");
+				Session.Do("click UI Root/Camera/UICopy/Anchor_LeftBottom/Panel_InterfaceButton/Button_ReturnCity");
 				Session.WaitFor(city + "TopPanel");
 				Session.Do("wait 0.5");
-				Xunit.Assert.Equal(34, NewerGuider.PlayerOpenModelGuideHelp.mInstance.GetGuideSetup()); // next: the second stage
 			}
 			finally
 			{
