@@ -854,9 +854,11 @@ namespace Player
                     }
                     break;
                 case "cyletor/NewPrefabs/Copy/Panel_Defense":
-                    // A stage's garrison: the heroes free to send, a list that scrolls.
-                    ScrollGrid(prefab, "ScrollView_General/Grid_General", 100f, 100f, 0, UIScrollView.Movement.Horizontal);
-                    Script(prefab.transform.Find("ScrollView_General/Grid_General").gameObject, "DragScrollLimit");
+                    // A stage's garrison: the heroes free to send, a list that scrolls on its frame, the confirmation among the
+                    // buttons (the guide finds them there).
+                    ScrollGrid(prefab, "Sprite_201013/ScrollView_General/Grid_General", 100f, 100f, 0, UIScrollView.Movement.Horizontal);
+                    Script(prefab.transform.Find("Sprite_201013/ScrollView_General/Grid_General").gameObject, "DragScrollLimit");
+                    Paths(prefab, "Buttons/Button_Comfirm");
                     break;
                 case "cyletor/NewPrefabs/Copy/Panel_DefenseInfo":
                     // The garrisoned stages, a list that scrolls.

@@ -160,7 +160,7 @@ namespace Game.Tests
 			ReturnToCity();
 		}
 
-		// 討伐董卓 (華雄 and 張角 twice) is lost: the fail screen, and its return button goes back to the campaign.
+		// 討伐董卓 (華雄 and 張角) is lost: the fail screen, and its return button goes back to the campaign.
 		[Fact]
 		public void ALostBattleReturnsToTheCampaign()
 		{
@@ -251,12 +251,12 @@ namespace Game.Tests
 			Session.Do("wait 0.5");
 			UICamera.Click(stage.transform.Find("Buttons/Button_Defend").gameObject);
 			const string defense = Anchor + "Panel_Defense/";
-			Session.WaitFor(defense + "ScrollView_General/Grid_General/Button_General");
+			Session.WaitFor(defense + "Sprite_201013/ScrollView_General/Grid_General/Button_General");
 			Session.Do("wait 0.5");
-			Xunit.Assert.Contains("Label_Name [label \"[9EEB5DFF]趙雲\"]", Session.Do("dump " + defense + "ScrollView_General"));
+			Xunit.Assert.Contains("Label_Name [label \"[9EEB5DFF]趙雲\"]", Session.Do("dump " + defense + "Sprite_201013/ScrollView_General"));
 			Xunit.Assert.Contains("Label_DiamondNum [label \"+20\"]", Session.Do("dump " + defense.TrimEnd('/')));
-			Session.Do("click " + defense + "ScrollView_General/Grid_General/Button_General");
-			Session.Do("click " + defense + "Button_Comfirm");
+			Session.Do("click " + defense + "Sprite_201013/ScrollView_General/Grid_General/Button_General");
+			Session.Do("click " + defense + "Buttons/Button_Comfirm");
 			Session.Do("wait 1");
 			Xunit.Assert.Null(Player.Program.Find(defense.TrimEnd('/')));
 			Xunit.Assert.Matches("Sprite_HeadIcon \\[sprite 110003\\][\\s\\S]*Label \\[label \"04:00:00\"\\]", Session.Do("dump " + Map + "OneWorld/Pass"));

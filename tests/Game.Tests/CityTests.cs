@@ -437,16 +437,20 @@ namespace Game.Tests
 			return () => answers["CS_REQ_CMD_ACTORLIST"] = world;
 		}
 
-		// A new player's main guide (the world's newguide 0, a level-4 player, the tavern's three heroes for hire) starts as the
-		// city is entered: to the tavern, its three enlistments, back to the city, the campaign's first stage attacked with the
-		// one-key formation, the lord's skill in the battle, the lucky pack's two cards (the second a hero, as the server deals
-		// it), the level-up, back to the map and to the city (steps 1-22); the hero platform, the first hero's equipment refined,
-		// a skill raised, its soldier changed, back to the city (23-33); the second stage attacked, the lucky skill used in its
-		// battle (34-40). That battle is won in more than 40 seconds, two stars, so no lucky pack comes for step 41: back to the
-		// city by hand. The guide is then broken off as the game breaks off one that a player left (its end sent to the server),
-		// and the city entered anew.
+		// A new player's main guide (the world's newguide 0, a level-4 player, the tavern's three heroes for hire, 關羽's souls
+		// enough for a star, the main city of the first rank) starts as the city is entered: to the tavern, its three enlistments,
+		// back to the city, the campaign's first stage attacked with the one-key formation, the lord's skill in the battle, the
+		// lucky pack's two cards (the second a hero, as the server deals it), the level-up, back to the map and to the city
+		// (steps 1-22); the hero platform, the first hero's equipment refined, a skill raised, its soldier changed, back to the
+		// city (23-33); the second stage attacked, the lucky skill used in its battle, won in less than 40 seconds (three stars),
+		// its lucky pack's two cards, back to the map (34-45); the first stage garrisoned, the campaign's first star box opened,
+		// back to the city (46-54); the hero platform again, 關羽 raised a star, back to the city (55-60); the main city upgraded
+		// with coins, the upgrade's speed-up (61-64). The speed-up's diamonds are asked in the game's message box, which the
+		// guide's step 65 does not find (it looks for "MessageBox(Clone)/FramePanel/FramePanel1/OkBtn"): confirmed by hand, the
+		// guide is broken off as the game breaks off one that a player left (its end sent to the server), and the city entered
+		// anew with the world's player.
 		[Fact]
-		public void TheMainGuideLeadsANewPlayerThroughTheFirstBattleAndTheHeroPlatformToTheSecondStagesLuckySkill()
+		public void TheMainGuideLeadsANewPlayerThroughTwoStagesAndTheHeroPlatformToTheMainCitysSpeedUp()
 		{
 			string city = City();
 			System.Action undo = WorldPlayer(info =>
@@ -454,8 +458,12 @@ namespace Game.Tests
 				info.playerinfo.newguide = 0;
 				info.playerinfo.exp = 990; // a level-4 player whom the first stage's win brings to level 5
 				foreach (warprotocol.SCHousePos house in info.houseinfo.pos) house.flag = 0;
+				info.iteminfo.Find(item => item.id == 121001).num = 20; // 關羽's souls, enough for his next star
+				info.cityinfo.Find(building => building.type == 1).id = 190101; // a new player's main city, of the first rank
 			});
 			System.Collections.Generic.List<warprotocol.SCHousePos> houses = DataManager.Instanta.housePos;
+			int starBoxes = StarRewardUIScene.dicStarPos[1]; // the conquest's star boxes opened, which the game keeps (the server sends none)
+			StarRewardUIScene.dicStarPos[1] = 0; // a new player's: none
 			var answers = Session.World.answers;
 			System.Collections.Generic.List<warprotocol.SCPackage> pack = answers["CS_REQ_CMD_COPY_OPEN_PACK"];
 			warprotocol.SCPackage dealt = ProtoBuf.Serializer.DeepClone(pack[0]);
@@ -521,14 +529,39 @@ namespace Game.Tests
 				Step(team, "btnOneKey", 38);
 				Step(team, "btnBattle", 39);
 				Step("UI Root/Camera/BattleUIPanel/FramePanel/Frame/SkillPanel/SkillType2/" + Guide, "Skill0/Icon", 40);
-				Session.WaitFor(Anchor + "Panel_Win/Buttons/Button_Return", 150f); // won in more than 40 seconds: two stars, no lucky pack
-				Xunit.Assert.Null(Player.Program.Find(lucky + "Grid"));
-				Xunit.Assert.Equal(41, NewerGuider.PlayerOpenModelGuideHelp.mInstance.GetGuideSetup()); // next: the lucky pack's card
-				Session.Do("wait 1");
-				Session.Do("click " + Anchor + "Panel_Win/Buttons/Button_Return");
-				Session.WaitFor("UI Root/Camera/UICopy/Anchor_LeftBottom/Panel_InterfaceButton/Button_ReturnCity");
+				Session.WaitFor(lucky + "Grid/" + Guide + "Playing1/Button_Playing", 90f); // won in less than 40 seconds: three stars, the lucky pack
+				Session.Do("wait 1.6");
+				Step(lucky + "Grid/" + Guide, "Playing1/Button_Playing", 41);
+				Step(lucky + "Grid/" + Guide, "Playing1/Button_Playing1", 42);
+				Step(Anchor + "Panel_EnlistSucceed/" + Guide, "Button_GetHero", 43);
+				Step(lucky + Guide, "Button_GetClose2", 44);
+				Step(Anchor + "Panel_Win/Buttons/" + Guide, "Button_Return1", 45);
+				Step(stages + "Pass/" + Guide, "Button_CityIcon", 46);
+				Step(stages + "Pass/Buttons/" + Guide, "Button_Defend", 47);
+				Step(Anchor + "Panel_Defense/" + Guide, "Button_General", 48);
+				Step(Anchor + "Panel_Defense/Buttons/" + Guide, "Button_Comfirm", 49);
+				const string buttons = "UI Root/Camera/UICopy/Anchor_LeftBottom/Panel_InterfaceButton/";
+				Step(buttons + Guide, "Button_StarReward", 50);
+				Step(Anchor + "Panel_StarReward/" + Guide, "Button_Box", 51);
+				Step(Anchor + "Obtain/" + Guide, "Btn_Close", 52);
+				Step(Anchor + "Panel_StarReward/" + Guide, "Button_Close", 53);
+				Step(buttons + Guide, "Button_ReturnCity", 54);
+				Session.WaitFor(city + "TopPanel");
+				Step(city + "CenterPanel/CenterScrollView/" + Guide, "WillPlatform", 55);
+				Step(heroes + "Heros/Scroll View/" + Guide, "HeroItem1", 56);
+				Step(info + "HeroLeftAttribute/HeroGoUp/" + Guide, "ShengXingBtu", 57);
+				Session.WaitFor(info + "HeroStarLevel(Clone)/CloseBtn"); // the star's window, its guide (58) with no hint
 				Session.Do("wait 0.5");
-				Session.Do("click UI Root/Camera/UICopy/Anchor_LeftBottom/Panel_InterfaceButton/Button_ReturnCity");
+				Session.Do("click " + info + "HeroStarLevel(Clone)/CloseBtn");
+				Step(info + "Top/" + Guide, "ReturnBtn", 59);
+				Step(heroes + "Top/" + Guide, "ReturnBtn", 60);
+				Step(city + "CenterPanel/CenterScrollView/" + Guide, "MainCity", 61);
+				Step(city + "CenterPanel/CenterScrollView/MainCity/Handle/" + Guide, "MainCityUpgradeBtn", 62);
+				Step(city + "MainCityUpgradeUI(Clone)/" + Guide, "CoinUpgradeBtn", 63);
+				Step(city + "CenterPanel/CenterScrollView/MainCity/MainCityUpgradeBar/" + Guide, "ImmediatelyMainCityUpgradeBtn", 64);
+				Session.WaitFor("UI Root/Camera/MessageBox/btnRight"); // the diamonds asked for: the guide's box (65) is not found
+				Xunit.Assert.Equal(65, NewerGuider.PlayerOpenModelGuideHelp.mInstance.GetGuideSetup());
+				Session.Do("click UI Root/Camera/MessageBox/btnRight");
 				Session.WaitFor(city + "TopPanel");
 				Session.Do("wait 0.5");
 			}
@@ -537,9 +570,12 @@ namespace Game.Tests
 				undo();
 				answers["CS_REQ_CMD_COPY_OPEN_PACK"] = pack;
 				DataManager.Instanta.housePos = houses;
+				StarRewardUIScene.dicStarPos[1] = starBoxes;
+				DataManager.Instanta.dicDefendTime.Remove(1); // the first stage's garrison time, which the next ask for the player does not clear
 				NewerGuider.PlayerOpenModelGuideHelp.mInstance.baseModelGuider?.AssertRestartGuide();
 				GameManager.Instance.LoadUserInfo(Session.World.answers["CS_REQ_CMD_ACTORLIST"][0].body.actorList.baseInfo.playerinfo); // as the next ask brings it
 				Session.EnterCityAnew();
+				Session.Refresh(); // the world's player (its heroes and items) as the next ask brings it
 			}
 			Xunit.Assert.Equal(-1, NewerGuider.PlayerOpenModelGuideHelp.mInstance.GetGuideSetup());
 		}
