@@ -488,19 +488,26 @@ namespace Game.Tests
 				Xunit.Assert.Contains("Context [label \"點擊征戰，出兵平亂\"]", Session.Do("dump " + campaign + "MovePoint/BG"));
 				Step(campaign, "DominationBtn", 9);
 				const string stages = "UI Root/Camera/UICopy/Anchor_Center/Panel_Pass/ScrollView/OneWorld/";
-				Step(stages + "Pass/" + Guide, "Button_CityIcon", 10);
-				Step(stages + "Pass/Buttons/" + Guide, "Button_Attack", 11);
-				Step(Anchor + "Panel_Battle/Frame/Buttons/" + Guide, "Button_Battle", 12);
-				const string team = "UI Root/TeamPanel(Clone)/FramePanel/Frame/Widget/Bottom/" + Guide;
-				Step(team, "btnOneKey", 13);
-				Step(team, "btnBattle", 14);
-				Step("UI Root/Camera/BattleUIPanel/FramePanel/Frame/SkillPanel/SkillType1/" + Guide, "Skill0/Icon", 15);
 				const string lucky = Anchor + "Panel_GoodLuckPack/";
-				Session.WaitFor(lucky + "Grid/" + Guide + "Playing1/Button_Playing", 90f); // the battle won, its lucky pack dealt
-				Session.Do("wait 1.6"); // the cards turned face down
-				Step(lucky + "Grid/" + Guide, "Playing1/Button_Playing", 16);
-				Step(lucky + "Grid/" + Guide, "Playing1/Button_Playing1", 17);
-				Step(Anchor + "Panel_EnlistSucceed/" + Guide, "Button_GetHero", 18);
+				// A stage attacked as the guide leads (its icon, the attack, the card's battle, the one-key formation, the battle), a
+				// skill used in the battle, the lucky pack's first card turned and the hero it gives taken: steps first to first + 8.
+				void FightAStage(string pass, string skills, int first)
+				{
+					Step(stages + pass + "/" + Guide, "Button_CityIcon", first);
+					Step(stages + pass + "/Buttons/" + Guide, "Button_Attack", first + 1);
+					Step(Anchor + "Panel_Battle/Frame/Buttons/" + Guide, "Button_Battle", first + 2);
+					const string team = "UI Root/TeamPanel(Clone)/FramePanel/Frame/Widget/Bottom/" + Guide;
+					Step(team, "btnOneKey", first + 3);
+					Step(team, "btnBattle", first + 4);
+					Step("UI Root/Camera/BattleUIPanel/FramePanel/Frame/SkillPanel/" + skills + "/" + Guide, "Skill0/Icon", first + 5);
+					// the battle won (in less than 40 seconds: three stars), its lucky pack dealt
+					Session.WaitFor(lucky + "Grid/" + Guide + "Playing1/Button_Playing", 90f);
+					Session.Do("wait 1.6"); // the cards turned face down
+					Step(lucky + "Grid/" + Guide, "Playing1/Button_Playing", first + 6);
+					Step(lucky + "Grid/" + Guide, "Playing1/Button_Playing1", first + 7);
+					Step(Anchor + "Panel_EnlistSucceed/" + Guide, "Button_GetHero", first + 8);
+				}
+				FightAStage("Pass", "SkillType1", 10);
 				Step(lucky + Guide, "Button_GetClose", 19);
 				Session.WaitFor(Anchor + "Panel_PlayerUpgrade/Btn_Close"); // the level-up, its guide (20) with no hint
 				answers["CS_REQ_CMD_ACTORLIST"][0].body.actorList.baseInfo.playerinfo.exp = GameManager.Instance.UserInfo.exp; // kept by the server
@@ -523,17 +530,7 @@ namespace Game.Tests
 				Step(info + "Top/" + Guide, "ReturnBtn", 32);
 				Step(heroes + "Top/" + Guide, "ReturnBtn", 33);
 				Step(campaign, "DominationBtn", 34);
-				Step(stages + "Pass#2/" + Guide, "Button_CityIcon", 35);
-				Step(stages + "Pass#2/Buttons/" + Guide, "Button_Attack", 36);
-				Step(Anchor + "Panel_Battle/Frame/Buttons/" + Guide, "Button_Battle", 37);
-				Step(team, "btnOneKey", 38);
-				Step(team, "btnBattle", 39);
-				Step("UI Root/Camera/BattleUIPanel/FramePanel/Frame/SkillPanel/SkillType2/" + Guide, "Skill0/Icon", 40);
-				Session.WaitFor(lucky + "Grid/" + Guide + "Playing1/Button_Playing", 90f); // won in less than 40 seconds: three stars, the lucky pack
-				Session.Do("wait 1.6");
-				Step(lucky + "Grid/" + Guide, "Playing1/Button_Playing", 41);
-				Step(lucky + "Grid/" + Guide, "Playing1/Button_Playing1", 42);
-				Step(Anchor + "Panel_EnlistSucceed/" + Guide, "Button_GetHero", 43);
+				FightAStage("Pass#2", "SkillType2", 35); // the lucky skill
 				Step(lucky + Guide, "Button_GetClose2", 44);
 				Step(Anchor + "Panel_Win/Buttons/" + Guide, "Button_Return1", 45);
 				Step(stages + "Pass/" + Guide, "Button_CityIcon", 46);
