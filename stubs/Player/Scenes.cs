@@ -238,6 +238,11 @@ namespace Player
                     Script(prefab, "ChangeAreaPageControl", "btnStartGame", Blank(prefab.transform, "StartButton"),
                         "btnSelectArea", Blank(prefab.transform, "SelectArea"));
                     break;
+                case "Prefabs/Common/MessageBox":
+                    // The message box: its two buttons, cancel and OK, in its frame (where the main guide finds the OK).
+                    Fields(prefab.GetComponent(game.GetType("MessageBox")), "btnLeft", prefab.transform.Find("FramePanel/FramePanel1/CancelBtn").gameObject,
+                        "btnRight", prefab.transform.Find("FramePanel/FramePanel1/OkBtn").gameObject);
+                    break;
                 case "Prefabs/MailPage/MailPanel":
                     // The mails: a scroll view whose grid lays the mails (the item prefab) out from the top down.
                     Transform mails = prefab.transform.Find("FramePanel/FramePanel1/Scroll View/Grid");
@@ -344,7 +349,7 @@ namespace Player
                         "RoutineMission", frame.Find("RoutineMission").gameObject, "MissionItem", quest);
                     frame.Find("Reward").gameObject.SetActive(false);
                     Buttons(prefab, "OnClickButton", "FramePanel/FramePanel/RightTab/MainMissionBtn", "FramePanel/FramePanel/RightTab/RoutineMissionBtn",
-                        "FramePanel/FramePanel/RightTab/AchievementMissionBtn", "FramePanel/FramePanel/AllReceiveBtn", "FramePanel/ReturnBtn",
+                        "FramePanel/FramePanel/RightTab/AchievementMissionBtn", "FramePanel/FramePanel/AllReceiveBtn", "FramePanel/FramePanel/ReturnBtn",
                         "FramePanel/FramePanel/Reward/CloseBtn", "FramePanel/FramePanel/RoutineMission/Chests0", "FramePanel/FramePanel/RoutineMission/Chests1",
                         "FramePanel/FramePanel/RoutineMission/Chests2", "FramePanel/FramePanel/RoutineMission/Chests3", "FramePanel/FramePanel/RoutineMission/Chests4");
                     break;

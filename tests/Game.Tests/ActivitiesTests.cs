@@ -45,13 +45,13 @@ namespace Game.Tests
 			string city = City();
 			Session.Do("click " + Group(city, "MenuBtnGroup") + "MissionBtn");
 			string quests = city + "MissionManager(Clone)/FramePanel/";
-			Shown(quests + "FramePanel/MainMission/ScrollView/MissionItem/GetBtn");
+			Shown(quests + "FramePanel/MainMission/ScrollView/MissionItem(Clone)/GetBtn");
 			string main = Session.Do("dump " + quests + "FramePanel/MainMission");
 			Xunit.Assert.Contains("NameText [label \"初出茅廬\"]", main);
 			Xunit.Assert.Contains("ProgressText [label \"進度1/1\"]", main);
 			Xunit.Assert.Contains("RewardsConut [label \"X1000\"]", main);
 			int coins = Coins();
-			Session.Do("click " + quests + "FramePanel/MainMission/ScrollView/MissionItem/GetBtn");
+			Session.Do("click " + quests + "FramePanel/MainMission/ScrollView/MissionItem(Clone)/GetBtn");
 			Shown(quests + "FramePanel/Reward/RewardItem");
 			Xunit.Assert.Contains("NumText [label \"1000\"]", Session.Do("dump " + quests + "FramePanel/Reward"));
 			main = Session.Do("dump " + quests + "FramePanel/MainMission");
@@ -60,9 +60,10 @@ namespace Game.Tests
 			Xunit.Assert.DoesNotContain("初出茅廬", main);
 			Xunit.Assert.Equal(coins + 1000, Coins());
 			Session.Do("click " + quests + "FramePanel/Reward/CloseBtn");
-			Session.Do("click " + quests + "ReturnBtn");
+			Session.Do("click " + quests + "FramePanel/ReturnBtn");
 			Session.Do("wait 0.5");
 			Xunit.Assert.Null(Player.Program.Find(city + "MissionManager(Clone)"));
+			GameManager.Instance.MissionList.Find(quest => quest.questid == 1).flag = 0; // the reward to take again, as a login's quests bring it
 		}
 
 		[Fact]
@@ -191,7 +192,7 @@ namespace Game.Tests
 		{
 			string city = City();
 			Session.Do("click " + city + "BottomGroup/FootGroup/rightBtn/ExchangeBtn");
-			string item = Anchor + "Panel_PropConvert/DragCollider/Scroll View/Grid/Item";
+			string item = Anchor + "Panel_PropConvert/DragCollider/Scroll View/Grid/Item(Clone)";
 			Shown(item + "/Btn_Convert");
 			int roses = Number(item + "/Consume/Prop0");
 			string exchange = Session.Do("dump " + item);
@@ -219,8 +220,8 @@ namespace Game.Tests
 			string shown = Session.Do("dump " + Anchor + "Panel_FirstRecharge");
 			// The general is not in the grid; the goods are, each with its count.
 			Xunit.Assert.Matches("Prop \\[sprite 200102\\]\\n\\s+Label_Num \\[label \"100\"\\]", shown);
-			Xunit.Assert.Matches("Prop \\[sprite 121001\\]\\n\\s+Label_Num \\[label \"5\"\\]", shown);
-			Xunit.Assert.Equal(3, Regex.Matches(shown, "Prop \\[sprite").Count);
+			Xunit.Assert.Matches("Prop\\(Clone\\) \\[sprite 121001\\]\\n\\s+Label_Num \\[label \"5\"\\]", shown);
+			Xunit.Assert.Equal(3, Regex.Matches(shown, "Prop(\\(Clone\\))? \\[sprite").Count);
 			Xunit.Assert.Contains("Label [label \"花點小錢\"]", shown);
 			Session.Do("click " + Anchor + "Panel_FirstRecharge/Btn_Close");
 			Session.Do("wait 0.5");
@@ -300,7 +301,7 @@ namespace Game.Tests
 			string city = City();
 			Session.Do("click " + Group(city, "ActivityGroup") + "CarnivalBtn");
 			string content = "UI Root/Camera/CarnivalManager/FramePanel/FramePanel/Content/";
-			Shown(content + "Right_Day1/ScrollView/FreeActivitysItem1/GetBtn");
+			Shown(content + "Right_Day1/ScrollView/FreeActivitysItem1(Clone)/GetBtn");
 			string days = Session.Do("dump " + content + "LeftTab");
 			// The carnival began two days ago: days 1 to 3 are open.
 			Xunit.Assert.Matches("Day3Btn\\n\\s+Day4Btn\\n\\s+Mask", days);
@@ -308,11 +309,11 @@ namespace Game.Tests
 			Xunit.Assert.Contains("ProgressText [label \"25/25\"]", day1);
 			Xunit.Assert.Contains("Label [label \"未完成\"]", day1);
 			Xunit.Assert.Contains("Value [label \"0/4\"]", Session.Do("dump " + content + "TopBase"));
-			Session.Do("click " + content + "Right_Day1/ScrollView/FreeActivitysItem1/GetBtn");
+			Session.Do("click " + content + "Right_Day1/ScrollView/FreeActivitysItem1(Clone)/GetBtn");
 			Shown("UI Root/Camera/CarnivalManager/FramePanel/FramePanel/Reward(Clone)/RewardItem");
 			Xunit.Assert.Contains("NumText [label \"2000\"]", Session.Do("dump UI Root/Camera/CarnivalManager/FramePanel/FramePanel/Reward(Clone)"));
 			Xunit.Assert.Contains("Value [label \"1/4\"]", Session.Do("dump " + content + "TopBase"));
-			Xunit.Assert.Matches("FreeActivitysItem1\\n\\s+Geted\\n\\s+Id \\[label \"101\"\\]", Session.Do("dump " + content + "Right_Day1/ScrollView"));
+			Xunit.Assert.Matches("FreeActivitysItem1\\(Clone\\)\\n\\s+Geted\\n\\s+Id \\[label \"101\"\\]", Session.Do("dump " + content + "Right_Day1/ScrollView"));
 			Session.Do("click UI Root/Camera/CarnivalManager/FramePanel/FramePanel/Reward(Clone)/CloseBtn");
 			Session.Do("click UI Root/Camera/CarnivalManager/FramePanel/ReturnBtn");
 			Session.Do("wait 0.5");
@@ -326,12 +327,12 @@ namespace Game.Tests
 			string city = City();
 			Session.Do("click " + Group(city, "ActivityGroup") + "FreeActivityBtn");
 			string login = "UI Root/Camera/FreeActivityManager/FramePanel/FramePanel/Right_LoginGift/ScrollView/";
-			Shown(login + "FreeActivitysItem0/GetLoginGiftBtn");
+			Shown(login + "FreeActivitysItem0(Clone)/GetLoginGiftBtn");
 			string gifts = Session.Do("dump " + login.TrimEnd('/'));
 			// Day 1 taken; days 2 and 3 can be taken.
 			Xunit.Assert.Matches("Geted\\n\\s+Id \\[label \"31\"\\]", gifts);
 			Xunit.Assert.Equal(2, Regex.Matches(gifts, "GetLoginGiftBtn \\[sprite 200601\\]").Count);
-			Session.Do("click " + login + "FreeActivitysItem0/GetLoginGiftBtn");
+			Session.Do("click " + login + "FreeActivitysItem0(Clone)/GetLoginGiftBtn");
 			Shown("UI Root/Camera/FreeActivityManager/FramePanel/FramePanel/Reward(Clone)/RewardItem");
 			Xunit.Assert.Contains("NameText [label \"精煉石\"]", Session.Do("dump UI Root/Camera/FreeActivityManager/FramePanel/FramePanel/Reward(Clone)"));
 			Xunit.Assert.Matches("Geted\\n\\s+Id \\[label \"32\"\\]", Session.Do("dump " + login.TrimEnd('/')));
@@ -355,8 +356,8 @@ namespace Game.Tests
 			string tree = free + "Right_WishingTree/";
 			Shown(tree + "Btn_Wishing/Label");
 			string goods = Session.Do("dump " + tree + "Grid_Any");
-			Xunit.Assert.Equal(6, Regex.Matches(goods, "Goods \\[sprite").Count);
-			Xunit.Assert.Contains("Goods [sprite 125001]\n    Label_Num [label \"5\"]", goods);
+			Xunit.Assert.Equal(6, Regex.Matches(goods, "Goods(\\(Clone\\))? \\[sprite").Count);
+			Xunit.Assert.Contains("Goods(Clone) [sprite 125001]\n    Label_Num [label \"5\"]", goods);
 			Xunit.Assert.Contains("Label [label \"許願\"]", Session.Do("dump " + tree + "Btn_Wishing"));
 			UnityEngine.Transform grid = Player.Program.Find(tree + "Grid_Any").transform;
 			for (int i = 0; i < 5; i++)

@@ -52,7 +52,7 @@ namespace Game.Tests
 			Session.Do("click UI Root/EnemyTeamPanel(Clone)/FramePanel/Content/btnClose");
 
 			Session.Do("click " + Arena + "Up/btnInfo");
-			Session.WaitFor("UI Root/BattleReport(Clone)/FramePanel/Content/SV/ScrollView/UIGrid/reportItemPrefab/Right");
+			Session.WaitFor("UI Root/BattleReport(Clone)/FramePanel/Content/SV/ScrollView/UIGrid/reportItemPrefab(Clone)/Right");
 			string reports = Session.Do("dump UI Root/BattleReport(Clone)/FramePanel/Content/SV/ScrollView/UIGrid");
 			Xunit.Assert.Contains("PlayerName [label \"袁紹\"]", reports);
 			Xunit.Assert.Matches("PlayerName \\[label \"呂布\"\\](.|\n)*WinFont \\[sprite 200574\\]", reports);
@@ -60,7 +60,7 @@ namespace Game.Tests
 			Xunit.Assert.Null(Player.Program.Find("UI Root/EnemyTeamPanel(Clone)"));
 
 			Session.Do("click " + Arena + "Up/btnRanking");
-			Session.WaitFor("UI Root/RankingPanel(Clone)/FramePanel/Content/SV/Scroll View/LoopCache/RankingItem/UserHead");
+			Session.WaitFor("UI Root/RankingPanel(Clone)/FramePanel/Content/SV/Scroll View/LoopCache/RankingItem(Clone)/UserHead");
 			Session.Do("wait 0.2");
 			Xunit.Assert.Matches("sprRanking \\[sprite 200583\\](.|\n)*Name \\[label \"諸葛亮\"\\](.|\n)*sprRanking \\[sprite 200585\\](.|\n)*Name \\[label \"呂布\"\\](.|\n)*txtLV \\[label \"4\"\\]",
 				Session.Do("dump UI Root/RankingPanel(Clone)/FramePanel/Content/SV"));
@@ -77,12 +77,12 @@ namespace Game.Tests
 			Session.MainCity();
 			OpenArena();
 			Session.Do("click " + Arena + "Up/btnShop");
-			Session.WaitFor(store + "widget/itemPrefab/Icon/Name");
+			Session.WaitFor(store + "widget/itemPrefab(Clone)/Icon/Name");
 			int honor = GameManager.Instance.PVPBaseData.PvpHonors;
 			Xunit.Assert.Contains("btnRefresh [label \"免費刷新\"]", Session.Do("dump " + store.TrimEnd('/')));
-			Xunit.Assert.Matches("itemPrefab\n +Icon \\[sprite 121002\\]\n +Name \\[label \"張飛魂魄\"\\]\n +scoreImg \\[sprite 200500\\]\n +Num \\[label \"200\"\\]", Session.Do("dump " + store + "widget"));
+			Xunit.Assert.Matches("itemPrefab\\(Clone\\)\n +Icon \\[sprite 121002\\]\n +Name \\[label \"張飛魂魄\"\\]\n +scoreImg \\[sprite 200500\\]\n +Num \\[label \"200\"\\]", Session.Do("dump " + store + "widget"));
 
-			Session.Do("click " + store + "widget/itemPrefab");
+			Session.Do("click " + store + "widget/itemPrefab(Clone)");
 			Xunit.Assert.Contains("Label_Name [label \"【張飛魂魄】\"]", Session.Do("dump UI Root/Camera/ArenaPanel/ShopBuyBox(Clone)"));
 			Session.Do("click UI Root/Camera/ArenaPanel/ShopBuyBox(Clone)/StoreBuyFrame/Button_Buy");
 			Session.WaitFor("UI Root/Camera/Anchor_Center/Obtain/Reward/RewardItem");
@@ -90,11 +90,11 @@ namespace Game.Tests
 			Session.Do("click UI Root/Camera/Anchor_Center/Obtain/Btn_Close");
 			Xunit.Assert.Equal(honor - 200, GameManager.Instance.PVPBaseData.PvpHonors);
 			Xunit.Assert.Contains("score\n    Num [label \"" + (honor - 200) + "\"]", Session.Do("dump " + store.TrimEnd('/')));
-			Xunit.Assert.NotNull(Player.Program.Find(store + "widget/itemPrefab/NoExistFlag"));
+			Xunit.Assert.NotNull(Player.Program.Find(store + "widget/itemPrefab(Clone)/NoExistFlag"));
 
 			Session.Do("click " + store + "btnRefresh");
 			Session.Do("wait 1");
-			Xunit.Assert.Matches("itemPrefab\n +Icon \\[sprite 122001\\]\n +Name \\[label \"經驗丹\"\\]\n +scoreImg \\[sprite 200500\\]\n +Num \\[label \"80\"\\]\n +Num \\[label \"x2\"\\]\n +itemPrefab", Session.Do("dump " + store + "widget"));
+			Xunit.Assert.Matches("itemPrefab\\(Clone\\)\n +Icon \\[sprite 122001\\]\n +Name \\[label \"經驗丹\"\\]\n +scoreImg \\[sprite 200500\\]\n +Num \\[label \"80\"\\]\n +Num \\[label \"x2\"\\]\n +itemPrefab\\(Clone\\)", Session.Do("dump " + store + "widget"));
 			Session.Do("click " + store + "btnReturn");
 			LeaveArena();
 		}
@@ -152,9 +152,9 @@ namespace Game.Tests
 			Xunit.Assert.Contains("ErrorPrompt(Clone) [label \"競技次數不足\"]", Session.Do("dump UI Root/Camera/ArenaPanel"));
 
 			Session.Do("click " + Arena + "Right/btnBuy");
-			string ask = Session.Do("dump UI Root/Camera/MessageBox");
+			string ask = Session.Do("dump UI Root/Camera/MessageBox(Clone)");
 			Xunit.Assert.Contains("是否花費20鑽石？", ask);
-			Session.Do("click UI Root/Camera/MessageBox/btnRight");
+			Session.Do("click UI Root/Camera/MessageBox(Clone)/FramePanel/FramePanel1/OkBtn");
 			Session.Do("wait 1");
 			Xunit.Assert.Contains("Remaining\n    Num [label \"1\"]", Session.Do("dump " + Arena + "Right"));
 			Xunit.Assert.Equal(diamonds - 20, GameManager.Instance.UserInfo.diamond);
@@ -247,7 +247,7 @@ namespace Game.Tests
 			const string panel = "UI Root/RankingSystemPanel(Clone)/FramePanel/";
 			Session.MainCity();
 			Session.Do("click " + City + "BottomGroup/FootGroup/ArenaRankingBtn");
-			Session.WaitFor(panel + "Content/SV/Scroll View/LoopCache/RankingItem/UserHead");
+			Session.WaitFor(panel + "Content/SV/Scroll View/LoopCache/RankingItem(Clone)/UserHead");
 			Session.Do("wait 0.2");
 			Xunit.Assert.Matches("Name \\[label \"諸葛亮\"\\](.|\n)*UnionName \\[label \"蜀漢\"\\](.|\n)*Name \\[label \"呂布\"\\](.|\n)*txtLV \\[label \"4\"\\]",
 				Session.Do("dump " + panel + "Content/SV"));
@@ -276,7 +276,7 @@ namespace Game.Tests
 			Session.Do("click " + City + "BottomGroup/leftBtn/MeleePlayBtn");
 			Session.Do("wait 1");
 			Session.Do("click " + City + "BottomGroup/MeleePlayGroup/PlunderBtn");
-			Session.WaitFor(map + "PlunderCity/Uid");
+			Session.WaitFor(map + "PlunderCity(Clone)/Uid");
 			Session.Do("wait 0.5");
 			string cities = Session.Do("dump " + map.TrimEnd('/'));
 			Xunit.Assert.Contains("SignatureText [label \"桃園結義\"]", cities);
@@ -307,11 +307,11 @@ namespace Game.Tests
 			Session.Do("click " + City + "BottomGroup/leftBtn/MeleePlayBtn");
 			Session.Do("wait 0.5");
 			Session.Do("click " + City + "BottomGroup/MeleePlayGroup/PlunderBtn");
-			Session.WaitFor(map + "PlunderCity#2/Uid");
+			Session.WaitFor(map + "PlunderCity(Clone)#2/Uid");
 			Session.Do("wait 0.5");
-			Xunit.Assert.Contains("UserName [label \"袁紹\"]", Session.Do("dump " + map + "PlunderCity#2"));
-			Session.Do("click " + map + "PlunderCity#2/PlunderGuardCity1");
-			Session.Do("click " + map + "PlunderCity#2/PlunderBtn");
+			Xunit.Assert.Contains("UserName [label \"袁紹\"]", Session.Do("dump " + map + "PlunderCity(Clone)#2"));
+			Session.Do("click " + map + "PlunderCity(Clone)#2/PlunderGuardCity1");
+			Session.Do("click " + map + "PlunderCity(Clone)#2/PlunderBtn");
 			Session.WaitFor("UI Root/TeamPanel(Clone)/FramePanel/Frame/Widget/Bottom/btnBattle");
 			Session.Do("wait 0.5");
 			Session.Do("click UI Root/TeamPanel(Clone)/FramePanel/Frame/Widget/Bottom/btnOneKey");
@@ -329,7 +329,7 @@ namespace Game.Tests
 
 			Session.Do("click " + win + "btnOK");
 			const string again = "UI Root/Camera/Anchor_Center/PlunderManager/FramePanel/";
-			Session.WaitFor(again + "MapScrollView/PlunderCity#3/Uid");
+			Session.WaitFor(again + "MapScrollView/PlunderCity(Clone)#3/Uid");
 			Xunit.Assert.Contains("Coins\n    NumLabel [label \"" + (coins + 1500) + "\"]", Session.Do("dump " + again + "Top"));
 			Session.Do("click " + again + "ReturnBtn");
 			Session.WaitFor(City + "TopPanel/UserInfo/UserName");
@@ -344,14 +344,14 @@ namespace Game.Tests
 			const string reports = "UI Root/Camera/BattlefieldReportManager/";
 			Session.MainCity();
 			Session.Do("click " + City + "BottomGroup/FootGroup/WarReportBtn");
-			Session.WaitFor(reports + "ScrollView/BattlefieldReportItem/Left/PlayerName");
+			Session.WaitFor(reports + "ScrollView/BattlefieldReportItem(Clone)/Left/PlayerName");
 			Xunit.Assert.Matches("UId \\[label \"100318\"\\](.|\n)*CoinNumLable \\[label \"1200\"\\](.|\n)*Left \\[sprite 200591\\]\n +PlayerName \\[label \"袁紹\"\\]",
 				Session.Do("dump " + reports + "ScrollView"));
 			Session.Do("click " + reports + "FramePanel/RightTab/AttackBtn");
 			Xunit.Assert.Matches("UId \\[label \"100318\"\\](.|\n)*UId \\[label \"2\"\\](.|\n)*CoinNumLable \\[label \"800\"\\](.|\n)*PlayerName \\[label \"黃巾餘黨\"\\]\n +Levle \\[label \"lv 8\"\\]",
 				Session.Do("dump " + reports + "ScrollView"));
 			Session.Do("click " + reports + "FramePanel/RightTab/StrongholdBtn");
-			Session.WaitFor(reports + "ScrollView/StrongholdBattlefieldReportItem/Id");
+			Session.WaitFor(reports + "ScrollView/StrongholdBattlefieldReportItem(Clone)/Id");
 			Xunit.Assert.Matches("Id \\[label \"9001\"\\](.|\n)*PlayerName \\[label \"呂布\"\\]\n +ArmyNameText \\[label \"涼州\"\\](.|\n)*PlayerName \\[label \"Xuande\"\\]",
 				Session.Do("dump " + reports + "ScrollView"));
 			Session.Do("click " + reports + "FramePanel/ReturnBtn");
@@ -390,9 +390,9 @@ namespace Game.Tests
 				Xunit.Assert.Matches("StrongholdName \\[label \"洛陽\"\\](.|\n)*DefendValue \\[label \"2/5\"\\](.|\n)*AttackValue \\[label \"1/5\"\\]", points);
 
 				Session.Do("click " + map + "FramePanel/Down/BattlefieldReportBtn");
-				Session.WaitFor(reports + "ScrollView/StrongholdBattlefieldReportItem/Right/PlaybackBtn");
+				Session.WaitFor(reports + "ScrollView/StrongholdBattlefieldReportItem(Clone)/Right/PlaybackBtn");
 				Xunit.Assert.Contains("TiitelText [label \"據點戰報\"]", Session.Do("dump " + reports + "FramePanel"));
-				Session.Do("click " + reports + "ScrollView/StrongholdBattlefieldReportItem/Right/PlaybackBtn");
+				Session.Do("click " + reports + "ScrollView/StrongholdBattlefieldReportItem(Clone)/Right/PlaybackBtn");
 				Session.WaitFor("BattleSystem/EnemyPoints/0/EnemyHero0");
 				for (int frames = 0; Player.Program.Find("UI Root/RecordWinPanel(Clone)/btnOK") == null; frames += 160)
 				{
@@ -402,7 +402,7 @@ namespace Game.Tests
 				Session.Do("wait 0.5");
 				Xunit.Assert.Contains("txtHeroLv [label \"Lv:25\"]", Session.Do("dump UI Root/RecordWinPanel(Clone)"));
 				Session.Do("click UI Root/RecordWinPanel(Clone)/btnOK");
-				Session.WaitFor(reports + "ScrollView/StrongholdBattlefieldReportItem/Id");
+				Session.WaitFor(reports + "ScrollView/StrongholdBattlefieldReportItem(Clone)/Id");
 				Session.Do("click " + reports + "FramePanel/ReturnBtn");
 				Session.Do("wait 0.5");
 				Session.Do("click " + map + "FramePanel/Down/ReturnBtn");
@@ -430,9 +430,9 @@ namespace Game.Tests
 
 			int coins = GameManager.Instance.UserInfo.gold;
 			Session.Do("click " + anchor + "Panel_CityDefendMain/Tower1_State");
-			Session.WaitFor(anchor + "Panel_TowerBuild/Scroll View/Grid_Tower/TowerItem");
+			Session.WaitFor(anchor + "Panel_TowerBuild/Scroll View/Grid_Tower/TowerItem(Clone)");
 			Xunit.Assert.Matches("Label_TowerName \\[label \"箭塔\"\\](.|\n)*Label_GoldNum \\[label \"3000\"\\](.|\n)*Label_TowerName \\[label \"弩塔\"\\]", Session.Do("dump " + anchor + "Panel_TowerBuild"));
-			Session.Do("click " + anchor + "Panel_TowerBuild/Scroll View/Grid_Tower/TowerItem");
+			Session.Do("click " + anchor + "Panel_TowerBuild/Scroll View/Grid_Tower/TowerItem(Clone)");
 			Session.Do("wait 1");
 			Xunit.Assert.Null(Player.Program.Find(anchor + "Panel_TowerBuild"));
 			Xunit.Assert.Matches("Tower1 \\[sprite 151031\\](.|\n)*Sprite_Att\n +Label \\[label \"40\"\\]\n +Sprite_HP\n +Label \\[label \"960\"\\]", Session.Do("dump " + anchor + "Panel_CityDefendMain"));
@@ -501,10 +501,10 @@ namespace Game.Tests
 			int coins = GameManager.Instance.worldBossBaseInfo.coin;
 			GameManager.Instance.worldBossBaseInfo.coin = 300;
 			Session.Do("click " + boss + "btnShop");
-			Session.WaitFor(shop + "FramePanel/widget/itemPrefab/Icon/Name");
+			Session.WaitFor(shop + "FramePanel/widget/itemPrefab(Clone)/Icon/Name");
 			Xunit.Assert.Contains("Label [label \"世界商店\"]", Session.Do("dump " + shop + "img"));
 			Xunit.Assert.Matches("Name \\[label \"經驗丹\"\\]\n +scoreImg \\[sprite 301058\\]\n +Num \\[label \"100\"\\]", Session.Do("dump " + shop + "FramePanel/widget"));
-			Session.Do("click " + shop + "FramePanel/widget/itemPrefab");
+			Session.Do("click " + shop + "FramePanel/widget/itemPrefab(Clone)");
 			Session.WaitFor("UI Root/Camera/Anchor_Center/Panel_GoldStore/StoreBuyFrame/Button_Buy");
 			Session.Do("click UI Root/Camera/Anchor_Center/Panel_GoldStore/StoreBuyFrame/Button_Buy");
 			Session.WaitFor("UI Root/Camera/Anchor_Center/Obtain/Reward/RewardItem");
@@ -530,7 +530,7 @@ namespace Game.Tests
 				Session.Do("frames 160");
 			}
 			Session.Do("wait 0.5");
-			Xunit.Assert.Matches("gridRoot\n +heroItem \\[sprite 110005\\](.|\n)*heroItem \\[sprite 110003\\]", Session.Do("dump " + win.TrimEnd('/')));
+			Xunit.Assert.Matches("gridRoot\n +heroItem\\(Clone\\) \\[sprite 110005\\](.|\n)*heroItem\\(Clone\\) \\[sprite 110003\\]", Session.Do("dump " + win.TrimEnd('/')));
 			Session.Do("click " + win + "btnOK");
 			Session.WaitFor(boss + "SmallBoss/Name");
 			Session.Do("wait 0.5");

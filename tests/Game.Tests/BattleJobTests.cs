@@ -251,11 +251,11 @@ namespace Game.Tests
 			Session.Do("wait 0.5");
 			UICamera.Click(stage.transform.Find("Buttons/Button_Defend").gameObject);
 			const string defense = Anchor + "Panel_Defense/";
-			Session.WaitFor(defense + "Sprite_201013/ScrollView_General/Grid_General/Button_General");
+			Session.WaitFor(defense + "Sprite_201013/ScrollView_General/Grid_General/Button_General(Clone)");
 			Session.Do("wait 0.5");
 			Xunit.Assert.Contains("Label_Name [label \"[9EEB5DFF]趙雲\"]", Session.Do("dump " + defense + "Sprite_201013/ScrollView_General"));
 			Xunit.Assert.Contains("Label_DiamondNum [label \"+20\"]", Session.Do("dump " + defense.TrimEnd('/')));
-			Session.Do("click " + defense + "Sprite_201013/ScrollView_General/Grid_General/Button_General");
+			Session.Do("click " + defense + "Sprite_201013/ScrollView_General/Grid_General/Button_General(Clone)");
 			Session.Do("click " + defense + "Buttons/Button_Comfirm");
 			Session.Do("wait 1");
 			Xunit.Assert.Null(Player.Program.Find(defense.TrimEnd('/')));

@@ -46,8 +46,8 @@ namespace Game.Tests
 			Xunit.Assert.Matches("value \\[label \"[12]分\\d+秒\"\\]", Session.Do("dump " + city + "CenterPanel/CenterScrollView/CityDefence/CityDefenceUpgradeBar"));
 			Xunit.Assert.Equal(coins - 1600, Coins());
 			Session.Do("click " + city + "CenterPanel/CenterScrollView/CityDefence/CityDefenceUpgradeBar/ImmediatelyCityDefenceUpgradeBtn");
-			Xunit.Assert.Contains("主公您將花費2鑽石進行升級", Session.Do("dump UI Root/Camera/MessageBox"));
-			Session.Do("click UI Root/Camera/MessageBox/btnRight");
+			Xunit.Assert.Contains("主公您將花費2鑽石進行升級", Session.Do("dump UI Root/Camera/MessageBox(Clone)"));
+			Session.Do("click UI Root/Camera/MessageBox(Clone)/FramePanel/FramePanel1/OkBtn");
 			Session.Do("wait 1");
 			Xunit.Assert.Contains("Lv [label \"3\"]", Session.Do("dump " + city + "CenterPanel/CenterScrollView/CityDefence"));
 			Xunit.Assert.Null(Player.Program.Find(city + "CenterPanel/CenterScrollView/CityDefence/CityDefenceUpgradeBar"));
@@ -59,8 +59,8 @@ namespace Game.Tests
 			Session.WaitFor(city + "CenterPanel/CenterScrollView/Barracks/BarracksUpgradeBar");
 			Xunit.Assert.Equal(coins - 3200, Coins());
 			Session.Do("click " + city + "CenterPanel/CenterScrollView/Barracks/BarracksUpgradeBar/CancelBarracksUpgradeBtn");
-			Xunit.Assert.Contains("確定取消本次升級嗎?", Session.Do("dump UI Root/Camera/MessageBox"));
-			Session.Do("click UI Root/Camera/MessageBox/btnRight");
+			Xunit.Assert.Contains("確定取消本次升級嗎?", Session.Do("dump UI Root/Camera/MessageBox(Clone)"));
+			Session.Do("click UI Root/Camera/MessageBox(Clone)/FramePanel/FramePanel1/OkBtn");
 			Xunit.Assert.Equal(coins - 1600, Coins());
 			Xunit.Assert.Null(Player.Program.Find(city + "CenterPanel/CenterScrollView/Barracks/BarracksUpgradeBar"));
 			Xunit.Assert.Contains("Lv [label \"2\"]", Session.Do("dump " + city + "CenterPanel/CenterScrollView/Barracks"));
@@ -178,7 +178,7 @@ namespace Game.Tests
 			Session.Do("wait 1");
 			Session.Do("click " + city + "BottomGroup/MeleePlayGroup/CopyTeamBtn");
 			string team = "UI Root/Camera/CopyTeamManager/FramePanel/";
-			Session.WaitFor(team + "RoomUI/ScrollView/CopyRoomItem");
+			Session.WaitFor(team + "RoomUI/ScrollView/CopyRoomItem(Clone)");
 			string rooms = Session.Do("dump " + team + "RoomUI/ScrollView");
 			Xunit.Assert.Contains("RoomName [label \"張飛創建的房間\"]", rooms);
 			Xunit.Assert.Contains("HeorCount [label \"3/3\"]", rooms);
@@ -195,7 +195,7 @@ namespace Game.Tests
 			Xunit.Assert.Contains("UserHead0 [sprite 110001]\n      isHouseOwner", room);
 			Xunit.Assert.Contains("Name [label \"關羽\"]", room);
 			Session.Do("click " + team + "FormationChooseUI/CrewsBtnGroups/InviteFriendsBtn");
-			Session.WaitFor(team + "InviterFriend/ScrollView/InviterFriendItem");
+			Session.WaitFor(team + "InviterFriend/ScrollView/InviterFriendItem(Clone)");
 			string friends = Session.Do("dump " + team + "InviterFriend");
 			Xunit.Assert.Contains("TitleText [label \"邀請好友\"]", friends);
 			Xunit.Assert.Matches("PlayerName \\[label \"Guanyu\"\\]\\s+PlayerLevle \\[label \"24\"\\]", friends);
@@ -212,11 +212,11 @@ namespace Game.Tests
 				Session.Do("frames 160");
 			}
 			Session.Do("wait 0.5");
-			Xunit.Assert.Matches("dropRoot\n +dropItem \\[sprite 121001\\]\n +Num \\[label \"2\"\\](.|\n)*dropItem \\[sprite 125001\\]\n +Num \\[label \"5\"\\]",
+			Xunit.Assert.Matches("dropRoot\n +dropItem\\(Clone\\) \\[sprite 121001\\]\n +Num \\[label \"2\"\\](.|\n)*dropItem\\(Clone\\) \\[sprite 125001\\]\n +Num \\[label \"5\"\\]",
 				Session.Do("dump " + win.TrimEnd('/')));
 			Session.Do("click " + win + "btnOK");
 			team = "UI Root/Camera/Anchor_Center/CopyTeamManager/FramePanel/";
-			Session.WaitFor(team + "RoomUI/ScrollView/CopyRoomItem");
+			Session.WaitFor(team + "RoomUI/ScrollView/CopyRoomItem(Clone)");
 
 			Session.Do("click " + team + "RoomUI/FreedomMatchingBtn");
 			Xunit.Assert.Contains("TitleText [label \"虎牢關\"]", Session.Do("dump " + team + "FreedomMatchingUI"));
@@ -330,11 +330,11 @@ namespace Game.Tests
 			Xunit.Assert.Contains("RuleText [label \"規則：每周六20：00開啟,每周日22：00結束，單次攻打皇城傷害最高的玩家將獲得天子特權利。\"]", top);
 			Xunit.Assert.Matches("TopTimerText \\[label \"59分\\d+秒\"\\]", top);
 			Session.Do("click " + campaign + "PlunderCity/AttackBtn");
-			Session.WaitFor(campaign + "QueueList/Actor110001");
+			Session.WaitFor(campaign + "QueueList/Actor110001(Clone)");
 			Xunit.Assert.Null(Player.Program.Find(campaign + "PlunderCity/AttackBtn"));
 			Session.WaitFor(campaign + "FightingBalanceUI/FightingText");
 			Xunit.Assert.Contains("FightingText [label \"2350\"]", Session.Do("dump " + campaign + "FightingBalanceUI"));
-			Xunit.Assert.Null(Player.Program.Find(campaign + "QueueList/Actor110001"));
+			Xunit.Assert.Null(Player.Program.Find(campaign + "QueueList/Actor110001(Clone)"));
 			Session.Do("click " + campaign + "FightingBalanceUI/CloseBtn");
 			Session.Do("click " + campaign + "ReturnBtn");
 			string formation = "UI Root/Camera/FormationManager/FramePanel/";
@@ -445,12 +445,10 @@ namespace Game.Tests
 		// city (23-33); the second stage attacked, the lucky skill used in its battle, won in less than 40 seconds (three stars),
 		// its lucky pack's two cards, back to the map (34-45); the first stage garrisoned, the campaign's first star box opened,
 		// back to the city (46-54); the hero platform again, 關羽 raised a star, back to the city (55-60); the main city upgraded
-		// with coins, the upgrade's speed-up (61-64). The speed-up's diamonds are asked in the game's message box, which the
-		// guide's step 65 does not find (it looks for "MessageBox(Clone)/FramePanel/FramePanel1/OkBtn"): confirmed by hand, the
-		// guide is broken off as the game breaks off one that a player left (its end sent to the server), and the city entered
-		// anew with the world's player.
+		// with coins, the upgrade's speed-up and its diamonds' box (61-65); the menu's quests, the main quest's reward, back to
+		// the city (66-70); the campaign's third stage (71-72), where the guide ends and sends its end to the server (73).
 		[Fact]
-		public void TheMainGuideLeadsANewPlayerThroughTwoStagesAndTheHeroPlatformToTheMainCitysSpeedUp()
+		public void TheMainGuideLeadsANewPlayerThroughItsStepsToItsEnd()
 		{
 			string city = City();
 			System.Action undo = WorldPlayer(info =>
@@ -556,11 +554,23 @@ namespace Game.Tests
 				Step(city + "CenterPanel/CenterScrollView/MainCity/Handle/" + Guide, "MainCityUpgradeBtn", 62);
 				Step(city + "MainCityUpgradeUI(Clone)/" + Guide, "CoinUpgradeBtn", 63);
 				Step(city + "CenterPanel/CenterScrollView/MainCity/MainCityUpgradeBar/" + Guide, "ImmediatelyMainCityUpgradeBtn", 64);
-				Session.WaitFor("UI Root/Camera/MessageBox/btnRight"); // the diamonds asked for: the guide's box (65) is not found
-				Xunit.Assert.Equal(65, NewerGuider.PlayerOpenModelGuideHelp.mInstance.GetGuideSetup());
-				Session.Do("click UI Root/Camera/MessageBox/btnRight");
-				Session.WaitFor(city + "TopPanel");
+				string box = "UI Root/Camera/MessageBox(Clone)/FramePanel/FramePanel1/" + Guide + "OkBtn"; // the diamonds asked for: the guide's
+				Session.WaitFor(box); // finger (65) with no hint
+				Session.Do("wait 0.3");
+				Session.Do("click " + box);
+				Step(city + "BottomGroup/" + Guide, "MenuBtn", 66);
+				Step(city + "BottomGroup/MenuBtnGroup/" + Guide, "MissionBtn", 67);
+				string missions = city + "MissionManager(Clone)/FramePanel/FramePanel/";
+				Step(missions + "MainMission/ScrollView/MissionItem(Clone)/" + Guide, "GetBtn", 68);
+				Session.WaitFor(missions + "Reward/CloseBtn"); // the quest's reward, its guide (69) with no hint
 				Session.Do("wait 0.5");
+				Session.Do("click " + missions + "Reward/CloseBtn");
+				Step(missions + Guide, "ReturnBtn", 70);
+				Step(campaign, "DominationBtn", 71);
+				Step(stages + "Pass#3/" + Guide, "Button_CityIcon", 72);
+				Session.Do("wait 0.5");
+				Xunit.Assert.DoesNotContain("FunctionGuidePanel", Session.Do("dump UI Root"));
+				Xunit.Assert.False(GameManager.Instance.UserInfo.isNewGuider);
 			}
 			finally
 			{
@@ -569,6 +579,7 @@ namespace Game.Tests
 				DataManager.Instanta.housePos = houses;
 				StarRewardUIScene.dicStarPos[1] = starBoxes;
 				DataManager.Instanta.dicDefendTime.Remove(1); // the first stage's garrison time, which the next ask for the player does not clear
+				GameManager.Instance.MissionList.Find(quest => quest.questid == 1).flag = 0; // the main quest's reward, which only a login's quests bring back
 				NewerGuider.PlayerOpenModelGuideHelp.mInstance.baseModelGuider?.AssertRestartGuide();
 				GameManager.Instance.LoadUserInfo(Session.World.answers["CS_REQ_CMD_ACTORLIST"][0].body.actorList.baseInfo.playerinfo); // as the next ask brings it
 				Session.EnterCityAnew();

@@ -47,14 +47,14 @@ namespace Game.Tests
 			Xunit.Assert.Contains("Btn_ArmyMember\n        Sprite_Red\n      Welfare_red", hall);
 
 			Session.Do("click " + Hall + "Logic/Top/Btn_ArmyMember");
-			Session.WaitFor(Members + "Logic/MenberList/Sprite_Drag/Scroll View/Grid/MenberItem");
+			Session.WaitFor(Members + "Logic/MenberList/Sprite_Drag/Scroll View/Grid/MenberItem(Clone)");
 			string members = Session.Do("dump " + Members + "Logic");
 			Xunit.Assert.Contains("Label_Name [label \"Guanyu\"]\n            Label_Lv [label \"24\"]\n            Label_Job [label \"大將軍\"]\n            Label_State [label \"在線\"]", members);
 			Xunit.Assert.Contains("Label_Name [label \"Xuande\"]\n            Label_Lv [label \"25\"]\n            Label_Job [label \"副將軍\"]", members);
 			Xunit.Assert.Contains("Label_Name [label \"Zhangfei\"]\n            Label_Lv [label \"20\"]\n            Label_Job [label \"兵勇\"]\n            Label_State [label \"01:00:00前登錄\"]", members);
-			Xunit.Assert.Contains("ApproveItem\n            Sprite_PlayerHeadIcon [sprite 110002]\n            Label_Name [label \"Zhaoyun\"]", members);
+			Xunit.Assert.Contains("ApproveItem(Clone)\n            Sprite_PlayerHeadIcon [sprite 110002]\n            Label_Name [label \"Zhaoyun\"]", members);
 			Xunit.Assert.Contains("Label_MemberNum [label \"3/30\"]\n  ApprovalRed", members);
-			Session.Do("click " + Members + "Logic/ApplyList/Sprite_Drag/Scroll View/Grid/ApproveItem/Btn_OnApprove");
+			Session.Do("click " + Members + "Logic/ApplyList/Sprite_Drag/Scroll View/Grid/ApproveItem(Clone)/Btn_OnApprove");
 			Session.Do("wait 0.5");
 			members = Session.Do("dump " + Members + "Logic");
 			Xunit.Assert.Contains("Label_Name [label \"Zhangfei\"]", members.Substring(0, members.IndexOf("Label_Name [label \"Zhaoyun\"]")));
@@ -77,14 +77,14 @@ namespace Game.Tests
 			Session.WaitFor(Box + "Button_ToRecharge");
 			Xunit.Assert.Contains("Content [label \"您將退出軍團!\"]", Session.Do("dump " + Box.TrimEnd('/')));
 			Session.Do("click " + Box + "Button_ToRecharge");
-			Session.WaitFor(Guilds + "Logic/ListInfo/ScrollView/Grid_Army/ArmyItem");
+			Session.WaitFor(Guilds + "Logic/ListInfo/ScrollView/Grid_Army/ArmyItem(Clone)");
 			Xunit.Assert.Null(Player.Program.Find(Hall));
 			string list = Session.Do("dump " + Guilds + "Logic/ListInfo/ScrollView/Grid_Army");
 			Xunit.Assert.Contains("Label_ArmyName [label \"桃園\"]\n    Label_ArmyInitiate [label \"Guanyu\"]\n    Label_ArmyLv [label \"LV 3\"]\n    Label_ArmyPersonSum [label \"3\"]", list);
 			Xunit.Assert.Contains("Label_ArmyName [label \"虎牢\"]\n    Label_ArmyInitiate [label \"Lvbu\"]\n    Label_ArmyLv [label \"LV 1\"]", list);
 			Xunit.Assert.Contains("Label_GoldNum [label \"10000\"]\n  Label_DiamondNum [label \"200\"]", Session.Do("dump " + Guilds + "Logic/CreateArmyName"));
 
-			Session.Do("click " + Guilds + "Logic/ListInfo/ScrollView/Grid_Army/ArmyItem/JoinBtn");
+			Session.Do("click " + Guilds + "Logic/ListInfo/ScrollView/Grid_Army/ArmyItem(Clone)/JoinBtn");
 			Session.Do("wait 0.5");
 			Xunit.Assert.Contains("JoinBtn\n      Label_F [label \"已申請\"]", Session.Do("dump " + Guilds + "Logic/ListInfo/ScrollView/Grid_Army"));
 
@@ -99,7 +99,7 @@ namespace Game.Tests
 			Xunit.Assert.Contains("Label_ArmyName [label \"蜀漢\"]\n  Sprite_ArmyIcon [sprite 130036]", Session.Do("dump " + Hall.TrimEnd('/')));
 			Xunit.Assert.Equal(gold - 10000, GameManager.Instance.UserInfo.gold);
 			Session.Do("click " + Hall + "Logic/Top/Btn_ArmyMember");
-			Session.WaitFor(Members + "Logic/MenberList/Sprite_Drag/Scroll View/Grid/MenberItem");
+			Session.WaitFor(Members + "Logic/MenberList/Sprite_Drag/Scroll View/Grid/MenberItem(Clone)");
 			string members = Session.Do("dump " + Members + "Logic");
 			Xunit.Assert.Contains("Label_Name [label \"Xuande\"]\n            Label_Lv [label \"25\"]\n            Label_Job [label \"大將軍\"]", members);
 			Xunit.Assert.Contains("Label_MemberNum [label \"1/30\"]", members);
@@ -137,8 +137,8 @@ namespace Game.Tests
 					Session.Do("click " + Box + "CloseBtn");
 					continue;
 				}
-				Xunit.Assert.Contains("Content [label \"" + name.Value + "\"]", Session.Do("dump UI Root/Camera/MessageBox"));
-				Session.Do("click UI Root/Camera/MessageBox/CloseBtn");
+				Xunit.Assert.Contains("Content [label \"" + name.Value + "\"]", Session.Do("dump UI Root/Camera/MessageBox(Clone)"));
+				Session.Do("click UI Root/Camera/MessageBox(Clone)/CloseBtn");
 				Xunit.Assert.Null(Player.Program.Find(Box));
 			}
 			Session.Do("click " + Guilds + "Btn_Close");
@@ -181,7 +181,7 @@ namespace Game.Tests
 			string city = OpenTheGuildHall();
 			const string Shop = "UI Root/ShopPanel(Clone)/FramePanel/";
 			Session.Do("click " + Hall + "Texture_Store");
-			Session.WaitFor(Shop + "FramePanel/widget/itemPrefab");
+			Session.WaitFor(Shop + "FramePanel/widget/itemPrefab(Clone)");
 			string goods = Session.Do("dump " + Shop + "FramePanel/widget");
 			Xunit.Assert.Contains("Name [label \"突破石\"]\n    scoreImg [sprite 2006064]\n      Num [label \"100\"]\n    Num [label \"x1\"]", goods);
 			Xunit.Assert.Contains("Name [label \"經驗丹\"]\n    scoreImg [sprite 2006064]\n      Num [label \"150\"]", goods);
@@ -189,7 +189,7 @@ namespace Game.Tests
 			Xunit.Assert.Contains("Label [label \"軍團商店\"]", Session.Do("dump " + Shop + "img"));
 			Xunit.Assert.Contains("Num [label \"450\"]", Session.Do("dump " + Shop + "score"));
 
-			Session.Do("click " + Shop + "FramePanel/widget/itemPrefab");
+			Session.Do("click " + Shop + "FramePanel/widget/itemPrefab(Clone)");
 			Session.WaitFor(Screens + "Panel_ArmyStore/StoreBuyFrame");
 			Xunit.Assert.Contains("Label_Name [label \"【突破石】\"]\n  Des [label \"裝備突破材料\"]", Session.Do("dump " + Screens + "Panel_ArmyStore/StoreBuyFrame"));
 			Session.Do("click " + Screens + "Panel_ArmyStore/StoreBuyFrame/Button_Buy");
@@ -222,20 +222,20 @@ namespace Game.Tests
 			Session.Do("click " + Hall + "Btn_ArmySort");
 			Session.WaitFor(Screens + "Panel_ArmyRanking/Logic/ListInfo/Label_ArmySort");
 			string ranking = Session.Do("dump " + Screens + "Panel_ArmyRanking/Logic/ListInfo");
-			Xunit.Assert.Matches("ArmyItem \\[sprite 23034\\]\n.*\n.*Label_ArmyLv \\[label \"LV 5\"\\]\n.*Label_ArmyName \\[label \"官渡\"\\]", ranking);
-			Xunit.Assert.Matches("ArmyItem \\[sprite 23035\\]\n.*\n.*\n.*Label_ArmyName \\[label \"赤壁\"\\]", ranking);
-			Xunit.Assert.Matches("ArmyItem \\[sprite 23036\\]\n.*\n.*\n.*Label_ArmyName \\[label \"桃園\"\\]", ranking);
-			Xunit.Assert.Matches("ArmyItem \\[sprite 23037\\]\n.*Label_NameSort \\[label \"4\"\\]\n.*\n.*Label_ArmyName \\[label \"虎牢\"\\]", ranking);
+			Xunit.Assert.Matches("ArmyItem\\(Clone\\) \\[sprite 23034\\]\n.*\n.*Label_ArmyLv \\[label \"LV 5\"\\]\n.*Label_ArmyName \\[label \"官渡\"\\]", ranking);
+			Xunit.Assert.Matches("ArmyItem\\(Clone\\) \\[sprite 23035\\]\n.*\n.*\n.*Label_ArmyName \\[label \"赤壁\"\\]", ranking);
+			Xunit.Assert.Matches("ArmyItem\\(Clone\\) \\[sprite 23036\\]\n.*\n.*\n.*Label_ArmyName \\[label \"桃園\"\\]", ranking);
+			Xunit.Assert.Matches("ArmyItem\\(Clone\\) \\[sprite 23037\\]\n.*Label_NameSort \\[label \"4\"\\]\n.*\n.*Label_ArmyName \\[label \"虎牢\"\\]", ranking);
 			Xunit.Assert.Contains("Label_ArmySort [label \"3\"]", ranking);
 			Session.Do("click " + Screens + "Panel_ArmyRanking/Btn_Close");
 
 			Session.Do("click " + Hall + "Texture_Discuss");
-			Session.WaitFor(Screens + "Panel_ArmyDiscuss/Logic/Hall/Sprite_23060/Scroll View/Grid/LogItem");
+			Session.WaitFor(Screens + "Panel_ArmyDiscuss/Logic/Hall/Sprite_23060/Scroll View/Grid/LogItem(Clone)");
 			string board = Session.Do("dump " + Screens + "Panel_ArmyDiscuss/Logic/Hall");
 			Xunit.Assert.Contains("Label_NoticeContext [label \"兄弟同心\"]", board);
 			Xunit.Assert.Contains("Label_ArmyLv [label \"LV.3\"]\n  Foregound [slider 0.17]\n    Label_B [label \"100/600\"]", board);
 			Xunit.Assert.Contains("Label_BattleForce [label \"13900\"]", board);
-			Xunit.Assert.Contains("LogItem [sprite 200305]\n          Label_Des [label \"[5F381E]12月31日 0:0[821E1E]【Zhangfei】[-]加入了軍團\"]", board);
+			Xunit.Assert.Contains("LogItem(Clone) [sprite 200305]\n          Label_Des [label \"[5F381E]12月31日 0:0[821E1E]【Zhangfei】[-]加入了軍團\"]", board);
 			Xunit.Assert.Contains("【Guanyu】[5f381e]被[f00f0f]【Lvbu】[5f381e]成功掠奪!", board);
 			Session.Do("click " + Screens + "Panel_ArmyDiscuss/Logic/Hall/Notice");
 			Xunit.Assert.Contains("Changenotice\n    NoticeInputBox\n      label [label \"兄弟同心\"]", Session.Do("dump " + Screens + "Panel_ArmyDiscuss/Logic/Hall/Notice"));
@@ -299,7 +299,7 @@ namespace Game.Tests
 			string city = Session.MainCity();
 			const string Shop = "UI Root/ShopPanel(Clone)/FramePanel/";
 			Session.Do("click " + city + "/CenterPanel/CenterScrollView/Shop");
-			Session.WaitFor(Shop + "FramePanel/widget/itemPrefab");
+			Session.WaitFor(Shop + "FramePanel/widget/itemPrefab(Clone)");
 			Xunit.Assert.Null(Player.Program.Find(city));
 			string goods = Session.Do("dump " + Shop + "FramePanel/widget");
 			Xunit.Assert.Contains("Name [label \"銅錢\"]\n    scoreImg [sprite 201058]\n      Num [label \"20\"]\n    Num [label \"x10000\"]", goods);
@@ -308,7 +308,7 @@ namespace Game.Tests
 			Xunit.Assert.Contains("Label [label \"商店\"]", Session.Do("dump " + Shop + "img"));
 
 			int diamond = GameManager.Instance.UserInfo.diamond;
-			Session.Do("click " + Shop + "FramePanel/widget/itemPrefab");
+			Session.Do("click " + Shop + "FramePanel/widget/itemPrefab(Clone)");
 			Session.WaitFor(Screens + "Panel_GoldStore/StoreBuyFrame");
 			Xunit.Assert.Contains("Label_Name [label \"【銅錢】\"]\n  Des [label \"建造、升級與招募所需的貨幣\"]\n  Label_Prop [label \"10000\"]", Session.Do("dump " + Screens + "Panel_GoldStore/StoreBuyFrame"));
 			Session.Do("click " + Screens + "Panel_GoldStore/StoreBuyFrame/Button_Buy");
@@ -340,16 +340,16 @@ namespace Game.Tests
 			const string Recharge = "UI Root/RechargePanel(Clone)/FramePanel/";
 			int diamond = GameManager.Instance.UserInfo.diamond;
 			Session.Do("click " + city + "/TopPanel/Gems/PayBtn");
-			Session.WaitFor(Recharge + "Content/sv/Scroll View/RechargeItem");
+			Session.WaitFor(Recharge + "Content/sv/Scroll View/RechargeItem(Clone)");
 			string offers = Session.Do("dump " + Recharge + "Content");
 			Xunit.Assert.Contains("VIPDay [label \"2\"]", offers);
 			Xunit.Assert.Contains("txtName [label \"月卡\"]\n        txtDefaultMoney [label \"￥30\"]\n        txtNewMoney [label \"￥30\"]\n        txtInfo [label \"獲得300鑽石\"]", offers);
 			Xunit.Assert.Contains("txtName [label \"60鑽石\"]\n        txtDefaultMoney [label \"￥6\"]", offers);
 			Xunit.Assert.Contains("txtName [label \"首充加倍\"]\n        txtDefaultMoney [label \"￥30\"]\n        txtNewMoney [label \"￥30\"]\n        txtInfo [label \"首次充值雙倍返還\"]", offers);
-			Session.Do("click " + Recharge + "Content/sv/Scroll View/RechargeItem");
-			Session.WaitFor("UI Root/Camera/MessageBox/btnCenter");
-			Xunit.Assert.Contains("txtContent [label \"充值暫未開放\"]", Session.Do("dump UI Root/Camera/MessageBox"));
-			Session.Do("click UI Root/Camera/MessageBox/btnCenter");
+			Session.Do("click " + Recharge + "Content/sv/Scroll View/RechargeItem(Clone)");
+			Session.WaitFor("UI Root/Camera/MessageBox(Clone)/btnCenter");
+			Xunit.Assert.Contains("txtContent [label \"充值暫未開放\"]", Session.Do("dump UI Root/Camera/MessageBox(Clone)"));
+			Session.Do("click UI Root/Camera/MessageBox(Clone)/btnCenter");
 			Session.Do("click " + Recharge + "Top/btnClose");
 			Session.Do("wait 0.2");
 			Xunit.Assert.Null(Player.Program.Find("UI Root/RechargePanel(Clone)"));
@@ -368,7 +368,7 @@ namespace Game.Tests
 			Session.WaitFor(Vip + "FramePanel/CurrVIPText");
 			string vip = Session.Do("dump " + Vip + "FramePanel");
 			Xunit.Assert.Contains("CurrVIPText [label \"2\"]\n  NextVIPText [label \"3\"]\n  RMBText [label \"700\"]\n  EXPBar [slider 0.30]", vip);
-			Xunit.Assert.Contains("PrivilegeDescribeTextItem [label \"VIP2特權\"]", vip);
+			Xunit.Assert.Contains("PrivilegeDescribeTextItem(Clone) [label \"VIP2特權\"]", vip);
 			Xunit.Assert.Contains("NumText [label \"150\"]", vip);
 			Xunit.Assert.Contains("NumText [label \"15000\"]", vip);
 			Xunit.Assert.Contains("GetBtn", vip);

@@ -318,7 +318,7 @@ namespace Game.Tests
 			Xunit.Assert.Contains("Lv [label \"2\"]", Session.Do("dump " + city + "BarracksUpgradeUI(Clone)"));
 			int price = Number(city + "BarracksUpgradeUI(Clone)/GemUpgradeBtn/PriceText");
 			Session.Do("click " + city + "BarracksUpgradeUI(Clone)/GemUpgradeBtn");
-			Session.Do("click UI Root/Camera/MessageBox/btnRight");
+			Session.Do("click UI Root/Camera/MessageBox(Clone)/FramePanel/FramePanel1/OkBtn");
 			Session.Do("wait 1");
 			Xunit.Assert.Contains("Lv [label \"3\"]", Session.Do("dump " + city + "CenterPanel/CenterScrollView/Barracks"));
 			Xunit.Assert.Equal(gems - price, Number(city + "TopPanel/Gems/NumLabel"));
@@ -373,7 +373,7 @@ namespace Game.Tests
 			Session.Do("click " + Screens + "BattleWinPanel/btnOK");
 			Session.WaitFor(city + "TopPanel");
 			Session.Do("wait 0.5");
-			Xunit.Assert.Contains("Content [label \"神獸已被擊退\"]", Session.Do("dump UI Root/Camera/MessageBox"));
+			Xunit.Assert.Contains("Content [label \"神獸已被擊退\"]", Session.Do("dump UI Root/Camera/MessageBox(Clone)"));
 			City();
 		}
 	}

@@ -24,16 +24,16 @@ namespace Game.Tests
 			Session.Do("wait 0.5");
 			Xunit.Assert.Contains("RedPoint [label \"2\"]", Session.Do("dump " + city + "/BottomGroup/MenuBtnGroup/EMailBtn"));
 			Session.Do("click " + city + "/BottomGroup/MenuBtnGroup/EMailBtn");
-			Session.WaitFor(Mails + "Scroll View/Grid/MailItem");
+			Session.WaitFor(Mails + "Scroll View/Grid/MailItem(Clone)");
 			string list = Session.Do("dump " + Mails + "Scroll View/Grid");
-			Xunit.Assert.Contains("MailItem\n    txtContent [label \"新年賀禮\"]\n    txtTime [label \"2025-12-31\"]\n    imgIcon [sprite 201273]", list);
+			Xunit.Assert.Contains("MailItem(Clone)\n    txtContent [label \"新年賀禮\"]\n    txtTime [label \"2025-12-31\"]\n    imgIcon [sprite 201273]", list);
 			Xunit.Assert.Contains("txtContent [label \"開服公告\"]", list);
 
-			Session.Do("click " + Mails + "Scroll View/Grid/MailItem");
+			Session.Do("click " + Mails + "Scroll View/Grid/MailItem(Clone)");
 			Session.Do("wait 0.2");
 			string mail = Session.Do("dump UI Root/MailShowPage(Clone)/FramePanel/FramePanel1");
 			Xunit.Assert.Contains("Content [label \"主公新年快樂，奉上賀禮。\"]", mail);
-			Xunit.Assert.Contains("AttItem [sprite 121002]\n        Num [label \"x5\"]", mail);
+			Xunit.Assert.Contains("AttItem(Clone) [sprite 121002]\n        Num [label \"x5\"]", mail);
 			Xunit.Assert.Contains("btnGet [sprite ] [label \"領取\"]", mail);
 			Session.Do("click UI Root/MailShowPage(Clone)/FramePanel/FramePanel1/btnGet");
 			Session.WaitFor("UI Root/Camera/Anchor_Center/Obtain/Reward/RewardItem");
@@ -42,7 +42,7 @@ namespace Game.Tests
 			Xunit.Assert.Contains("Label_Num [label \"3\"]\n    Label_Name [label \"經驗丹\"]", rewards);
 			Session.Do("click UI Root/Camera/Anchor_Center/Obtain/Btn_Close");
 
-			Session.Do("click " + Mails + "Scroll View/Grid/MailItem");
+			Session.Do("click " + Mails + "Scroll View/Grid/MailItem(Clone)");
 			Session.Do("wait 0.2");
 			Xunit.Assert.Contains("btnGet [sprite ] [label \"關閉\"]", Session.Do("dump UI Root/MailShowPage(Clone)/FramePanel/FramePanel1"));
 			Session.Do("click UI Root/MailShowPage(Clone)/FramePanel/FramePanel1/btnGet");
@@ -89,14 +89,14 @@ namespace Game.Tests
 		{
 			string city = Session.MainCity();
 			Session.Do("click " + city + "/BottomGroup/FootGroup/FriendBtn");
-			Session.WaitFor(Friends + "Grid_Friend/FriendItem");
+			Session.WaitFor(Friends + "Grid_Friend/FriendItem(Clone)");
 			string list = Session.Do("dump " + Friends + "Grid_Friend");
 			Xunit.Assert.Contains("Label_FriendName [label \"Guanyu\"]\n    Label_FriendLv [label \"LV 24\"]\n    Label_LineState [label \"在線\"]", list);
 			Xunit.Assert.Contains("Label_FriendName_H [label \"Zhangfei\"]\n    Label_FriendLv [label \"LV 22\"]\n    Label_LineState [label \"離線\"]", list);
 			Xunit.Assert.Contains("Label_AcceptNum [label \"1\"]", Session.Do("dump " + Friends.TrimEnd('/')));
 			int gifts = (int)GameManager.Instance.LocalPBConstParaProperty[42].num;
 			Xunit.Assert.Contains("Label_SurpHelpNum [label \"" + gifts + "\"]", Session.Do("dump " + Friends + "Friend"));
-			Session.Do("click " + Friends + "Grid_Friend/FriendItem/Btn_help");
+			Session.Do("click " + Friends + "Grid_Friend/FriendItem(Clone)/Btn_help");
 			Session.Do("wait 0.5");
 			list = Session.Do("dump " + Friends + "Grid_Friend");
 			Xunit.Assert.Contains("Label_LineState [label \"在線\"]\n    Btn_Delete\n    Btn_help [sprite 25008]", list);
@@ -114,7 +114,7 @@ namespace Game.Tests
 			Session.Do("type " + Friends + "Search_Bar/Input Zhugeliang");
 			Session.Do("click " + Friends + "Search_Bar/Btn_Search");
 			Session.Do("wait 0.5");
-			Session.Do("click " + Friends + "Grid_Search/SearchItem/Btn_Apply");
+			Session.Do("click " + Friends + "Grid_Search/SearchItem(Clone)/Btn_Apply");
 			Session.Do("wait 0.5");
 			string found = Session.Do("dump " + Friends + "Grid_Search");
 			Xunit.Assert.DoesNotContain("Machao", found);
@@ -122,11 +122,11 @@ namespace Game.Tests
 			Xunit.Assert.Contains("Sprite_YetApply", found);
 			Xunit.Assert.DoesNotContain("Btn_Apply", found);
 
-			Session.Do("click " + Friends + "Grid_Apply/ApplyItem/Btn_Confirm");
+			Session.Do("click " + Friends + "Grid_Apply/ApplyItem(Clone)/Btn_Confirm");
 			Session.Do("wait 0.5");
 			Xunit.Assert.DoesNotContain("ApplyItem", Session.Do("dump " + Friends + "Grid_Apply"));
 			Session.Do("click " + Friends + "SelectButtons/Btn_List");
-			Session.Do("click " + Friends + "Grid_Friend/FriendItem/Btn_Delete");
+			Session.Do("click " + Friends + "Grid_Friend/FriendItem(Clone)/Btn_Delete");
 			Session.Do("wait 0.5");
 			list = Session.Do("dump " + Friends + "Grid_Friend");
 			Xunit.Assert.DoesNotContain("Guanyu", list);

@@ -12,11 +12,11 @@ public static class NGUITools
         return go;
     }
 
-    // A copy of the prefab as a child, named as the prefab, at the parent's origin, on the parent's layer.
+    // A copy of the prefab as a child, named as a copy ("(Clone)", which the game's callers look for or strip), at the
+    // parent's origin, on the parent's layer.
     public static GameObject AddChild(GameObject parent, GameObject prefab)
     {
         GameObject go = Object.Instantiate(prefab);
-        go.name = prefab.name;
         Place(parent, go);
         return go;
     }
