@@ -691,6 +691,9 @@ namespace Player
                         "OptionsInfo/Down/BackGroundSoundBtn", "ChangeNickname/OkNicknameBtn", "ChangeNickname/CloseBtn", "ChangeHeadIcon/OkHeadBtn", "ChangeHeadIcon/CloseBtn",
                         "OptionsInfo/Down/ResourceNoticeBtn", "OptionsInfo/Down/ActivityNoticeBtn", "OptionsInfo/Down/DefenseNoticeBtn", "OptionsInfo/Down/VoiceChatNoticeBtn",
                         "OptionsInfo/Down/SwitchAccountBtn");
+                    // The notices' ticks, shown (the loading sets the notices on).
+                    foreach (string notice in new[] { "ResourceNoticeBtn", "ActivityNoticeBtn", "DefenseNoticeBtn", "VoiceChatNoticeBtn" })
+                        Blank(prefab.transform.Find("OptionsInfo/Down/" + notice), "Gou");
                     // The heads to choose from (the generals' portraits), each a button.
                     foreach (string head in new[] { "110001", "110002", "110003" })
                     {
@@ -913,7 +916,7 @@ namespace Player
                         "BottomGroup/TradeBtnGroup/QuotaGiftBagBtn", "BottomGroup/FootGroup/rightBtn/ValentineDaylBtn", "BottomGroup/FootGroup/TimeGodWillBtn",
                         "BottomGroup/FootGroup/rightBtn/ExchangeBtn", "BottomGroup/leftBtn/RedEnvelopesBtn", "BottomGroup/ActivityGroup/GiftBagBtn",
                         map + "Pub", map + "WillPlatform", map + "Barracks", map + "Barracks/Handle/BarracksViewBtn", "BottomGroup/MenuBtnGroup/LawUpgradeBtn",
-                        "BottomGroup/MenuBtnGroup/EmbattleBtn", "HolyBeastIcon",
+                        "BottomGroup/MenuBtnGroup/EmbattleBtn", "HolyBeastIcon", "BottomGroup/MenuBtnGroup/TherionSkillBtn",
                         "BottomGroup/MenuBtnGroup/EMailBtn", "BottomGroup/FootGroup/FriendBtn", "ThroneBeastIcon/Handle/EmperorBroadcastBtn");
                     // The buildings: the menu over each (the script's Handle), its upgrade bar and the collect icons are hidden
                     // until used; their buttons, the player's head (options), travel, the team copy and the turn back.

@@ -79,7 +79,7 @@ namespace Game.Tests
 			Xunit.Assert.Equal(coins + 200, Coins());
 		}
 
-		// The options: the player, the music off and on, a notice turned off (the game keeps it), a head chosen from the list, a
+		// The options: the player, the music off and on, a notice (ticked, as all four) turned off and on (the game keeps it), a head chosen from the list, a
 		// refused nickname, and the account switched: back to the login (which the next test's session goes through again).
 		[Fact]
 		public void TheOptionsShowThePlayerAndTurnTheMusicOff()
@@ -97,6 +97,10 @@ namespace Game.Tests
 			Session.Do("click " + options + "OptionsInfo/Down/ResourceNoticeBtn");
 			Xunit.Assert.Null(Player.Program.Find(options + "OptionsInfo/Down/ResourceNoticeBtn/Gou"));
 			Xunit.Assert.Equal(0, UnityEngine.PlayerPrefs.GetInt("ResourceNotice"));
+			Xunit.Assert.NotNull(Player.Program.Find(options + "OptionsInfo/Down/VoiceChatNoticeBtn/Gou"));
+			Session.Do("click " + options + "OptionsInfo/Down/ResourceNoticeBtn");
+			Xunit.Assert.NotNull(Player.Program.Find(options + "OptionsInfo/Down/ResourceNoticeBtn/Gou"));
+			Xunit.Assert.Equal(1, UnityEngine.PlayerPrefs.GetInt("ResourceNotice"));
 			// The heads: the player's own is ticked; another chosen becomes the player's.
 			Session.Do("click " + options + "OptionsInfo/Top/ChangeIconBtn");
 			Xunit.Assert.Contains("HeadIcon [sprite 110001]\n      Gou\n    HeadIcon [sprite 110002]\n", Session.Do("dump " + options + "ChangeHeadIcon"));
@@ -184,6 +188,14 @@ namespace Game.Tests
 			Xunit.Assert.Contains("HeorCount [label \"3/3\"]", rooms);
 			Xunit.Assert.Contains("Label [label \"已滿\"]", rooms);
 			Xunit.Assert.Contains("ToDaySurplusCountText [label \"x3\"]", Session.Do("dump " + team + "RoomUI"));
+			// The open room joined: its owner's hero and the player in their places, then left.
+			Session.Do("click " + team + "RoomUI/ScrollView/CopyRoomItem(Clone)/JoinBtn");
+			Session.WaitFor(team + "FormationChooseUI/ArmyFormation/Army0/PlayerInfo/UserName");
+			string joined = Session.Do("dump " + team + "FormationChooseUI");
+			Xunit.Assert.Contains("UserHead0 [sprite 110002]\n      isHouseOwner\n    UserHead1 [sprite 110001]", joined);
+			Xunit.Assert.Contains("UserName [label \"張飛\"]", joined);
+			Session.Do("click " + team + "FormationChooseUI/ReturnRoomUIBtn");
+			Session.WaitFor(team + "RoomUI/ScrollView/CopyRoomItem(Clone)");
 
 			Session.Do("click " + team + "RoomUI/CreateRoomBtn");
 			Session.Do("click " + team + "FreedomMatchingUI/ScrollView/CopyTeamItme");

@@ -33,8 +33,8 @@ namespace Game.Tests
 		}
 
 		// The guild building opens the player's guild: its name and emblem, the welfare that its level opens and the
-		// red points of what is left to do; the member list shows each member's job and state, and the applicant, who
-		// once approved moves from the applicants to the members.
+		// red points of what is left to do; the member list shows each member's job and state, and the applicants: one
+		// refused leaves the list, one approved moves from the applicants to the members.
 		[Fact]
 		public void GuildHallAndItsMembers()
 		{
@@ -54,6 +54,10 @@ namespace Game.Tests
 			Xunit.Assert.Contains("Label_Name [label \"Zhangfei\"]\n            Label_Lv [label \"20\"]\n            Label_Job [label \"兵勇\"]\n            Label_State [label \"01:00:00前登錄\"]", members);
 			Xunit.Assert.Contains("ApproveItem(Clone)\n            Sprite_PlayerHeadIcon [sprite 110002]\n            Label_Name [label \"Zhaoyun\"]", members);
 			Xunit.Assert.Contains("Label_MemberNum [label \"3/30\"]\n  ApprovalRed", members);
+			Xunit.Assert.Contains("Label_Name [label \"Machao\"]", members);
+			Session.Do("click " + Members + "Logic/ApplyList/Sprite_Drag/Scroll View/Grid/ApproveItem(Clone)/Btn_Refuse");
+			Session.Do("wait 0.5");
+			Xunit.Assert.DoesNotContain("Machao", Session.Do("dump " + Members + "Logic"));
 			Session.Do("click " + Members + "Logic/ApplyList/Sprite_Drag/Scroll View/Grid/ApproveItem(Clone)/Btn_OnApprove");
 			Session.Do("wait 0.5");
 			members = Session.Do("dump " + Members + "Logic");
@@ -386,7 +390,7 @@ namespace Game.Tests
 		}
 
 		// Gold for diamonds (點金): the price and the gold of today's next purchase grow with the purchases made; one
-		// bought adds its gold; past the VIP's number of purchases, or without the diamonds, it is refused.
+		// bought adds its gold; past the VIP's number of purchases, or without the diamonds, it is refused. Food likewise.
 		[Fact]
 		public void DiamondConvertBuysGoldWithinTheLimits()
 		{
@@ -437,6 +441,25 @@ namespace Game.Tests
 			Session.Do("wait 0.2");
 			Session.Do("wait 0.2");
 			Xunit.Assert.Null(Player.Program.Find(Convert));
+
+			// Food (購買糧食) bought twice: each purchase listed, the food and the diamonds shown on the city.
+			int food = GameManager.Instance.UserInfo.food, foodBought = DiamondConvertUIScene.convertFoodNum;
+			diamond = GameManager.Instance.UserInfo.diamond;
+			int first = GameManager.Instance.LocalPBConsumption.ConsumptionList[foodBought].Change, second = GameManager.Instance.LocalPBConsumption.ConsumptionList[foodBought + 1].Change;
+			Session.Do("click " + city + "/TopPanel/Foods/AddFoods");
+			Session.WaitFor(Convert + "Button_Buy");
+			Session.Do("click " + Convert + "Button_Buy");
+			Session.Do("wait 0.5");
+			Session.Do("click " + Convert + "Button_Buy");
+			Session.Do("wait 1");
+			string foods = Session.Do("dump " + Convert.TrimEnd('/'));
+			Xunit.Assert.Contains("Title [label \"購買糧食\"]", foods);
+			Xunit.Assert.Contains("Label_YetBuyValue [label \"" + (foodBought + 2) + "/5\"]", foods);
+			Xunit.Assert.Contains("Item(Clone)\n          Sprite_TpyeIcon3 [sprite 201059]\n          Label_DiamondNum [label \"" + second + "\"]", foods);
+			Xunit.Assert.Contains("Foods\n    NumLabel [label \"" + (food + (first + second) * 10) + "\"]", Session.Do("dump " + city + "/TopPanel"));
+			Xunit.Assert.Contains("Gems\n    NumLabel [label \"" + (diamond - first - second) + "\"]", Session.Do("dump " + city + "/TopPanel"));
+			Session.Do("click " + Convert + "Button_Cancel");
+			Session.Do("wait 0.2");
 		}
 
 		// The auction (open on the days of its table's row): the two lots with their prices, the next bid (price and

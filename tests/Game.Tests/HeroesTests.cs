@@ -350,7 +350,7 @@ namespace Game.Tests
 		}
 
 		// The deity animal that the player found (the world's player record) shows on the city; it opens with its
-		// blood left, the player's attacks left and its rewards, asks the others for help and is attacked.
+		// blood left, the player's attacks left and its rewards, asks the others for help and is attacked; its skills rise.
 		[Fact]
 		public void DeityAnimalShowsItsBloodAndAsksForHelp()
 		{
@@ -374,6 +374,23 @@ namespace Game.Tests
 			Session.WaitFor(city + "TopPanel");
 			Session.Do("wait 0.5");
 			Xunit.Assert.Contains("Content [label \"神獸已被擊退\"]", Session.Do("dump UI Root/Camera/MessageBox(Clone)"));
+
+			// Its skills, from the menu: a star raised costs the souls (125001) that the next asks for; a skill short of
+			// them leads to the team copy, which deals them, and back.
+			Menu("TherionSkillBtn");
+			const string skills = "UI Root/Camera/TherionSkillManager/FramePanel/";
+			Session.WaitFor(skills + "TherionSkills/TherionList/TherionItme/SkillNameText");
+			Xunit.Assert.Contains("SkillNameText [label \"神獸之力\"]", Session.Do("dump " + skills + "TherionSkills/TherionList/TherionItme"));
+			Session.Do("click " + skills + "TherionSkills/TherionList/TherionItme/RisingStarBtn");
+			Session.Do("wait 0.5");
+			string raised = Session.Do("dump " + skills + "TherionSkills/TherionList");
+			Xunit.Assert.Contains("value [label \"0/30\"]\n    Top\n      Stars\n        Star0\n        Star1\n", raised);
+			Xunit.Assert.Contains("Name [label \"前往\"]", raised);
+			Session.Do("click " + skills + "TherionSkills/TherionList/TherionItme#2/RisingStarBtn");
+			Session.WaitFor("UI Root/Camera/CopyTeamManager/FramePanel/RoomUI/Top/ReturnBtn");
+			Session.Do("click UI Root/Camera/CopyTeamManager/FramePanel/RoomUI/Top/ReturnBtn");
+			Session.WaitFor(skills + "Top/ReturnBtn");
+			Session.Do("click " + skills + "Top/ReturnBtn");
 			City();
 		}
 	}

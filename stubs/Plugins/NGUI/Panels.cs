@@ -163,13 +163,12 @@ public class UIGrid : MonoBehaviour
         if (mReposition) Reposition();
     }
 
-    // The active children, in order.
+    // The children, in order: a hidden one keeps its place (the game hides a row and asks for it again by its index).
     public List<Transform> GetChildList()
     {
         List<Transform> list = new List<Transform>();
         Transform t = transform;
-        for (int i = 0; i < t.childCount; i++)
-            if (t.GetChild(i).gameObject.activeSelf) list.Add(t.GetChild(i));
+        for (int i = 0; i < t.childCount; i++) list.Add(t.GetChild(i));
         return list;
     }
 
@@ -197,6 +196,7 @@ public class UIGrid : MonoBehaviour
         int x = 0, y = 0;
         foreach (Transform t in GetChildList())
         {
+            if (!t.gameObject.activeSelf) continue;
             t.localPosition = new Vector3(x * cellWidth, -y * cellHeight, t.localPosition.z);
             if (++x >= maxPerLine && maxPerLine > 0)
             {
