@@ -456,8 +456,9 @@ namespace Game.Tests
 			Xunit.Assert.Contains("Title [label \"購買糧食\"]", foods);
 			Xunit.Assert.Contains("Label_YetBuyValue [label \"" + (foodBought + 2) + "/5\"]", foods);
 			Xunit.Assert.Contains("Item(Clone)\n          Sprite_TpyeIcon3 [sprite 201059]\n          Label_DiamondNum [label \"" + second + "\"]", foods);
-			Xunit.Assert.Contains("Foods\n    NumLabel [label \"" + (food + (first + second) * 10) + "\"]", Session.Do("dump " + city + "/TopPanel"));
-			Xunit.Assert.Contains("Gems\n    NumLabel [label \"" + (diamond - first - second) + "\"]", Session.Do("dump " + city + "/TopPanel"));
+			string top = Session.Do("dump " + city + "/TopPanel");
+			Xunit.Assert.Contains("Foods\n    NumLabel [label \"" + (food + (first + second) * 10) + "\"]", top);
+			Xunit.Assert.Contains("Gems\n    NumLabel [label \"" + (diamond - first - second) + "\"]", top);
 			Session.Do("click " + Convert + "Button_Cancel");
 			Session.Do("wait 0.2");
 		}
