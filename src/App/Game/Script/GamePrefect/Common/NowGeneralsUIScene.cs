@@ -440,6 +440,7 @@ public class NowGeneralsUIScene : UIScene
                 Obtain.ShowItemOrHero(lotItem);
                 break;
             case CS_CMD.CS_REQ_CMD_TIME_DROW_INFO_REQ:
+                timeDrowRsq = package.body.timedrowrsq;
                 ScoreRanking();
                 BoxInfo();
                 break;
