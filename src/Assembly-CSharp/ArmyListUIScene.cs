@@ -97,6 +97,7 @@ public class ArmyListUIScene : UIScene
 			component2.onClick.Add(new global::EventDelegate(new global::EventDelegate.Callback(this.SelectArmyIconOnClick)));
 			component.spriteName = list[i].Resources;
 		}
+		gameObject.GetComponent<UIButton>().onClick.Add(new global::EventDelegate(new global::EventDelegate.Callback(this.SelectArmyIconOnClick)));
 		this.isLoadArmyIcon = true;
 	}
 
