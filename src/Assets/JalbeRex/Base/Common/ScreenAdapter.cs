@@ -92,9 +92,9 @@ namespace JalbeRex.Common
                     //只要高度比(>1)适配比例小就自动调整scale.y
                     if (ScaleX < ScaleY)
                     {
-                        item.transform.localScale = Multiple * item.transform.localScale;
+                        item.transform.GetChild(i).localScale = Multiple * item.transform.GetChild(i).localScale;
                     }
-                    item.transform.localPosition = new Vector3(Multiple * item.transform.localPosition.x, item.transform.localPosition.y, item.transform.localPosition.z);
+                    item.transform.GetChild(i).localPosition = new Vector3(Multiple * item.transform.GetChild(i).localPosition.x, item.transform.GetChild(i).localPosition.y, item.transform.GetChild(i).localPosition.z);
                 }
             }
         }
