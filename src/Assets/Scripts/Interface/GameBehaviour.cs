@@ -166,7 +166,7 @@ public class GameBehaviour : MonoBehaviour
         GameObject loadObject = Instantiate(src_object) as GameObject;
 
         loadObject.transform.parent = parent;
-        loadObject.transform.localPosition = parent.transform.localPosition;
+        loadObject.transform.localPosition = Vector3.zero;
         loadObject.transform.localRotation = Quaternion.Euler(Vector3.zero);
         loadObject.transform.localScale = Vector3.one;
 

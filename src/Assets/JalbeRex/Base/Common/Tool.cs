@@ -71,7 +71,7 @@ namespace JalbeRex.Common
             }
             Obj = GameObject.Instantiate(prefab) as GameObject;
             Obj.transform.parent = parent;
-            Obj.transform.localPosition = parent.localPosition;
+            Obj.transform.localPosition = Vector3.zero;
             Obj.transform.localRotation = Quaternion.Euler(Vector3.zero);
             Obj.transform.localScale = Vector3.one;
             return Obj;
@@ -91,7 +91,7 @@ namespace JalbeRex.Common
             {
                 Transform parent = GameObject.Find(parentPath).transform;
                 newObj.transform.parent = parent;
-                newObj.transform.localPosition = parent.localPosition;
+                newObj.transform.localPosition = Vector3.zero;
             }
             newObj.transform.localRotation = Quaternion.Euler(Vector3.zero);
             newObj.transform.localScale = Vector3.one;
