@@ -19,9 +19,12 @@ public class ChallengeUIScene : UIScene
 		openTime = new DateTime(now.Year, now.Month, now.Day, openTime.Hour, openTime.Minute, openTime.Second);
 		closeTime = new DateTime(now.Year, now.Month, now.Day, closeTime.Hour, closeTime.Minute, closeTime.Second);
 		
-		if (closeTime.Hour <= openTime.Hour)
+		if (closeTime <= openTime)
 		{
-			closeTime = closeTime.AddDays(1);
+			if (now < closeTime)
+				openTime = openTime.AddDays(-1);
+			else
+				closeTime = closeTime.AddDays(1);
 		}
 
 		TimeSpan toClose = closeTime.Subtract(now); //到结束时间
