@@ -364,7 +364,7 @@ public partial class MainCityManarge : GameBehaviour
         }
         else
         {
-            ConsumeNum = 1;
+            ConsumeNum = Math.Max(ConsumeNum + (_ConsumeNum > 0 ? 1 : 0), 1);
         }
         return ConsumeNum;
     }
@@ -386,7 +386,7 @@ public partial class MainCityManarge : GameBehaviour
         }
         else
         {
-            ConsumeNum = 1;
+            ConsumeNum = Math.Max(ConsumeNum + (_ConsumeNum > 0 ? 1 : 0), 1);
         }
         return ConsumeNum;
     }
