@@ -525,7 +525,7 @@ public class BackpackManager : GameBehaviour
             else if (rewardItemId == 5)
             {
                 GameManager.Instance.UserInfo.exp += rewardNum;
-                PBUser pBUser = new PBUser();
+                PBUser pBUser = GameManager.Instance.UserInfo;
                 int nextLv = 0;
                 pBUser.lv = GameManager.Instance.LvByExp(pBUser.exp, ref nextLv, "UserExp");
                 pBUser.nextExp = nextLv;

@@ -609,7 +609,7 @@ public class MissionManager : GameBehaviour
                         else if (id == 5)
                         {
                             GameManager.Instance.UserInfo.exp += num;
-                            PBUser pBUser = new PBUser();
+                            PBUser pBUser = GameManager.Instance.UserInfo;
                             int nextExp = 0;
                             pBUser.lv = GameManager.Instance.LvByExp(pBUser.exp, ref nextExp, "UserExp");
                             pBUser.nextExp = nextExp;
@@ -699,7 +699,7 @@ public class MissionManager : GameBehaviour
                         else if (item == 5)
                         {
                             GameManager.Instance.UserInfo.exp += RewardList[item];
-                            PBUser pBUser = new PBUser();
+                            PBUser pBUser = GameManager.Instance.UserInfo;
                             int nextExp = 0;
                             pBUser.lv = GameManager.Instance.LvByExp(pBUser.exp, ref nextExp, "UserExp");
                             pBUser.nextExp = nextExp;
@@ -783,7 +783,7 @@ public class MissionManager : GameBehaviour
                                     else if (id == 5)
                                     {
                                         GameManager.Instance.UserInfo.exp += num;
-                                        PBUser pBUser = new PBUser();
+                                        PBUser pBUser = GameManager.Instance.UserInfo;
                                         int nextExp = 0;
                                         pBUser.lv = GameManager.Instance.LvByExp(pBUser.exp, ref nextExp, "UserExp");
                                         pBUser.nextExp = nextExp;
