@@ -368,7 +368,7 @@ public class LaunchManager: MonoBehaviour
 				yield return StartCoroutine (LoadServerList ());
 			}
 
-			resuelt = true;
+			resuelt = serverInfos != null;
 
 			#endregion
 
@@ -446,6 +446,7 @@ public class LaunchManager: MonoBehaviour
 		if (www.error != null)
 		{
 			Debug.Log(www.error);
+			serverInfos = null;
 			yield break;
 		}
 		if (www.isDone)
