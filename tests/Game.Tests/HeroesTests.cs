@@ -132,7 +132,8 @@ namespace Game.Tests
 		}
 
 		// The list puts the heroes in the formation first, then by title, fighting capacity and level, the heroes not
-		// yet recruited after them (marked); a quality's tab shows only the heroes of that quality.
+		// yet recruited after them (marked); a quality's tab shows only the heroes of that quality. A hero taken out of the
+		// formation is no longer marked as in it.
 		[Fact]
 		public void HeroListSortsTheFormationFirstAndFiltersByQuality()
 		{
@@ -163,6 +164,34 @@ namespace Game.Tests
 			Session.Do("click " + Heroes + "FramePanel/Top/ReturnBtn");
 			Session.Do("wait 0.2");
 			Xunit.Assert.NotNull(Player.Program.Find(city + "TopPanel"));
+
+			// 張飛 taken out of the formation is no longer marked in the list, then put back.
+			Formation(() =>
+			{
+				UICamera.Notify(Player.Program.Find(Team + "FramePanel/Frame/HeroStorage/Grid/Slot2"), "OnDrag", Vector2.one);
+				UICamera.Notify(Player.Program.Find(Team + "FramePanel/Frame/Widget/Bottom/ScrollViewBG"), "OnDrop", null);
+			});
+			Session.Do("click " + City() + "CenterPanel/CenterScrollView/WillPlatform");
+			Session.WaitFor(Heroes + "FramePanel/Heros/Scroll View/HeroItem3/Name");
+			string left = Session.Do("dump " + Heroes + "FramePanel/Heros/Scroll View");
+			Xunit.Assert.Contains("Name [label \"關羽\"]\n    HeroState", left);
+			Xunit.Assert.Contains("Name [label \"張飛\"]\n    HeroIconBord", left);
+			Session.Do("click " + Heroes + "FramePanel/Top/ReturnBtn");
+			Session.Do("wait 0.2");
+			Formation(() => Session.Do("click " + TeamList + Item(TeamList, "張飛")));
+		}
+
+		const string TeamList = Team + "FramePanel/Frame/Widget/Bottom/ScrollViewBG/Scroll View/Grid/";
+
+		// The formation from the city's menu, changed and closed (sent to the server).
+		static void Formation(System.Action change)
+		{
+			string city = Menu("EmbattleBtn");
+			Session.WaitFor(Team + "AddHeroNum/txtAddHeroNum");
+			Session.Do("wait 0.5");
+			change();
+			Session.Do("click " + Team + "FramePanel/Frame/Widget/Bottom/btnBattle");
+			Session.WaitFor(city + "TopPanel");
 		}
 
 		// The tavern (the pub) offers three heroes with their attributes and price, the one already enlisted marked, and

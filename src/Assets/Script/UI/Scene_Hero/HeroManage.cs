@@ -251,7 +251,7 @@ public class HeroManage : GameBehaviour
 			}
 			if (index >= GameManager.Instance.CurHeroPos.Count)
 			{
-				break;
+				continue;
 			}
 		}
 		GameManager.Instance.HeroList = (from p in GameManager.Instance.HeroList

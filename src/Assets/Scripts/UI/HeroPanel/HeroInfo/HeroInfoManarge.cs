@@ -124,7 +124,7 @@ public class HeroInfoManarge : GameBehaviour
 					++NumberCount;
 				}
 				if (NumberCount >= GameManager.Instance.CurHeroPos.Count)
-					break;
+					continue;
 			}
 			GameManager.Instance.HeroList = GameManager.Instance.HeroList.OrderByDescending(p => p.IsBattle).ThenByDescending(p => p.titlelv)
 				.ThenByDescending(p => p.FightingCapacity).ThenByDescending(p => p.lv).ToList();
