@@ -121,7 +121,7 @@ namespace NewerGuider
 			
 			PlayerGuideSetup playGuideSetup = GetModelGuideSetup();
 			if (playGuideSetup.setup > 1) {
-				GameManager.Instance.NetworkManager.SendNewerGuiderEndCmd(GuiderTypeID);
+				GameManager.Instance.NetworkManager.SendNewerGuiderEndCmd(GuiderLV);
 				GameManager.Instance.UserInfo.guiderLv = GuiderLV;
 				PlayerPrefs.DeleteKey(keyString);
 				PlayerOpenModelGuideHelp.mInstance.ModelGuiderOver();
