@@ -146,8 +146,6 @@ namespace Common.Audio
         {
             if (Config.Audio_IsOpen_SoundEff == 1)
             {
-                Transform temp = PlayAudio(name);
-                StartCoroutine(waitTimeEvent(temp, 5));
                 if (SoundEff != null)
                 {
                     _pool.Despawn(SoundEff);
