@@ -6,7 +6,7 @@ public class EscKeyListening:MonoBehaviour
     private float firstTime;    //按下ESC的第一次
     private bool isShow;        //防止用户二次点击ESC，导致触发退出登陆的方法
 
-    private void FixedUpdate()
+    private void Update()
     {
         ListenEscKey();
     }
