@@ -133,7 +133,7 @@ namespace NewerGuider
 
             if (guiderSetup.setup > 1)//断线重连，回到上一步
             {
-                GameManager.Instance.NetworkManager.SendNewerGuiderEndCmd(GuiderTypeID);
+                GameManager.Instance.NetworkManager.SendNewerGuiderEndCmd(GuiderLV);
                 GameManager.Instance.UserInfo.guiderLv = GuiderLV;
 
                 PlayerPrefs.DeleteKey(keyString);
