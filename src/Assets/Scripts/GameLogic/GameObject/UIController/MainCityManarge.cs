@@ -40,7 +40,7 @@ public partial class MainCityManarge : GameBehaviour
             else if (ItemID == 5)
             {
                 GameManager.Instance.UserInfo.exp += ItemNum;
-                PBUser pp = new PBUser();
+                PBUser pp = GameManager.Instance.UserInfo;
                 int currentExp = 0;
                 pp.lv = GameManager.Instance.LvByExp(pp.exp, ref currentExp, "UserExp");
                 pp.nextExp = currentExp;
