@@ -303,6 +303,12 @@ public class GameBehaviour : MonoBehaviour
         //关闭loading事件
         EndLoad();
 
+        if (isCollider)
+        {
+            SetBoxColliderActive(this.gameObject.name, true);
+            isCollider = false;
+        }
+
         GameObject parentObect = this.gameObject;
         //构建显示框
         UIRoot u = parentObect.transform.root.GetComponent<UIRoot>();
@@ -324,6 +330,12 @@ public class GameBehaviour : MonoBehaviour
     {
         //关闭loading事件
         EndLoad();
+
+        if (isCollider)
+        {
+            SetBoxColliderActive(this.gameObject.name, true);
+            isCollider = false;
+        }
 
         GameObject parentObect = this.gameObject;
 
