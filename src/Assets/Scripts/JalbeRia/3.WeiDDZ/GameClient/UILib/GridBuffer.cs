@@ -61,6 +61,10 @@ public class GridBuffer : MonoBehaviour
     /// </summary>
     void Start()
     {
+        if (initFlag)
+        {
+            return;
+        }
         initFlag = true;
         panel = GetComponentInParent<UIPanel>();
         scrollView = GetComponentInParent<UIScrollView>();
@@ -120,6 +124,7 @@ public class GridBuffer : MonoBehaviour
         listIndex = -1;
         childIndex = 0;
         curUpdateRowCount = 0;
+        initFlag = false;
 
         Invoke("Start", 0f);
     }
