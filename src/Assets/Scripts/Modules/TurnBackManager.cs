@@ -56,6 +56,7 @@ public class TurnBackManager : GameBehaviour
     {
         DestroyGameObject();
         int count = 0;
+        GameManager.Instance.HeroList.ForEach(h => h.IsBattle = 0);
         foreach (var hero in GameManager.Instance.HeroList)
         {
            hero.IsBattle = 0;
