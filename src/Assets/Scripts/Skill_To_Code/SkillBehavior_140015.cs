@@ -45,6 +45,10 @@ public class SkillBehavior_140015 : ISkillBehavior
             BattleSystemControl.Instance.audioCacheMamanger.PlaySoundEffect1(sound, 0f);
             BattleSystemControl.Instance.cacheManager.PlaySkillEffect(skillProperty.effects.ToString(), 2, targetPos);
         }
+        if (actorAICtl.attackTarget == null)
+        {
+            return;
+        }
         actorAICtl.attackTarget.GetComponent<AISystemControl>().CalculateSkillDamage(actorAICtl.HeroInfo, skillProperty.Percent);
     }
 }
