@@ -240,12 +240,12 @@ public class MenberItem : MonoBehaviour {
             operationBtn.SetActive(false);
         }
         //還原箭頭
-        if (sprite_operation && sprite_operation.transform != UIButton.current.transform) {
+        if (sprite_operation && sprite_operation.transform != Btn_Operation.transform) {
             sprite_operation.spriteName = "200601";//箭頭
         }
         //記錄操作過的按鈕
         operationBtn = Sprite_btns.gameObject;
-        var temp = UIButton.current.GetComponent<UISprite>();
+        var temp = Btn_Operation.GetComponent<UISprite>();
         sprite_operation = temp;
 
         if (temp.spriteName == "200601") {//當前按鈕狀態是展開
