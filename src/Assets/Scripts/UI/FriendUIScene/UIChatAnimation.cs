@@ -83,7 +83,7 @@ public class UIChatAnimation : MonoBehaviour
 			for (; i < imax; ++i)
 			{
 				UISpriteData sd = list[i];
-				if (string.IsNullOrEmpty(namePrefix) || sd.name.StartsWith(namePrefix))
+				if (string.IsNullOrEmpty(namePrefix) || sd.name.StartsWith(namePrefix + "_"))
 				{
 					spriteNamsMaxCount++;
 				}
