@@ -348,7 +348,6 @@ public class ChatUIScene : UIScene
     public static void PrivateChat(string playName)
     {
         ChatUIScene.channelFlag = 3;
-        ChatManager.isHaveTeam = true;
         ChatUIScene ui = UIManager.Instance.SetVisible<ChatUIScene>("Panel_NewChat", true, false);
         ui.ChatInput.value = "@"+playName + "@";
     }
@@ -471,7 +470,7 @@ public class ChatUIScene : UIScene
     /// </summary>
     private void EndRecord()
     {
-        isRecordEnd = false;
+        isRecordEnd = true;
         isSendVoice = btn.name == UICamera.currentTouch.current.name;
         btn = null;
         if (Sprite_Loosen.activeSelf)
@@ -502,6 +501,7 @@ public class ChatUIScene : UIScene
     /// </summary>
     private void StartRecord()
     {
+        isRecordEnd = false;
         startTime = Time.realtimeSinceStartup;
         if (audioSource)
         {
