@@ -617,6 +617,11 @@ public class PayActivityUIScene : UIScene
         return pBArmyactiveProperty.num > num;
     }
 
+    private void InitDotGoldHand()
+    {
+        initDotGoldHand();
+    }
+
     private void initDotGoldHand()
     {
         CreateGameObj("DotGoldHand");
@@ -1491,7 +1496,7 @@ public class PayActivityUIScene : UIScene
         tipsGo.SetActive(isDown);
         if (isDown)
         {
-            UILabel uILabel = Global.FindChild<UILabel>(widget.transform.parent, "Label_DesStr");
+            UILabel uILabel = Global.FindChild<UILabel>(widget.transform, "Label_DesStr");
             string text = uILabel.text;
             Global.FindChild<UILabel>(tipsGo.transform, "Label_Des").text = text;
             tipsGo.transform.parent = widget.transform;
