@@ -274,7 +274,7 @@ public class ChatUIScene : UIScene
     private void VoiceOnDrag(UISceneWidget wi, Vector2 go)
     {
         if (!btn) return;
-        if (btn.name == UICamera.currentTouch.current.name)
+        if (UICamera.currentTouch.current != null && btn.name == UICamera.currentTouch.current.name)
         {
             if (Sprite_Loosen.activeSelf)
             {
@@ -471,7 +471,7 @@ public class ChatUIScene : UIScene
     private void EndRecord()
     {
         isRecordEnd = true;
-        isSendVoice = btn.name == UICamera.currentTouch.current.name;
+        isSendVoice = UICamera.currentTouch.current != null && btn.name == UICamera.currentTouch.current.name;
         btn = null;
         if (Sprite_Loosen.activeSelf)
         {

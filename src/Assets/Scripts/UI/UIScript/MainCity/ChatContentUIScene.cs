@@ -412,7 +412,7 @@ public class ChatContentUIScene : UIScene
         {
             return;
         }
-        bool param = btn.name == UICamera.currentTouch.current.name;
+        bool param = UICamera.currentTouch.current != null && btn.name == UICamera.currentTouch.current.name;
         Sprite_RecordVoice.SetActive(param);
         Sprite_Loosen.SetActive(!param);
     }
@@ -424,7 +424,7 @@ public class ChatContentUIScene : UIScene
     void EndRecord()
     {
         isRecordEnd = false;
-        isSendVoice = btn.name == UICamera.currentTouch.current.name;
+        isSendVoice = UICamera.currentTouch.current != null && btn.name == UICamera.currentTouch.current.name;
         btn = null;
         if (Sprite_Loosen.activeSelf)
         {
@@ -452,6 +452,7 @@ public class ChatContentUIScene : UIScene
     IEnumerator DeltaRecordEnd()
     {
         yield return new WaitForSeconds(0.8f);
+        isRecordEnd = true;
         if (!isRecordRespon)
         {
             tempFilePath = string.Format("{0}/{1}.amr", Application.persistentDataPath, System.DateTime.Now.ToFileTime());
