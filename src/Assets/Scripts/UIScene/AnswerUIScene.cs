@@ -145,7 +145,7 @@ public class AnswerUIScene : UIScene {
         {
             answerNum = (int)GameManager.Instance.LocalPBConstParaProperty[96].num;
         }
-        return WeekTableUIScene.WeekTableOpenJudge(6) && answerNum > answerInfo.questionrec.Count;
+        return WeekTableUIScene.WeekTableOpenJudge(6) && answerNum > (answerInfo != null ? answerInfo.questionrec.Count : 0);
     }
 
     private void SetAnswer()
@@ -191,7 +191,7 @@ public class AnswerUIScene : UIScene {
         else
         {
             Label_End.gameObject.SetActive(false);
-            curAnswerProperty = _listPBAnswerProperty[answerNum - 1 - answerInfo.questionrec.Count];
+            curAnswerProperty = _listPBAnswerProperty[answerNum - 1 - (answerInfo != null ? answerInfo.questionrec.Count : 0)];
             UILabel Label_AnswerContent = Global.FindChild<UILabel>(gameObject.transform, "Logic/Label_AnswerContent");
             Label_AnswerContent.text = curAnswerProperty.subject;
             string[] resultStrs = DataManager.Instanta.TrimEnd(curAnswerProperty.answer, '|');
@@ -216,12 +216,12 @@ public class AnswerUIScene : UIScene {
     {
         List<PBAnswerProperty> tempList = GameManager.Instance.localAnswer.AnswerList.FindAll(p => p.id < 10000);
         List<PBAnswerProperty> list = new List<PBAnswerProperty>();
-        int childs = answerNum - answerInfo.questionrec.Count;
+        int childs = answerNum - (answerInfo != null ? answerInfo.questionrec.Count : 0);
         for (int i = 0; i < childs; i++)
         {
             int tempCount = tempList.Count;
             int randomIndex = UnityEngine.Random.Range(0, tempCount);
-            int index = answerInfo.questionrec.FindIndex(p => p.questionid == tempList[randomIndex].id);
+            int index = answerInfo != null ? answerInfo.questionrec.FindIndex(p => p.questionid == tempList[randomIndex].id) : -1;
             if (index != -1)
             {
                 i--;
