@@ -108,7 +108,8 @@ public class Role_MovePath : MonoBehaviour {
             transform.Find("TalkText").gameObject.SetActive(false);
             GetComponent<UISprite>().enabled = false;
         }
-        if (transform.localPosition.x > -800 && GetComponent<UISprite>().enabled==false)
+        float showX = myAnimation.clip.name == "ShopAnimation" ? -640 : (myAnimation.clip.name == "PubAnimation" ? -490 : -800);
+        if (transform.localPosition.x > showX && GetComponent<UISprite>().enabled==false)
             GetComponent<UISprite>().enabled = true;
     }
     IEnumerator PlayOutDelay(float time)
