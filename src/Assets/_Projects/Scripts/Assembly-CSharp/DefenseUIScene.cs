@@ -457,8 +457,9 @@ public class DefenseUIScene : UIScene
 		{
 			type = 0;
 			UIManager.Instance.SetVisible("RechargeBox", false);
-			defendInfo = DataManager.Instanta.listCopyDefendInfo[yetIndex];
-			DataManager.Instanta.listCopyDefendInfo.RemoveAt(yetIndex);
+			int removeIndex = isClose ? DataManager.Instanta.listCopyDefendInfo.FindIndex(p => p.id == copyInfo.id) : yetIndex;
+			defendInfo = DataManager.Instanta.listCopyDefendInfo[removeIndex];
+			DataManager.Instanta.listCopyDefendInfo.RemoveAt(removeIndex);
 			DataManager.Instanta.dicDefendTime.Remove(defendInfo.id);
 			defendInfo.heroid = 0;
 			defendInfo.time   = 0;
