@@ -112,7 +112,7 @@ namespace NewerGuider
             PlayerGuideSetup guideSetup = GetModelGuideSetup();
             if (guideSetup.setup > 1)
             {
-                GameManager.Instance.NetworkManager.SendNewerGuiderEndCmd(GuiderTypeID);
+                GameManager.Instance.NetworkManager.SendNewerGuiderEndCmd(GuiderLV);
                 GameManager.Instance.UserInfo.guiderLv = GuiderLV;
                 PlayerPrefs.DeleteKey(keyString);
                 PlayerOpenModelGuideHelp.mInstance.ModelGuiderOver();
