@@ -285,6 +285,7 @@ public class BackpackManager : GameBehaviour
                 if(GiftBagRewards.Count>0)
                 {
                     SetItemReward(GiftBagRewards);
+                    GiftBagRewards.Clear();
                 }
                 GiftBagRewardHeroId = 0;
                 return;
@@ -480,8 +481,8 @@ public class BackpackManager : GameBehaviour
             string[] Soul = GameManager.Instance.LocalPBGeneralsDictionary[heroItemId].GeneralsSoul.Split(':');
             heroPanel.transform.Find("SoulNumText").GetComponent<UILabel>().text = string.Format("該武將已獲得,轉換為{0}個", int.Parse(Soul[1]) * goodsNum);
             heroPanel.transform.Find("SoulNumText/SoulIcon").GetComponent<UISprite>().spriteName = GameManager.Instance.LocalPBItemDictionary[int.Parse(Soul[0])].Icon;
-            GameManager.Instance.InstantaItem(int.Parse(Soul[0]), int.Parse(Soul[1]));
-            ChannelManager.Instance.profilerTool.GiveItemBonus(int.Parse(Soul[0]), int.Parse(Soul[1]));
+            GameManager.Instance.InstantaItem(int.Parse(Soul[0]), int.Parse(Soul[1]) * goodsNum);
+            ChannelManager.Instance.profilerTool.GiveItemBonus(int.Parse(Soul[0]), int.Parse(Soul[1]) * goodsNum);
         }
         else
         {
