@@ -273,7 +273,7 @@ public class CarnivalManager : GameBehaviour {
                     GameManager.Instance.AudioManager.PlaySoundEffect(AudioName.Close01);
                     Destroy (go.transform.parent.gameObject);
                     if(FreeActivityRewards.Count == 0) {
-                        SetHeroReward(FreeActivityRewardHeroId);
+                        FreeActivityRewardHeroId = 0;
                     }else {
                         SetItemReward(FreeActivityRewards, LanguageMgr.Get(R.Strings.txtItemJLi));   //处理奖励道具
                     }
@@ -495,7 +495,7 @@ public class CarnivalManager : GameBehaviour {
 				ChannelManager.Instance.profilerTool.GiveDiamonBonus(csv_itemNum, reason);
 			} else if(csv_itemId == (int) Item.AWARD_COIN_2) {	//经验
                 GameManager.Instance.UserInfo.exp += csv_itemNum;
-                PBUser userInfo = new PBUser();
+                PBUser userInfo = GameManager.Instance.UserInfo;
                 int nextexp = 0;
                 userInfo.lv = GameManager.Instance.LvByExp(userInfo.exp, ref nextexp, "UserExp");
                 userInfo.nextExp = nextexp;
