@@ -389,8 +389,11 @@ public class ArmyMemberListUIScene : UIScene {
 
                 case CS_CMD.CS_REQ_CMD_ARMY_GROUP_CREATE_BROAD:
                     SCArmyGroupChangeBroad changeBroad = package.body.armygrouprsq.changebroad;
+                    OneMember changeMember = listMenber.Find(p => p.id == changeBroad.playerid);
+                    if (changeMember == null)
+                        break;
                     if (changeBroad.aftjob == 3) {
-                        GameManager.Instance.UserInfo.armyInfo.name = listMenber.Find(p => p.id == changeBroad.playerid).name;
+                        GameManager.Instance.UserInfo.armyInfo.name = changeMember.name;
                     }
                     int changePlayerId = package.body.armygrouprsq.changebroad.playerid;
                     listMenber.Find(p => p.id == changePlayerId).job = package.body.armygrouprsq.changebroad.aftjob;
@@ -416,7 +419,7 @@ public class ArmyMemberListUIScene : UIScene {
                    int playerId = package.body.armygrouprsq.tplayerbroad.playerid;
                    OneMember leaveMenber = listMenber.Find(p => p.id == playerId);
                    listMenber.Remove(leaveMenber);
-                   if (leaveMenber.id == GameManager.Instance.UserInfo.uid)
+                   if (playerId == GameManager.Instance.UserInfo.uid)
                    {
 
                       GameManager.Instance.UserInfo.isHaveArmy = false;
