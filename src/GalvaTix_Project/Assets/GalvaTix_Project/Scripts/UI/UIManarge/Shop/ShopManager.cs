@@ -168,7 +168,7 @@ public class ShopManager : GameBehaviour
                     goodsNum = 1;
                 }
 
-                if (consumeNum > GameManager.Instance.UserInfo.diamond)
+                if (consumeNum > (IsDiamondPrice(goodsId) ? GameManager.Instance.UserInfo.diamond : GameManager.Instance.UserInfo.gold))
                 {
                     PromptBox pb = GameTool.Tool.LoadPrefab(ResourcesManager.instance.LocalResourcesPathDictionary[RESOURCES_LOAD_PREFABS.MessageBox], transform).GetComponent<PromptBox>();
                     pb.Set("购买所需钻石不足!", 0, 10, true);
@@ -239,6 +239,13 @@ public class ShopManager : GameBehaviour
         GoodsBuy.transform.Find("Content/TotalPricesText").GetComponent<UILabel>().text = (int.Parse(GoodsBuy.transform.Find("Content/UnitPriceText").GetComponent<UILabel>().text) * int.Parse(GoodsBuy.transform.Find("Content/NumLabel").GetComponent<UILabel>().text)).ToString();
     }
 
+    private bool IsDiamondPrice(int id)
+    {
+        var shop = GameManager.Instance.LocalPBshop.shopList.Find(x => x.id == id);
+        string part = (shop.discount != null && shop.discount.Length > 0) ? shop.discount.Split('|')[0] : shop.price.Split('|')[0];
+        return part.Substring(0, part.IndexOf(':')) != "1";
+    }
+
     protected override void onMessageSuccessCallback(warprotocol.SCPackage packet)
     {
         XDebug.Log("xxxx成功接受消息处理" + packet.head.cmd);
@@ -262,7 +269,14 @@ public class ShopManager : GameBehaviour
                     consumeNum = int.Parse(GoodsBuy.transform.Find("Content/TotalPricesText").GetComponent<UILabel>().text);
                 }
 
-                GameManager.Instance.UserInfo.diamond -= consumeNum;
+                if (IsDiamondPrice(goodsId))
+                {
+                    GameManager.Instance.UserInfo.diamond -= consumeNum;
+                }
+                else
+                {
+                    GameManager.Instance.UserInfo.gold -= consumeNum;
+                }
                 if (GameManager.Instance.UserInfo.diamond < 0)
                 {
                     GameManager.Instance.UserInfo.diamond = 0;
@@ -280,12 +294,12 @@ public class ShopManager : GameBehaviour
                 if (itemInfo.Type == 9)
                 {
                     LoadNetWork();
-                    GameManager.Instance.NetworkManager.SendUseGoodsReq(0, itemId, buyNum,0);
+                    GameManager.Instance.NetworkManager.SendUseGoodsReq(0, itemId, goodsNum,0);
                 }
 
                 var itemstr = GameManager.Instance.LocalPBshop.shopList.Find(x => x.id == goodsId).price.Split('|')[0];
                 var tempDimoan = int.Parse(itemstr.Substring(itemstr.IndexOf(':') + 1));
-                if(itemstr.Substring(0, itemstr.IndexOf(':'))=="1")
+                if(itemstr.Substring(0, itemstr.IndexOf(':'))!="1")
                 {
                     ChannelManager.Instance.profilerTool.PayDiamon(string.Empty + itemId, tempDimoan);
                 }
