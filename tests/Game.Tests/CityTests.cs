@@ -451,8 +451,8 @@ namespace Game.Tests
 
 		// A new player's main guide (the world's newguide 0, a level-4 player, the tavern's three heroes for hire, 關羽's souls
 		// enough for a star, the main city of the first rank) starts as the city is entered: to the tavern, its three enlistments,
-		// back to the city, the campaign's first stage attacked with the one-key formation, the lord's skill in the battle, the
-		// lucky pack's two cards (the second a hero, as the server deals it), the level-up, back to the map and to the city
+		// back to the city, the campaign's first stage attacked with the one-key formation, the lord's skill in the battle (tapped
+		// at once), the lucky pack's two cards (the second a hero, as the server deals it), the level-up, back to the map and to the city
 		// (steps 1-22); the hero platform, the first hero's equipment refined, a skill raised, its soldier changed, back to the
 		// city (23-33); the second stage attacked, the lucky skill used in its battle, won in less than 40 seconds (three stars),
 		// its lucky pack's two cards, back to the map (34-45); the first stage garrisoned, the campaign's first star box opened,
@@ -509,7 +509,15 @@ namespace Game.Tests
 					const string team = "UI Root/TeamPanel(Clone)/FramePanel/Frame/Widget/Bottom/" + Guide;
 					Step(team, "btnOneKey", first + 3);
 					Step(team, "btnBattle", first + 4);
-					Step("UI Root/Camera/BattleUIPanel/FramePanel/Frame/SkillPanel/" + skills + "/" + Guide, "Skill0/Icon", first + 5);
+					string skill = "UI Root/Camera/BattleUIPanel/FramePanel/Frame/SkillPanel/" + skills + "/" + Guide;
+					if (first == 10)
+					{
+						// the first battle's skill tapped at once, before the guide has paused the battle for it: the battle goes on
+						Session.WaitFor(skill + "Skill0/Icon");
+						Session.Do("wait 0.1");
+						Session.Do("click " + skill + "Skill0/Icon");
+					}
+					else Step(skill, "Skill0/Icon", first + 5);
 					// the battle won (in less than 40 seconds: three stars), its lucky pack dealt
 					Session.WaitFor(lucky + "Grid/" + Guide + "Playing1/Button_Playing", 90f);
 					Session.Do("wait 1.6"); // the cards turned face down

@@ -600,7 +600,7 @@ namespace NewerGuider
                         UIEventListener.Get(playGuideUI.CopyBtn.Find("Icon").gameObject).onClick += PlayerOpenModelGuideHelp.mInstance.ClickButtonEffect;
                         LeanTween.delayedCall(0.2f, delegate ()
                         {
-                            Time.timeScale = 0;
+                            if (GetModelGuideSetup().setup == guideSetup.setup) Time.timeScale = 0;
                             icon.ClearMask(false);
                         });
                     }
@@ -1052,7 +1052,7 @@ namespace NewerGuider
                         UIEventListener.Get(playGuideUI.CopyBtn.Find("Icon").gameObject).onClick += PlayerOpenModelGuideHelp.mInstance.ClickButtonEffect;
                         LeanTween.delayedCall(0.2f, delegate ()
                         {
-                            Time.timeScale = 0;
+                            if (GetModelGuideSetup().setup == guideSetup.setup) Time.timeScale = 0;
                             icon.ClearMask(false);
                         });
                     }
