@@ -209,7 +209,7 @@ public class BattleUIScene : UIScene
         mSprite_Icon1.MakePixelPerfect();
         mLabel_Extra1.text = resourIntro[1].ToString();
 
-        if (copyData.firstFixedResour[0].Length > 1)
+        if (copyData.firstFixedResour.Length > 1)
         {
             resourIntro = DataManager.Instanta.StrConvertInts(copyData.firstFixedResour[1], ':');
             mSprite_Icon2.spriteName = ResourIconName(resourIntro[0]);
@@ -368,7 +368,7 @@ public class BattleUIScene : UIScene
                 child.GetComponent<UISprite>().spriteName = npc.Resources.ToString();
             }
         }
-        int addNum = childCount - copyData.goodsIds.Length;
+        int addNum = childCount - childPostion;
         if (addNum > 0)
         {
             for (int i = childPostion; i < mGrid_General.transform.childCount; i++)
