@@ -251,7 +251,10 @@ public class BidUI : GameBehaviour
                     GameManager.Instance.BidBtnOnOff = remainingTime;
                     MainCityManarge.Instance.BidBtnJudge();
                 }
-				RefreshBidInfo(packet.body.auctionrsp.auctionbroadcast.shop);                
+				if (packet.body.auctionrsp.auctionbroadcast.shop.Count >= 2)
+				{
+					RefreshBidInfo(packet.body.auctionrsp.auctionbroadcast.shop);
+				}
 				break;
 
 			//参加拍卖
