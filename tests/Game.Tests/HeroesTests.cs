@@ -195,7 +195,8 @@ namespace Game.Tests
 		}
 
 		// The tavern (the pub) offers three heroes with their attributes and price, the one already enlisted marked, and
-		// counts down to its free refresh; a hero enlisted for coins joins the player's heroes; a refresh costs what it shows.
+		// counts down to its free refresh; a hero enlisted for coins joins the player's heroes (the system's refresh that
+		// follows enlists no one again); a refresh costs what it shows.
 		[Fact]
 		public void TavernOffersHeroesAndEnlistsOne()
 		{
@@ -215,6 +216,11 @@ namespace Game.Tests
 			Xunit.Assert.True(GameManager.Instance.HeroDictionary.ContainsKey(110004));
 			Session.Do("click " + Screens + "Panel_EnlistSucceed/Button_Continue");
 			Xunit.Assert.Contains("Label_YetEnlist", Session.Do("dump " + Tavern + "General1"));
+			// The system's refresh at three o'clock, next, enlists no one again.
+			DataManager.Instanta.suprHouseRefreshTime[0] = 1;
+			Session.Do("wait 2");
+			Xunit.Assert.Null(Player.Program.Find(Screens + "Panel_EnlistSucceed"));
+			Xunit.Assert.Equal(coins - 2000, Number(Screens + "Panel_WealthInfo/Gold/Label_Value"));
 			// A refresh (the common one not yet free) takes the diamonds that its button shows.
 			foreach (string refresh in new[] { "Common", "Extreme" })
 			{

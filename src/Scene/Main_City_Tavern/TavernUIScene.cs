@@ -299,6 +299,7 @@ public class TavernUIScene : UIScene
                 systemAutoSend = true;
                 DateTime time = DateTime.Now;
                 DataManager.Instanta.suprHouseRefreshTime[0] = cyletor.Tool.GetSurpTime(time, 3); 
+                requestType = 0;
                 SendRequest();
                 GameManager.Instance.NetworkManager.SendHouseRefresh(0);
             }
