@@ -180,7 +180,7 @@ public class FreeActivityManager : GameBehaviour {
 	}
 
 	public void DailyGiftTurnControlFinish(){
-		string[] DailyGiftLottery = GameManager.Instance.LocalPBWeekRewardDictionary[1].item.Split(new char[]{'|'});
+		string[] DailyGiftLottery = GameManager.Instance.LocalPBWeekRewardDictionary[GameTool.Tool.GetTime (GameManager.Instance.NowTime).Day].item.Split(new char[]{'|'});
 		int ItemID = int.Parse (DailyGiftLottery[WinningIndex].Substring(0,DailyGiftLottery[WinningIndex].IndexOf(':')));
 		int Number = int.Parse (DailyGiftLottery[WinningIndex].Substring(DailyGiftLottery[WinningIndex].IndexOf(':')+1));
 		   if (GameManager.Instance.LocalPBGeneralsDictionary.ContainsKey(ItemID))
@@ -225,7 +225,7 @@ public class FreeActivityManager : GameBehaviour {
 			DailyGiftLotteryIndex = 0;
 		}
 		if (DailyGiftLotteryTurnCount >= 24 + WinningIndex) { 
-			string[] DailyGiftLottery = GameManager.Instance.LocalPBWeekRewardDictionary [1].item.Split (new char[]{ '|' });
+			string[] DailyGiftLottery = GameManager.Instance.LocalPBWeekRewardDictionary [GameTool.Tool.GetTime (GameManager.Instance.NowTime).Day].item.Split (new char[]{ '|' });
 			int ItemID = int.Parse (DailyGiftLottery [WinningIndex].Substring (0, DailyGiftLottery [WinningIndex].IndexOf (':')));
 			int Number = int.Parse (DailyGiftLottery [WinningIndex].Substring (DailyGiftLottery [WinningIndex].IndexOf (':') + 1));
 
@@ -421,7 +421,8 @@ public class FreeActivityManager : GameBehaviour {
                     Destroy(go.transform.parent.gameObject);
                     if (FreeActivityRewards.Count == 0)
                     {
-                        SetHeroReward(FreeActivityRewardHeroId);
+                        LoadFreeActivityList(refreshListStr);
+                        FreeActivityRewardHeroId = 0;
                     }
                     else
                     {
@@ -890,7 +891,7 @@ public class FreeActivityManager : GameBehaviour {
             else if (itemID == 5)
             {
                 GameManager.Instance.UserInfo.exp += itemNumber;
-                PBUser user = new PBUser();
+                PBUser user = GameManager.Instance.UserInfo;
                 int requireExperience = 0;
                 user.lv = GameManager.Instance.LvByExp(user.exp, ref requireExperience, "UserExp");
                 user.nextExp = requireExperience;
