@@ -56,7 +56,7 @@ public class SkillBehavior_140041 : ISkillBehavior {
         AISystemControl actor = actorlist[index];
         if (actor == null || actor.isDied) { 
             //随机选择的角色无效,那就找一个有效的角色
-            actor = actorlist.Find(a => a.cacheTransform != null);
+            actor = actorlist.Find(a => a != null && !a.isDied && a.cacheTransform != null);
         }
         if (actor == null) return;
         float heal = 0;
