@@ -1576,11 +1576,16 @@ public class GameManager : MonoBehaviour
 		item.id = GoodsId;
 		item.num = num;
 		item.type = LocalPBItemDictionary[GoodsId].Type;
-		ItemDictionary[GoodsId].num += num;
+		Item heldItem = ItemDictionary[GoodsId];
+		heldItem.num += num;
 		Item listItem = ItemList.Find(x => x.id == GoodsId);
 		if (listItem == null)
 		{
-			ItemList.Add(item);
+			ItemList.Add(heldItem);
+		}
+		else
+		{
+			listItem.num = heldItem.num;
 		}
 		return item;
 	}
