@@ -106,7 +106,10 @@ public class BattleOverPort
                     });
 
                     //每通关成功一个副本，需要向服务器发送通关请求。 通关和手动撤退返回主界面需要的协议不一样
-                    GameManager.Instance.NetworkManager.SendBattleOver(PassUIScene.passId, lci.star, new int[] { });
+                    for (int i = 0; i < noCommonals.Count; i++)
+                    {
+                        GameManager.Instance.NetworkManager.SendBattleOver(PassUIScene.passId, lci.star, noCommonals[i]);
+                    }
 
                 }
                 else
@@ -192,7 +195,13 @@ public class BattleOverPort
         {
             for (int j = 0; j < copyData.obtainPropNum; j++)
             {
+                if (ext.Count >= copyData.goodsIds.Length)
+                {
+                    Array.Resize(ref noCommonal, j);
+                    break;
+                }
                 int obtainIndex = Global.WeightRandomPos(copyData.goodsChanceWeights);
+                bool repeated = false;
 
                 //重复的道具，判断下一个掉落道具
                 for (int k = 0; k < ext.Count; k++)
@@ -200,8 +209,13 @@ public class BattleOverPort
                     if (ext[k] == obtainIndex)
                     {
                         j--;
+                        repeated = true;
                         break;
                     }
+                }
+                if (repeated)
+                {
+                    continue;
                 }
 
                 int[] sp = DataManager.Instanta.StrConvertInts(copyData.goodsIds[obtainIndex], ':');
