@@ -65,6 +65,14 @@ namespace Game.Tests
 			Xunit.Assert.Matches("sprRanking \\[sprite 200583\\](.|\n)*Name \\[label \"諸葛亮\"\\](.|\n)*sprRanking \\[sprite 200585\\](.|\n)*Name \\[label \"呂布\"\\](.|\n)*txtLV \\[label \"4\"\\]",
 				Session.Do("dump UI Root/RankingPanel(Clone)/FramePanel/Content/SV"));
 			Session.Do("click UI Root/RankingPanel(Clone)/FramePanel/Content/btnClose");
+
+			// The defence team's setting, kept as it is, goes back to the arena.
+			Session.Do("click " + Arena + "Left/btnSet");
+			Session.WaitFor("UI Root/TeamPanel(Clone)/FramePanel/Frame/Widget/Bottom/btnBattle");
+			Session.Do("wait 0.5");
+			Session.Do("click UI Root/TeamPanel(Clone)/FramePanel/Frame/Widget/Bottom/btnBattle");
+			Session.WaitFor(Arena + "Right/PvPUser/Hero1/Name");
+			Xunit.Assert.Null(Player.Program.Find("UI Root/TeamPanel(Clone)"));
 			LeaveArena();
 		}
 

@@ -310,6 +310,7 @@ public class UIHeroPartyControl : GameBehaviour, IHeroPartyControl
             case ClickBtnEvent.IsReturn:
             case ClickBtnEvent.IsDefined:
             case ClickBtnEvent.IsMainCity:
+            case ClickBtnEvent.IsPVP:
                 if (OpenUIPrefabName != RESOURCES_LOAD_PREFABS.None)
                 {
                     LoadPrefab(OpenUIPrefabName, view.gameObject);
