@@ -282,7 +282,7 @@ public partial class MainCityManarge : GameBehaviour
 				else if (id == 5)
 				{
 					GameManager.Instance.UserInfo.exp += reward;
-					PBUser pbUser = new PBUser();
+					PBUser pbUser = GameManager.Instance.UserInfo;
 					int nextExp = 0;
 					pbUser.lv = GameManager.Instance.LvByExp(pbUser.exp, ref nextExp, "UserExp");
 					pbUser.nextExp = nextExp;
