@@ -134,7 +134,7 @@ public class PriorCondition
 
         if (condition.Count <= successNum)
         {
-            for (int i = eventI + 1; i < eventData.oneheroid.Count; i++)
+            for (int i = eventI + 1; i < eventData.oneeventid.Count; i++)
             {
                 OneEventId oneEventid = eventData.oneeventid[i];
                 PBTravelconProperty tempTravelcon = GameManager.Instance.LocalPBTravelcon.TravelconList.Find(p => { return p.ID == oneEventid.id; });
@@ -365,7 +365,7 @@ public class PriorCondition
     private bool Condition5(PBTravelconProperty travelcon, Hero[] DispatchHeros)
     {
         bool isMeetNum = IsDispNumMeet(travelcon, DispatchHeros);
-        return IsMeet(travelcon, DispatchHeros, ConditonHandler5_1, ConditonHandler5_2);
+        return IsMeet(travelcon, DispatchHeros, ConditonHandler5_1, ConditonHandler5_2) && isMeetNum;
     }
 
     private bool Condition6(PBTravelconProperty travelcon, Hero[] DispatchHeros)
