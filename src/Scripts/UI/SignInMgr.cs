@@ -292,7 +292,7 @@ public class SignInManager : GameBehaviour
                 else if (id == 5)
                 {
                     GameManager.Instance.UserInfo.exp += num;
-                    PBUser pBUser = new PBUser();
+                    PBUser pBUser = GameManager.Instance.UserInfo;
                     int nextExp = 0;
                     pBUser.lv = GameManager.Instance.LvByExp(pBUser.exp, ref nextExp, "UserExp");
                     pBUser.nextExp = nextExp;
@@ -365,7 +365,7 @@ public class SignInManager : GameBehaviour
                             else if (_id == 5)
                             {
                                 GameManager.Instance.UserInfo.exp += _num;
-                                PBUser pBUser = new PBUser();
+                                PBUser pBUser = GameManager.Instance.UserInfo;
                                 int nextExp = 0;
                                 pBUser.lv = GameManager.Instance.LvByExp(pBUser.exp, ref nextExp, "UserExp");
                                 pBUser.nextExp = nextExp;
