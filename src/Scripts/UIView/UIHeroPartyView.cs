@@ -235,6 +235,7 @@ public partial class UIHeroPartyView : MonoBehaviour, IHeroPartyObserve, IHeroLu
         if (instancemap == null)
         {
             EnemySoldierObj.SetActive(false);
+            instancemap = new Dictionary<int, int>();
         }
         foreach (KeyValuePair<int, int> sm in instancemap)
         {
