@@ -61,15 +61,16 @@ public class StoryPlayUIScene : UIScene
             string[] dlg = DataManager.Instanta.TrimEnd(dialogue, ':');
             string characterName = "girl"; int index = 0;
             if (dlg.Length == 2) { index = 1; characterName = dlg[0]; }
-            dicDialogue.Add(characterName, new List<string>());
+            bool isNewName = !dicDialogue.ContainsKey(characterName);
+            if (isNewName) dicDialogue.Add(characterName, new List<string>());
             string[] eVoice = null;
             if (voices.Length > i)//出来女孩读取的音效
             {
                 string voice = voices[i];
-                dicVoice.Add(characterName, new List<string>());
+                if (!dicVoice.ContainsKey(characterName)) dicVoice.Add(characterName, new List<string>());
                 eVoice = DataManager.Instanta.TrimEnd(voice, '|');
             }
-            listIcon.Add(icons[i]);
+            if (isNewName) listIcon.Add(icons[i]);
             string[] everyDialogue = DataManager.Instanta.TrimEnd(dlg[index], '|');
 
             for (int j = 0; j < everyDialogue.Length; j++)
@@ -130,6 +131,7 @@ public class StoryPlayUIScene : UIScene
         else
         {
             Sprite_FigureIcon.enabled = true;
+            Label_Name.gameObject.SetActive(true);
             Sprite_FigureIcon.GetComponent<UISprite>().atlas = Resources.Load<UIAtlas>("AtlasPrefabs/HeroActionAtlas" + int.Parse(icon) % 11000 / 10);
             Sprite_FigureIcon.spriteName = icon + "_U_Pose_00_0001";
             Label_Name.text = figureName;
