@@ -30,6 +30,9 @@ public class AdaptSizeScrollLimit : ScrollLimit {
         if (clippingSoftness >= 0) {
             panel.clipSoftness = new Vector2(clippingSoftness, clippingSoftness);
         }
+        if (finalSize <= 0) {
+            finalSize = scrollView.movement == UIScrollView.Movement.Horizontal ? panel.GetViewSize().x : panel.GetViewSize().y;
+        }
         finalCenter = new Vector2(panel.clipRange.x, panel.clipRange.y);
     }
 
