@@ -521,6 +521,8 @@ public class FormationUIScene :UIScene
     void PropSort(List<int[]> listProp, Transform props, List<UnityEngine.Vector3> listPos)
     {
         int propcount = listProp.Count;
+        for (int i = 0; i < listPos.Count; i++)
+            props.GetChild(i).localPosition = listPos[i];
         if (propcount >= 4)
             return;
         if (propcount == 3)
