@@ -88,7 +88,7 @@ public class VIPManager : GameBehaviour
 
         if (go.transform.parent.name == "LeftTab" && !go.transform.Find("Border").gameObject.activeSelf)
         {
-            foreach (Transform _tranform in transform.Find("FramePanel/FramePanelFramePanel/LeftTab"))
+            foreach (Transform _tranform in transform.Find("FramePanel/FramePanel/LeftTab"))
             {
                 _tranform.Find("Border").gameObject.SetActive(false);
             }
@@ -176,7 +176,7 @@ public class VIPManager : GameBehaviour
                     Destroy(go.transform.parent.gameObject);
                     if (FreeActivityRewards.Count == 0)
                     {
-                        SetHeroReward(FreeActivityRewardHeroId);
+                        FreeActivityRewardHeroId = 0;
                     }
                     else
                     {
@@ -408,7 +408,7 @@ public class VIPManager : GameBehaviour
             else if (Key == 5)//Exp
             {
                 GameManager.Instance.UserInfo.exp += Value;
-                PBUser _UserInfo = new PBUser();
+                PBUser _UserInfo = GameManager.Instance.UserInfo;
                 int nextExp = 0;
                 _UserInfo.lv = GameManager.Instance.LvByExp(_UserInfo.exp, ref nextExp, "UserExp");
                 _UserInfo.nextExp = nextExp;
