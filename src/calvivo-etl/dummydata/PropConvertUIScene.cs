@@ -297,6 +297,10 @@ public class PropConvertUIScene : UIScene
             for (int i = 0; i < handleItem.listconvert.Count; i++)
             {
                 int[] prop = handleItem.listconvert[i];
+                if (!GameManager.Instance.ItemDictionary.ContainsKey(prop[0]))
+                {
+                    continue;
+                }
                 Item pItem = GameManager.Instance.ItemDictionary[prop[0]];
                 pItem.num += prop[1];
                 if (pItem.num == 0)
