@@ -409,6 +409,9 @@ namespace Game.Tests
 			Session.WaitFor(city + "TopPanel");
 			Session.Do("wait 0.5");
 			Xunit.Assert.Contains("Content [label \"神獸已被擊退\"]", Session.Do("dump UI Root/Camera/MessageBox(Clone)"));
+			Session.Do("click UI Root/Camera/MessageBox(Clone)/CloseBtn");
+			Session.Do("wait 0.2");
+			Xunit.Assert.Null(Player.Program.Find("UI Root/Camera/MessageBox(Clone)"));
 
 			// Its skills, from the menu: a star raised costs the souls (125001) that the next asks for; a skill short of
 			// them leads to the team copy, which deals them, and back.
