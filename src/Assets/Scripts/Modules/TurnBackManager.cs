@@ -55,19 +55,12 @@ public class TurnBackManager : GameBehaviour
     public void MakeGeneralskList()
     {
         DestroyGameObject();
-        int count = 0;
-        GameManager.Instance.HeroList.ForEach(h => h.IsBattle = 0);
         foreach (var hero in GameManager.Instance.HeroList)
         {
            hero.IsBattle = 0;
             if (GameManager.Instance.CurHeroPos.ContainsKey(hero.id))
             {
                 hero.IsBattle = 1;
-                count++;
-            }
-            if(count>= GameManager.Instance.CurHeroPos.Count)
-            {
-                break;
             }
         }
 

@@ -240,18 +240,12 @@ public class HeroManage : GameBehaviour
 		this.DestroyGameObject();
 		int heroCount = 0;
 		int heroTCount = 0;
-		int index = 0;
 		foreach (Hero hero in GameManager.Instance.HeroList)
 		{
 			hero.IsBattle = 0;
 			if (GameManager.Instance.CurHeroPos.ContainsKey(hero.id))
 			{
 				hero.IsBattle = 1;
-				index++;
-			}
-			if (index >= GameManager.Instance.CurHeroPos.Count)
-			{
-				continue;
 			}
 		}
 		GameManager.Instance.HeroList = (from p in GameManager.Instance.HeroList

@@ -114,17 +114,13 @@ public class HeroInfoManarge : GameBehaviour
 		if (!GameManager.Instance.HeroDictionary.ContainsKey(heroid))
 		{
 			//将列表按上阵顺序排序
-			int NumberCount = 0;
 			foreach (Hero hero in GameManager.Instance.HeroList)
 			{
 				hero.IsBattle = 0;
 				if (GameManager.Instance.CurHeroPos.ContainsKey(hero.id))
 				{
 					hero.IsBattle = 1;
-					++NumberCount;
 				}
-				if (NumberCount >= GameManager.Instance.CurHeroPos.Count)
-					continue;
 			}
 			GameManager.Instance.HeroList = GameManager.Instance.HeroList.OrderByDescending(p => p.IsBattle).ThenByDescending(p => p.titlelv)
 				.ThenByDescending(p => p.FightingCapacity).ThenByDescending(p => p.lv).ToList();
