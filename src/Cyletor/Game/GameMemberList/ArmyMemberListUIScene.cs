@@ -395,8 +395,7 @@ public class ArmyMemberListUIScene : UIScene {
                     if (changeBroad.aftjob == 3) {
                         GameManager.Instance.UserInfo.armyInfo.name = changeMember.name;
                     }
-                    int changePlayerId = package.body.armygrouprsq.changebroad.playerid;
-                    listMenber.Find(p => p.id == changePlayerId).job = package.body.armygrouprsq.changebroad.aftjob;
+                    changeMember.job = changeBroad.aftjob;
 
                     break;
                    
