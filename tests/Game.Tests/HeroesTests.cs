@@ -166,11 +166,7 @@ namespace Game.Tests
 			Xunit.Assert.NotNull(Player.Program.Find(city + "TopPanel"));
 
 			// 張飛 taken out of the formation is no longer marked in the list, then put back.
-			Formation(() =>
-			{
-				UICamera.Notify(Player.Program.Find(Team + "FramePanel/Frame/HeroStorage/Grid/Slot2"), "OnDrag", Vector2.one);
-				UICamera.Notify(Player.Program.Find(Team + "FramePanel/Frame/Widget/Bottom/ScrollViewBG"), "OnDrop", null);
-			});
+			Formation(() => TakeOut("Slot2"));
 			Session.Do("click " + City() + "CenterPanel/CenterScrollView/WillPlatform");
 			Session.WaitFor(Heroes + "FramePanel/Heros/Scroll View/HeroItem3/Name");
 			string left = Session.Do("dump " + Heroes + "FramePanel/Heros/Scroll View");
@@ -182,6 +178,14 @@ namespace Game.Tests
 		}
 
 		const string TeamList = Team + "FramePanel/Frame/Widget/Bottom/ScrollViewBG/Scroll View/Grid/";
+		const string TeamSlots = Team + "FramePanel/Frame/HeroStorage/Grid/";
+
+		// The hero in a formation's slot dragged out onto the list.
+		static void TakeOut(string slot)
+		{
+			UICamera.Notify(Player.Program.Find(TeamSlots + slot), "OnDrag", Vector2.one);
+			UICamera.Notify(Player.Program.Find(Team + "FramePanel/Frame/Widget/Bottom/ScrollViewBG"), "OnDrop", null);
+		}
 
 		// The formation from the city's menu, changed and closed (sent to the server).
 		static void Formation(System.Action change)
@@ -264,28 +268,21 @@ namespace Game.Tests
 		[Fact]
 		public void FormationTakesAndGivesBackHeroes()
 		{
-			string city = Menu("EmbattleBtn");
-			Session.WaitFor(Team + "AddHeroNum/txtAddHeroNum");
-			Session.Do("wait 0.5");
-			Xunit.Assert.Contains("\"2/9\"", Session.Do("dump " + Team + "AddHeroNum/txtAddHeroNum"));
-			Xunit.Assert.Contains("桃園結義", Session.Do("dump " + Team + "heroLuckSkill"));
-			const string list = Team + "FramePanel/Frame/Widget/Bottom/ScrollViewBG/Scroll View/Grid/";
-			const string slots = Team + "FramePanel/Frame/HeroStorage/Grid/";
-			Session.Do("click " + list + Item(list, "趙雲"));
-			Xunit.Assert.Contains("\"3/9\"", Session.Do("dump " + Team + "AddHeroNum/txtAddHeroNum"));
-			Xunit.Assert.Contains("趙雲", Session.Do("dump " + slots + "Slot3"));
-
-			foreach (string slot in new[] { "Slot3", "Slot2" })
+			Formation(() =>
 			{
-				UICamera.Notify(Player.Program.Find(slots + slot), "OnDrag", Vector2.one);
-				UICamera.Notify(Player.Program.Find(Team + "FramePanel/Frame/Widget/Bottom/ScrollViewBG"), "OnDrop", null);
-			}
-			Xunit.Assert.Contains("\"1/9\"", Session.Do("dump " + Team + "AddHeroNum/txtAddHeroNum"));
-			Xunit.Assert.DoesNotContain("桃園結義", Session.Do("dump " + Team + "heroLuckSkill"));
-			Session.Do("click " + list + Item(list, "張飛"));
-			Xunit.Assert.Contains("桃園結義", Session.Do("dump " + Team + "heroLuckSkill"));
-			Session.Do("click " + Team + "FramePanel/Frame/Widget/Bottom/btnBattle");
-			Session.WaitFor(city + "TopPanel");
+				Xunit.Assert.Contains("\"2/9\"", Session.Do("dump " + Team + "AddHeroNum/txtAddHeroNum"));
+				Xunit.Assert.Contains("桃園結義", Session.Do("dump " + Team + "heroLuckSkill"));
+				Session.Do("click " + TeamList + Item(TeamList, "趙雲"));
+				Xunit.Assert.Contains("\"3/9\"", Session.Do("dump " + Team + "AddHeroNum/txtAddHeroNum"));
+				Xunit.Assert.Contains("趙雲", Session.Do("dump " + TeamSlots + "Slot3"));
+
+				TakeOut("Slot3");
+				TakeOut("Slot2");
+				Xunit.Assert.Contains("\"1/9\"", Session.Do("dump " + Team + "AddHeroNum/txtAddHeroNum"));
+				Xunit.Assert.DoesNotContain("桃園結義", Session.Do("dump " + Team + "heroLuckSkill"));
+				Session.Do("click " + TeamList + Item(TeamList, "張飛"));
+				Xunit.Assert.Contains("桃園結義", Session.Do("dump " + Team + "heroLuckSkill"));
+			});
 			Xunit.Assert.Null(Player.Program.Find(Team));
 			Xunit.Assert.Equal(2, GameManager.Instance.HeroPos.Count);
 			City();
