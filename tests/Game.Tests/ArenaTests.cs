@@ -143,6 +143,18 @@ namespace Game.Tests
 			data.PvpScores = scores;
 		}
 
+		// An opponent's hero whose soldier type the start's soldier list lacks is left out of the arena battle (as one with no
+		// arms entry is), the others placed.
+		[Fact]
+		public void ArenaBattleLeavesOutAnOpponentsHeroWithoutSoldiers()
+		{
+			Session.MainCity();
+			SCArenaStartInfo start = ProtoBuf.Serializer.DeepClone(Session.World.cases.Find(c => c.cmd == "CS_REQ_CMD_ARENA_START_COMBAT_REQ").answer[0].body.arenaop.startcombat);
+			start.soldierlist.RemoveAll(soldier => soldier.typeid == 3);
+			BattleSystemHelper.Instance.InitArenaEnemyBattle(start);
+			Xunit.Assert.Equal(new[] { 110001 }, GameManager.Instance.battleSystemData.EnemyActorProperty[0].ConvertAll(actor => actor.HeroProperty.ID));
+		}
+
 		// With no challenge left a fight is refused with the error table's text; a challenge is bought for the diamonds
 		// of the consumption table's first purchase.
 		[Fact]

@@ -285,6 +285,24 @@ namespace Game.Tests
 			});
 			Xunit.Assert.Null(Player.Program.Find(Team));
 			Xunit.Assert.Equal(2, GameManager.Instance.HeroPos.Count);
+
+			// A hero whose soldier type has no soldier data is not offered (a battle leaves such a hero out); the others are.
+			Hero zhao = GameManager.Instance.HeroDictionary[110003];
+			int soldier = zhao.soldiertypeid;
+			zhao.soldiertypeid = 0;
+			try
+			{
+				Formation(() =>
+				{
+					string heroes = Session.Do("dump " + TeamList.TrimEnd('/'));
+					Xunit.Assert.Contains("張飛", heroes);
+					Xunit.Assert.DoesNotContain("趙雲", heroes);
+				});
+			}
+			finally
+			{
+				zhao.soldiertypeid = soldier;
+			}
 			City();
 		}
 

@@ -315,7 +315,8 @@ public class BattleSystemHelper
                     enemyHeroProp.HeroProperty.FateSkillMap.Add(fateList[fateCount], fateMapCheck[fateCount]);
                 }
 
-                int soldierID = soldierIDDic[heroProp.ID];
+                int soldierID;
+                soldierIDDic.TryGetValue(heroProp.ID, out soldierID); // 0, no arms entry, for a type the soldier list lacks
                 GameData.PBArmsProperty soldierProp = DataManager.Instanta.LocalArmsList.PBArmsList.Find(a => a.ID == soldierID);
                 if (soldierProp == null)
                 {
@@ -491,10 +492,19 @@ public class BattleSystemHelper
 		    item.Attack = keyValue.Value.Attack;
 		    item.CityIndex = -1;
             item.IsDefined = false;
+            item.ConvertNum = keyValue.Value.convertnum;
 
             SoldierData sd = DataManager.Instanta.GetSoldierDataByTypeId(keyValue.Value.soldiertypeid);
+            if (sd == null)
+            {
+                continue;
+            }
 
             GameData.PBArmsProperty soliderProperty = DataManager.Instanta.LocalArmsList.PBArmsList.Find(a =>a.ID == sd.id);
+            if (soliderProperty == null)
+            {
+                continue;
+            }
             item.SoldierModelID = soliderProperty.ModelID;
 		    Herolist.Add(item);
 	    }
@@ -890,7 +900,8 @@ public class BattleSystemHelper
                 enemyHeroProp.HeroProperty.FateSkillMap.Add(fateList[fateCount], fateMapCheck[fateCount]);
             }
 
-            int soldierID = soldierIDDic[heroProp.ID];
+            int soldierID;
+            soldierIDDic.TryGetValue(heroProp.ID, out soldierID); // 0, no arms entry, for a type the soldier list lacks
             GameData.PBArmsProperty soldierProp = 
                 DataManager.Instanta.LocalArmsList.PBArmsList.Find(a =>a.ID == soldierID);
             if (soldierProp == null)
@@ -1420,7 +1431,8 @@ public class BattleSystemHelper
                 enemyHeroProp.HeroProperty.FateSkillMap.Add(fateList[fateCount], fateMapCheck[fateCount]);
             }
 
-            int soldierID = soldierIDDic[heroProp.ID];
+            int soldierID;
+            soldierIDDic.TryGetValue(heroProp.ID, out soldierID); // 0, no arms entry, for a type the soldier list lacks
             GameData.PBArmsProperty soldierProp = DataManager.Instanta.LocalArmsList.PBArmsList.Find(a => a.ID == soldierID);
             if (soldierProp == null)
             {

@@ -164,7 +164,15 @@ public class UIHeroPartyModel : MonoBehaviour, IHeroPartyModel
             data.ConvertNum = kv.Value.convertnum;
 
             SoldierData sd = DataManager.Instanta.GetSoldierDataByTypeId(kv.Value.soldiertypeid);
+            if (sd == null)
+            {
+                continue;
+            }
             PBArmsProperty soldierProperty = DataManager.Instanta.LocalArmsList.PBArmsList.Find(a => a.ID == sd.id);
+            if (soldierProperty == null)
+            {
+                continue;
+            }
             data.SoldierModelID = soldierProperty.ModelID;
 
             AllHeroList.Add(data);

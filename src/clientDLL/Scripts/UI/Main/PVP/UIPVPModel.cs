@@ -151,7 +151,15 @@ namespace PVPSystem
                 heroData.IsDefined = false;
                 heroData.ConvertNum = item.Value.convertnum;
                 SoldierData sd = DataManager.Instanta.GetSoldierDataByTypeId(item.Value.soldiertypeid);
+                if (sd == null)
+                {
+                    continue;
+                }
                 PBArmsProperty armsData = DataManager.Instanta.LocalArmsList.PBArmsList.Find(a => a.ID == sd.id);
+                if (armsData == null)
+                {
+                    continue;
+                }
                 heroData.SoldierModelID = armsData.ModelID;
 
                 this.AllHeroList.Add(heroData);
