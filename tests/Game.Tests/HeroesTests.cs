@@ -37,7 +37,8 @@ namespace Game.Tests
 		}
 
 		// The hero list (the general platform) shows each hero; a hero's info shows its level, stars, title and
-		// equipment, and its skills: one upgraded with the skill point that its level gives, the next refused.
+		// equipment, and its skills: one upgraded with the skill point that its level gives, the next refused; a hero's
+		// skills past the skill table's last level count against its points too.
 		[Fact]
 		public void HeroListAHerosInfoAndASkillUpgraded()
 		{
@@ -66,6 +67,15 @@ namespace Game.Tests
 			Session.Do("click " + skills + "Skills/SkillItem1/UpgradeSkillBtn");
 			Xunit.Assert.Contains("技能點數不夠", Session.Do("dump UI Root/Camera/ErrorPrompt(Clone)"));
 			Session.Do("click UI Root/Camera/ErrorPrompt(Clone)");
+
+			// 馬超's first two skills are past the skill table's last level: their levels still count against his points.
+			Session.Do("click " + Info + "FramePanel/Top/ReturnBtn");
+			Session.WaitFor(Heroes + "FramePanel/Top/ReturnBtn");
+			string list = Session.Do("dump " + Heroes + "FramePanel/Heros/Scroll View");
+			Session.Do("click " + Heroes + "FramePanel/Heros/Scroll View/" + Regex.Match(list, "(HeroItem\\d+)\n(    .*\n)*?    Name \\[label \"馬超\"\\]").Groups[1].Value);
+			Session.WaitFor(Info + "FramePanel/HeroLeftAttribute/HeroName");
+			Session.Do("click " + Info + "FramePanel/RightTab/SkillBtn");
+			Xunit.Assert.Contains("\"11\"", Session.Do("dump " + skills + "UsableCountText")); // level 50's 25 less 5+4+3+2
 
 			Session.Do("click " + Info + "FramePanel/Top/ReturnBtn");
 			Session.WaitFor(Heroes + "FramePanel/Top/ReturnBtn");

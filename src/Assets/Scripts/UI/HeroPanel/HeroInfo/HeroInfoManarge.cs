@@ -1711,13 +1711,13 @@ public class HeroInfoManarge : GameBehaviour
         string[] skilStr = hero.convertnum > 0 ? pBGenerals.ZS1Skill.Split('|') : pBGenerals.Skill.Split('|');
         for (int i = 0; i < 4; i++)
         {
+            count = count + OneHeroSkill[i].lv;
             if (GameManager.Instance.LocalPBSkillDictionary.ContainsKey(skilStr[i].ToString() + (OneHeroSkill[i].lv + 1)))
             {
                 PBSkillProperty pBSkillProperty = GameManager.Instance.LocalPBSkillDictionary[skilStr[i].ToString() + (OneHeroSkill[i].lv + 1)];
                 RightSkill.transform.Find("Skills").GetChild(i).Find("SkillName").GetComponent<UILabel>().text = pBSkillProperty.Name;
                 RightSkill.transform.Find("Skills").GetChild(i).Find("Lv").GetComponent<UILabel>().text = (OneHeroSkill[i].lv + 1).ToString();
                 RightSkill.transform.Find("Skills").GetChild(i).Find("SkillIcon").GetComponent<UISprite>().spriteName = "Skill_" + pBSkillProperty.ID;
-                count = count + OneHeroSkill[i].lv;
 
                 if (pBSkillProperty.Consumption.Length <= 0)
                 {
