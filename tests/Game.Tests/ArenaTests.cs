@@ -478,7 +478,7 @@ namespace Game.Tests
 		// The world boss in its hours: the menu's button opens its screen with the day's two bosses from the server (their
 		// names from the boss table, the life left, the attacks made), its damage rankings, the players' and the guilds',
 		// its rules with the rank rewards of the reward table, its shop selling for boss coins; the small boss, attacked
-		// through the formation (one
+		// through the formation (it shows the day's hot heroes; one
 		// key places the heroes), is beaten: the win screen, then the boss screen again with an attack more, and the city.
 		[Fact]
 		public void WorldBossIsAttackedThroughTheFormationAndBeaten()
@@ -541,6 +541,7 @@ namespace Game.Tests
 			Session.Do("wait 0.5");
 			Session.Do("click UI Root/TeamPanel(Clone)/FramePanel/Frame/Widget/Bottom/btnOneKey");
 			Session.Do("wait 0.5");
+			Xunit.Assert.Contains("todayHotPointRoot\n    txtContext [label \"每日12點至14點，討伐呂布\"]", Session.Do("dump UI Root/TeamPanel(Clone)"));
 			Xunit.Assert.Contains("Slot1\n    Actor110005(Clone)", Session.Do("dump UI Root/TeamPanel(Clone)/FramePanel/Frame/HeroStorage/Grid"));
 			Session.Do("click UI Root/TeamPanel(Clone)/FramePanel/Frame/Widget/Bottom/btnBattle");
 			Session.WaitFor("BattleSystem/EnemyPoints");

@@ -136,7 +136,6 @@ public partial class UIHeroPartyView : MonoBehaviour, IHeroPartyObserve, IHeroLu
                 todayData.uiTodayHeroData[i].IsAdd = true;
             }
         }
-        todayHotPointRoot.SetActive(false);
     }
     #endregion
 
