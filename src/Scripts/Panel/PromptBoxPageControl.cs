@@ -73,6 +73,11 @@ public class PromptBoxPageControl : GameBehaviour
         {
 
             case "Return":
+                if (lastPage != null)
+                {
+                    SetBoxColliderActive(lastPage.name, true);
+                }
+                Destroy(gameObject);
                 break;
 
             
@@ -105,7 +110,10 @@ public class PromptBoxPageControl : GameBehaviour
                 break;
 
             case NET_MSG_NAME.REST_WISH:
-                SetBoxColliderActive(lastPage.name,true);
+                if (lastPage != null)
+                {
+                    SetBoxColliderActive(lastPage.name,true);
+                }
                 Destroy(this.gameObject);
                 break;
             case NET_MSG_NAME.UPDATE_FUCTION_GUIDE:
