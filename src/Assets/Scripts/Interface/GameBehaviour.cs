@@ -445,10 +445,11 @@ public class GameBehaviour : MonoBehaviour
     /// </summary>
     /// <param name="currBool"></param>
     /// <param name="waitTime"></param>
-    public virtual IEnumerator WaitTimeSetBool(bool currBool, float waitTime)
+    /// <param name="setBool">sets the caller's flag (a coroutine can't take it by ref)</param>
+    public virtual IEnumerator WaitTimeSetBool(bool currBool, float waitTime, System.Action<bool> setBool)
     {
         yield return new WaitForSeconds(waitTime);
-        currBool = !currBool;
+        setBool(!currBool);
     }
 
 }
