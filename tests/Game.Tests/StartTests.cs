@@ -25,6 +25,7 @@ namespace Game.Tests
 			Xunit.Assert.Contains("Coins\n    NumLabel [label \"52000\"]", city);
 			Xunit.Assert.Contains("Gems\n    NumLabel [label \"860\"]", city);
 			Xunit.Assert.Contains("Foods\n    NumLabel [label \"3400\"]", city);
+			Xunit.Assert.Equal("", UnityEngine.PlayerPrefs.GetString("Password")); // the login keeps no password on the device
 
 			var answers = Session.World.answers;
 			var named = answers["CS_REQ_CMD_ACTORLIST"];

@@ -1100,7 +1100,7 @@ namespace UnityNetwork
             package.body = new CSPackageBody();
             package.body.userRegisterReq = new CSUserRegisterReq();
             package.body.userRegisterReq.user = account;
-            package.body.userRegisterReq.key = string.IsNullOrEmpty(password) ? "1234567" : password;
+            package.body.userRegisterReq.key = string.IsNullOrEmpty(password) ? Guid.NewGuid().ToString("N") : password;
             package.body.userRegisterReq.platform = platID;
             package.body.userRegisterReq.serid = serid;
             sendReq(package);

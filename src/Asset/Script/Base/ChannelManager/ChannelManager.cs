@@ -113,7 +113,7 @@ public class ChannelManager : GameBehaviour
             )
         {
             newAccount = SystemInfo.deviceUniqueIdentifier;
-            newPassword = "1234567";
+            newPassword = Guid.NewGuid().ToString("N");
         }
         else
         {
@@ -130,7 +130,7 @@ public class ChannelManager : GameBehaviour
         GameManager.Instance.UserInfo.password = msgs[1];
 
         PlayerPrefs.SetString("Account", GameManager.Instance.UserInfo.account);
-        PlayerPrefs.SetString("Password", GameManager.Instance.UserInfo.password);
+        PlayerPrefs.DeleteKey("Password"); // the password is not kept on the device
 
         XDebug.Log("登入成功,账号:" + msgs[0]);
 

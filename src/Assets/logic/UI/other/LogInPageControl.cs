@@ -18,7 +18,6 @@ public class LogInPageControl : MonoBehaviour
 		UIEventListener.Get(btnQuickLogin).onClick = OnQuickLoginClick;
 		//上次登录成功的账号
 		inputAccount.value = PlayerPrefs.GetString("Account");
-		inputPassword.value = PlayerPrefs.GetString("Password");
 	}
 
 	void OnLoginClick(GameObject go)
