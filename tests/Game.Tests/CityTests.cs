@@ -126,8 +126,8 @@ namespace Game.Tests
 			Xunit.Assert.Null(Player.Program.Find(city.TrimEnd('/')));
 		}
 
-		// Travel: the second event refreshed in its place (the first's reward still waiting), the finished event's reward, then
-		// the new event in its place dispatched with the generals.
+		// Travel: the second event refreshed in its place (the first's reward still waiting), the finished event's reward (its
+		// general free again), then the new event in its place dispatched with the generals.
 		[Fact]
 		public void ATravelEventsRewardIsTakenAndTheNextEventStarted()
 		{
@@ -150,7 +150,9 @@ namespace Game.Tests
 			Xunit.Assert.Contains("Label_FlushUseDiamond [label \"15\"]", refreshed[2]);
 			Xunit.Assert.Contains("Sprite_FlushTask", refreshed[1]);
 
+			TravelOuterUIScene.travelInfo.oneevent[0].oneeventid.RemoveAt(1); // the finished event's own id alone, with no box event
 			Session.Do("click " + outer + "Scroll View/Grid/EventItem");
+			Xunit.Assert.False(TravelOuterUIScene.dispaGenerasSodlider.ContainsKey(110003)); // its general no longer dispatched
 			Session.WaitFor(Anchor + "Obtain/Reward");
 			Xunit.Assert.Contains("[label \"2000\"]", Session.Do("dump " + Anchor + "Obtain/Reward"));
 			Session.Do("click " + Anchor + "Obtain/Btn_Close");

@@ -350,13 +350,13 @@ public class EventItem : MonoBehaviour
             {
                 oneEvent.oneeventid.Remove(oneEvent.oneeventid[i]);
             }
+        }
 
-            foreach (Hero hero in heros)
+        foreach (Hero hero in heros)
+        {
+            if (hero != null && TravelOuterUIScene.dispaGenerasSodlider.ContainsKey(hero.id))
             {
-                if (hero != null && TravelOuterUIScene.dispaGenerasSodlider.ContainsKey(hero.id))
-                {
-                    TravelOuterUIScene.dispaGenerasSodlider.Remove(hero.id);
-                }
+                TravelOuterUIScene.dispaGenerasSodlider.Remove(hero.id);
             }
         }
 
