@@ -71,8 +71,7 @@ namespace Game.Tests
 			// 馬超's first two skills are past the skill table's last level: their levels still count against his points.
 			Session.Do("click " + Info + "FramePanel/Top/ReturnBtn");
 			Session.WaitFor(Heroes + "FramePanel/Top/ReturnBtn");
-			string list = Session.Do("dump " + Heroes + "FramePanel/Heros/Scroll View");
-			Session.Do("click " + Heroes + "FramePanel/Heros/Scroll View/" + Regex.Match(list, "(HeroItem\\d+)\n(    .*\n)*?    Name \\[label \"馬超\"\\]").Groups[1].Value);
+			Session.Do("click " + Heroes + "FramePanel/Heros/Scroll View/" + Item(Heroes + "FramePanel/Heros/Scroll View/", "馬超"));
 			Session.WaitFor(Info + "FramePanel/HeroLeftAttribute/HeroName");
 			Session.Do("click " + Info + "FramePanel/RightTab/SkillBtn");
 			Xunit.Assert.Contains("\"11\"", Session.Do("dump " + skills + "UsableCountText")); // level 50's 25 less 5+4+3+2
@@ -316,10 +315,10 @@ namespace Game.Tests
 			City();
 		}
 
-		// The hero list item that shows the hero of that name.
+		// The hero list item that shows the hero of that name (its Name among the item's own lines).
 		static string Item(string list, string name)
 		{
-			return Regex.Match(Session.Do("dump " + list.TrimEnd('/')), "(HeroItem\\d+)\n.*\n +Name \\[label \"" + name + "\"\\]").Groups[1].Value;
+			return Regex.Match(Session.Do("dump " + list.TrimEnd('/')), "(HeroItem\\d+)\n(    .*\n)*?    Name \\[label \"" + name + "\"\\]").Groups[1].Value;
 		}
 
 		// The law (陣法) from the city's menu: its nine places with their levels, which can still be upgraded, the
